@@ -894,7 +894,7 @@ public partial class PeliController : MonoBehaviour
 					{
 						// After the environment changes, entries 0, 1 and 3 of kauppaPaivitetty
 						// are reset to 0.
-						self_.StartCoroutine_Auto(self_.YmparistoUpgrade());
+						self_.StartCoroutine_Auto(self_.OstaYmparisto());
 						self_.kauppaPaivitetty[0] = 0;
 						self_.kauppaPaivitetty[1] = 0;
 						self_.kauppaPaivitetty[3] = 0;

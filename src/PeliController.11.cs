@@ -101,51 +101,6 @@ public partial class PeliController : MonoBehaviour {
 		} else if (nTask == 3 && PlayerPrefs.GetInt("PongKerrat") >= 3) TaskEpaonnistui();
 	}
 
-	public IEnumerator AloitaStacker() {
-		int hinta = 5;
-		// The level-20 lock applies only until the first free game has been played; after that the
-		// key keeps it open at any level.
-		if (level < 20 && !PlayerPrefs.HasKey("StackerEkaKerta")) {
-			AvaaIkkuna("Stacker is unlocked\nat level 20");
-			yield break;
-		}
-		if (OnkoKaikkiStackeritPelattu()) {
-			AvaaIkkuna("Come back tomorrow\nfor more challenges!");
-			yield break;
-		}
-		// Only the first game is free; every later one costs hinta virtual cards.
-		if (PlayerPrefs.HasKey("StackerEkaKerta")) {
-			AvaaIkkunaYN("Play Virtual-Stack for\n" + MuotoileRaha(hinta) + " Virtual Cards?", rndSpritet[9]);
-			while (YNVastaus == 0) yield return new WaitForSeconds(0);
-			if (YNVastaus == 1) yield break;
-			if (setelit >= hinta) {
-				setelit = setelit - hinta;
-				vcKaytetty = vcKaytetty + hinta;
-			} else {
-				// If there are too few cards, no card is taken and no play is counted.
-				StartCoroutine(HankiLisaaVC(hinta));
-				yield break;
-			}
-		} else {
-			AvaaIkkunaYN("Play Virtual-Stack\nfor FREE?", rndSpritet[9]);
-			while (YNVastaus == 0) yield return new WaitForSeconds(0);
-			if (YNVastaus == 1) yield break;
-			// The free game is used up once the player accepts it, before the game even starts.
-			PlayerPrefs.SetInt("StackerEkaKerta", 1);
-		}
-		PaivitaTekstit();
-		int kerrat = PlayerPrefs.GetInt("StackerKerrat");
-		PlayerPrefs.SetInt("StackerKerrat", kerrat + 1);
-		if (!PlayerPrefs.HasKey("MinipeliPelattu" + 2)) {
-			PlayerPrefs.SetInt("MinipeliPelattu" + 2, 1);
-			Destroy(GameObject.Find("pongmerkki" + 2));
-		}
-		GameObject stackerPeli = (GameObject)Instantiate(stacker, new Vector3(0, 0, -20f), transform.rotation);
-		stackerPeli.gameObject.name = "StackerPeli";
-		subGUI1.SetActive(false);
-		SiirraKamera("Stacker");
-		StartCoroutine(LahetaStackeriinViesti());
-	}
 
 	public IEnumerator AvaaBegChat() {
 		if (!PlayerPrefs.HasKey("BegChatVaroitus")) {
@@ -177,16 +132,6 @@ public partial class PeliController : MonoBehaviour {
 		if (YNVastaus != 1) GameObject.Find("Network").SendMessage("AloitaLopetaPeli");
 	}
 
-	public IEnumerator FacebookTykkays() {
-		if (PlayerPrefs.HasKey("FBTykkays")) yield break;
-		AvaaIkkunaYN("Like Virtual Beggar\non facebook and receive\n2 virtual cards?");
-		while (YNVastaus == 0) yield return new WaitForSeconds(0);
-		if (YNVastaus != 1) {
-			PlayerPrefs.SetInt("FBTykkays", 1);
-			// The like is marked done when the page is opened, so the offer is never shown again.
-			Application.OpenURL("http://facebook.example/virtualbeggar/");
-		}
-	}
 
 	public IEnumerator OstaYmparisto() {
 		// The new level is saved and shown at once, and the achievement, decor and messages below

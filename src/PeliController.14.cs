@@ -5,13 +5,6 @@ using UnityEngine.UI;
 
 public partial class PeliController : MonoBehaviour{
 
-	IEnumerator Ikkuna(string teksti, string nappiTeksti, bool YN, Sprite iSprite){
-		while(ikkunaAuki){
-			yield return new WaitForSeconds(0);
-		}
-		
-		StartCoroutine(Ikkuna(teksti, nappiTeksti, YN, iSprite));
-	}
 	
 	IEnumerator Ikkuna2(string teksti, string nappiTeksti, bool YN, Sprite iSprite){
 		// Holds the window back while the camera is in the room at x -40, then while it is left of
@@ -161,30 +154,6 @@ public partial class PeliController : MonoBehaviour{
 		kameraLiikkunut = true;
 	}
 	
-	IEnumerator AloitaElokuva(int nro){
-		elokuvaKaynnissa = true;
-		// Marked as seen as soon as it starts, so an interrupted cutscene still counts as played.
-		PlayerPrefs.SetInt("ElokuvaKayty" + nro, 1);
-		var elokuvaInst = Object.Instantiate(elokuva[nro].myPrefab, new Vector3(-160, 0, 0), transform.rotation);
-		// The prefab is spawned at x -160 and the camera jumps to x -120 two seconds later.
-		yield return new WaitForSeconds(2);
-		
-		var leftX = -120;
-		var tempV31 = GameObject.Find("Main Camera").transform.position;
-		tempV31.x = leftX;
-		GameObject.Find("Main Camera").transform.position = tempV31;
-		TaskObjPaalle(false);
-		
-		// Only cutscene 0 touches the music; the mute state at its start is remembered, and music
-		// is set only when not muted.
-		if(nro == 0 && musicManager.OnkoMutella() == false){
-			oliMutellaAlussa = false;
-			musicManager.AsetaMusiikki(0);
-		} else if(nro == 0 && musicManager.OnkoMutella() == true){
-			oliMutellaAlussa = true;
-		}
-	
-	}
 
 	
 	/// <summary>
@@ -203,70 +172,6 @@ public partial class PeliController : MonoBehaviour{
 		AsetaAchievement(aika);
 	}
 	
-	IEnumerator TarkistaAchievementit(){
-		if(yhdistetty){
-			if(tutorial >= 50){
-				// Runs once per install: the key is written only after every check has finished,
-				// so leaving the coroutine early means the whole pass runs again next time.
-				if(PlayerPrefs.HasKey("ACHITarkistettu") == false){
-					print("Tarkistetaan statsit");
-					// Short pauses spread the achievement calls over several frames.
-					yield return new WaitForSeconds(0.5f);
-					tc.TarkistaAchievementit();
-					yield return new WaitForSeconds(0.5f);
-					if(HaePrestigeKerrat() >= 1){ AsetaAchievement(42); }
-					if(ymparistolevel > 0){ AsetaAchievement(0); }  
-					if(ymparistolevel > 1){ AsetaAchievement(1); } 
-					if(ymparistolevel > 2){ AsetaAchievement(2); } 
-					if(ymparistolevel > 3){ AsetaAchievement(38); } 
-					if(ymparistolevel > 4){ AsetaAchievement(39); } 
-					
-					yield return new WaitForSeconds(0.2f);
-					
-					if(elainlevel > 5){ AsetaAchievement(3); }
-					if(elainlevel > 11){ AsetaAchievement(34); }  
-					yield return new WaitForSeconds(0.2f);
-					AsetaAchievement(6);
-					yield return new WaitForSeconds(0.2f);
-					if(kolikoitaHeitetty >= 1000){ AsetaAchievement(7); }  //1 000 heity
-					if(kolikoitaHeitetty >= 10000){ AsetaAchievement(8); }  //10 000 heity
-					if(kolikoitaHeitetty >= 50000){ AsetaAchievement(9); }  //50 000 heity
-					if(kolikoitaHeitetty >= 250000){ AsetaAchievement(10); }  //250 000 heity
-					yield return new WaitForSeconds(0.2f);
-					if(tc.kerrokset > 0){ AsetaAchievement(15); }
-					if(tc.kerrokset > 2){ AsetaAchievement(16); }
-					yield return new WaitForSeconds(0.2f);
-					if(rahaaKaytetty >= 1000000){ AsetaAchievement(17); }  //1000 000 käytetty
-					if(rahaaKaytetty >= 20000000){ AsetaAchievement(18); }  //20 000 000 käytetty
-					if(rahaaKaytetty >= 100000000){ AsetaAchievement(19); }  //100 000 000 käytetty 
-					yield return new WaitForSeconds(0.2f);
-					if(vcKaytetty >= 25){ AsetaAchievement(20); }  //25 VC käytetty 
-					if(vcKaytetty >= 1000){ AsetaAchievement(21); }  //1000 VC käytetty 
-					yield return new WaitForSeconds(0.2f);
-					
-					if(level >= 10){
-						AsetaAchievement(30); //Level 10
-					}
-					
-					if(level >= 25){
-						AsetaAchievement(31); //Level 25
-					}
-					
-					if(level >= 40){
-						AsetaAchievement(32); //Level 40
-					}
-					
-					if(level >= 50){
-						AsetaAchievement(36); //Level 50
-					}
-
-					PlayerPrefs.SetInt("ACHITarkistettu", 1);
-				}
-			
-			}
-		}
-		
-	}
 	
 
 	
@@ -360,27 +265,6 @@ public partial class PeliController : MonoBehaviour{
 	
 	}
 	
-	IEnumerator HankiLisaaVC(int hinta){
-		AvaaIkkunaYN("You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?");
-
-		while(YNVastaus == 0){
-			yield return new WaitForSeconds(0);
-		}
-		if(YNVastaus == 1){
-			
-		} else {
-			
-			// Amounts up to 200 map to offer 2, 201 to 500 to offer 3, larger ones to offer 4.
-			if(hinta <= 200){
-				OstoPyynto(2);
-			} else if(hinta > 200 && hinta <= 500){
-				OstoPyynto(3);
-			} else {
-				OstoPyynto(4);
-			}
-		}
-	
-	}
 
 	
 	IEnumerator PaivitaTekstiTiheammin(){

@@ -1,5 +1,132 @@
 using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
 
 public partial class PeliController : MonoBehaviour {
+	
+	// Training for coins (EvalKoulutustehtavaRaha): what has been invested, how many trainings were
+	// given, and the stages of the rest-removal achievement.
+	private int koulutuksenInvestoidutSliicit;
+	private int nPrimaattiKoulutus;
+	private int lepomonikko;
+	private int lepomonikkoBonus;
+	
+	public virtual void VaihdaYmparisto(int uusiYmparisto) {
+		throw new System.NotImplementedException("D");
+	}
+	
+	public virtual string VaihdaKeskiMerkki(string teksti) {
+		throw new System.NotImplementedException("F");
+	}
+	
+	public virtual void AvaaTyo(bool avaa) {
+		throw new System.NotImplementedException("G");
+	}
+	
+	public virtual void AvaaTyoNakyma(int uusiNakyma) {
+		throw new System.NotImplementedException("G");
+	}
+	
+	public virtual void AvaaHuoneObjektit(bool avaa) {
+		throw new System.NotImplementedException("G");
+	}
+	
+	public virtual void AsetaPalkkausHuoneeseen(bool huoneeseen) {
+		throw new System.NotImplementedException("G");
+	}
+	
+	public virtual void AvaaKaynnistysAika(int nro) {
+		throw new System.NotImplementedException("H");
+	}
+	
+	public virtual void AvaaIkkunaKanssa() {
+		throw new System.NotImplementedException("H");
+	}
+	
+	public virtual void AvaaVaate(string tyyppi, int nro) {
+		throw new System.NotImplementedException("I");
+	}
+	
+	public virtual void AvaaVaate(string tyyppi, int nro, bool ikkuna) {
+		throw new System.NotImplementedException("I");
+	}
+	
+	public virtual void LopetaVaatevaihto() {
+		throw new System.NotImplementedException("I");
+	}
+	
+	// ---- The unfinished Boo generators, completed from the coroutines they repeat ----
+	
+	/// <summary>TaskSuoritettu as a generator.</summary>
+	internal sealed partial class TaskDoneGenerator : Boo.Lang.GenericGenerator<object> {
+		
+		internal PeliController self_;
+		
+		public TaskDoneGenerator(PeliController self_) {
+			this.self_ = self_;
+		}
+		
+		public override IEnumerator<object> GetEnumerator() {
+			return new TaskDoneEnumerator(self_);
+		}
+	}
+	
+	/// <summary>LahetaStackeriinViesti as a generator.</summary>
+	internal sealed partial class StackGenerator {
+		
+		internal sealed partial class StackEnumerator {
+			
+			public override bool MoveNext() {
+				switch (_state) {
+				case 1:
+					return false;
+				case 2:
+					pino = GameObject.Find("StackerManager");
+					pino.SendMessage("AsetaYmparistoLevel", self_.ymparistolevel);
+					YieldDefault(1);
+					return false;
+				default:
+					return Yield(2, new WaitForSeconds(3));
+				}
+			}
+		}
+	}
+	
+	/// <summary>AloitaKoulutus as a generator: zu is the study (1 - 3), zv the controller.</summary>
+	internal sealed partial class eq {
+		
+		internal int zu;
+		
+		internal PeliController zv;
+		
+		public eq(int zu, PeliController zv) {
+			this.zu = zu;
+			this.zv = zv;
+		}
+		
+		public override IEnumerator<WaitForSeconds> GetEnumerator() {
+			return new er(zu, zv);
+		}
+		
+		internal sealed partial class er {
+			
+			internal int zq;
+			
+			internal int zr;
+			
+			internal string zs;
+			
+			internal int zt;
+			
+			internal int zu;
+			
+			internal PeliController zv;
+			
+			public er(int zu, PeliController zv) {
+				this.zu = zu;
+				this.zv = zv;
+			}
+		}
+	}
 	
 }

@@ -159,7 +159,7 @@ public partial class PeliController : MonoBehaviour
 			}
 			else if(nro==1)
 			{
-				StartCoroutine( YmparistoUpgrade() );
+				StartCoroutine( OstaYmparisto() );
 				// After an environment upgrade the cached update markers of shop categories 0, 1
 				// and 3 are cleared, so those lists are rebuilt.
 				kauppaPaivitetty[0] = 0;	//kaupan esineiden päivitykset pitää tyhjentää, 

@@ -876,7 +876,7 @@ public partial class PeliController : MonoBehaviour
                 cc.tila = 0;
                 cc2.paalla = true;
 
-                StartCoroutine(AvaaVaatevaihto());
+                StartCoroutine(AloitaVaatevaihto());
 
                 kauppaIkkunaNappi.SetActive(false);
                 tyoIkkunaNappi.SetActive(false);

@@ -1,0 +1,4 @@
+/// <summary>The sales that JouluMuutokset.MuutaAle sets.</summary>
+public enum Alennukset {
+	Ystavanpaiva
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+using System;
+
+/// <summary>Formatting of money and times, string arrays, and the tour beggars' comments.</summary>
+public static class Tietoja {
+	
+	/// <summary>12345 gives "12,345".</summary>
+	public static string MuotoileRahamaara(int maara) {
+		return string.Format("{0:#,###0}", maara);
+	}
+	
+	/// <summary>Rounded to three significant figures: 1,234,567 gives "1.23m", 12,345 gives "12.3k".</summary>
+	public static string MuotoilejaPyoristaRahamaara2(int maara) {
+		if (maara >= 1000000)
+			return Pyorista(maara / 1000000f) + "m";
+		if (maara >= 10000)
+			return Pyorista(maara / 1000f) + "k";
+		return MuotoileRahamaara(maara);
+	}
+	
+	private static string Pyorista(float luku) {
+		if (luku >= 100)
+			return luku.ToString("0", System.Globalization.CultureInfo.InvariantCulture);
+		if (luku >= 10)
+			return luku.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture);
+		return luku.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+	}
+	
+	/// <summary>Seconds as "1h 05m", "4m 09s" or "9s", in gold.</summary>
+	public static string HaeMuotoiltuAikaKulta(int sekunnit) {
+		return HaeMuotoiltuAikaCustom(sekunnit, "D8B24AFF");
+	}
+	
+	/// <summary>Seconds as "1h 05m", "4m 09s" or "9s", the numbers in the given colour.</summary>
+	public static string HaeMuotoiltuAikaCustom(int sekunnit, string vari) {
+		if (sekunnit < 0)
+			sekunnit = 0;
+		int h = sekunnit / 3600;
+		int m = (sekunnit % 3600) / 60;
+		int s = sekunnit % 60;
+		string alku = "<color=#" + vari + ">";
+		string loppu = "</color>";
+		if (h > 0)
+			return alku + h + loppu + "h " + alku + m.ToString("00") + loppu + "m";
+		if (m > 0)
+			return alku + m + loppu + "m " + alku + s.ToString("00") + loppu + "s";
+		return alku + s + loppu + "s";
+	}
+	
+	/// <summary>The index after (or before) the given one, going round.</summary>
+	public static int SeuraavanIndeksi(int pituus, int nykyinen, bool eteenpain) {
+		if (eteenpain)
+			return (nykyinen + 1) % pituus;
+		return (nykyinen - 1 + pituus) % pituus;
+	}
+	
+	/// <summary>{1,0,3} gives "1,0,3".</summary>
+	public static string RakennaStrTaulukko(int[] taulukko) {
+		return string.Join(",", Array.ConvertAll(taulukko, i => i.ToString()));
+	}
+	
+	/// <summary>"1,0,3" gives {1,0,3}.</summary>
+	public static int[] PuraStrTaulukko(string teksti) {
+		if (string.IsNullOrEmpty(teksti))
+			return new int[0];
+		return Array.ConvertAll(teksti.Split(','), s => int.Parse(s.Trim()));
+	}
+	
+	public static string ArvoBussiodotusKommentti() {
+		throw new System.NotImplementedException("L");
+	}
+	
+}
