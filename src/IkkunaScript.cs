@@ -1,12 +1,43 @@
 using UnityEngine;
-using System.Collections;
+using System.Collections.Generic;
 
-/// <summary>The sorting layers of the message window.</summary>
+/// <summary>The sorting of the message window: MuutaLayer lifts the whole window by the given amount,
+/// AsetaNapitEteen lifts its buttons above the rest, MuutaLayeritAlkuun puts everything back.</summary>
 [System.Serializable]
 public class IkkunaScript : MonoBehaviour {
 	
-	public virtual void MuutaLayer(int uusiLayer) { throw new System.NotImplementedException("E"); }
-	public virtual void MuutaLayeritAlkuun() { throw new System.NotImplementedException("E"); }
-	public virtual void AsetaNapitEteen(bool eteen) { throw new System.NotImplementedException("E"); }
-
+	public GameObject napit;
+	
+	private List<Renderer> renderit = new List<Renderer>();
+	private List<int> alkuperaiset = new List<int>();
+	private int nappienLisa;
+	
+	public virtual void Awake() {
+		foreach (Renderer r in GetComponentsInChildren<Renderer>(true)) {
+			renderit.Add(r);
+			alkuperaiset.Add(r.sortingOrder);
+		}
+	}
+	
+	public virtual void MuutaLayer(int uusiLayer) {
+		for (int i = 0; i < renderit.Count; i++)
+			renderit[i].sortingOrder = alkuperaiset[i] + uusiLayer;
+		AsetaNapitEteen(nappienLisa > 0);
+	}
+	
+	public virtual void MuutaLayeritAlkuun() {
+		nappienLisa = 0;
+		for (int i = 0; i < renderit.Count; i++)
+			renderit[i].sortingOrder = alkuperaiset[i];
+	}
+	
+	public virtual void AsetaNapitEteen(bool eteen) {
+		if (napit == null)
+			return;
+		int lisa = eteen ? 10 : 0;
+		foreach (Renderer r in napit.GetComponentsInChildren<Renderer>(true))
+			r.sortingOrder += lisa - nappienLisa;
+		nappienLisa = lisa;
+	}
+	
 }

@@ -1,12 +1,21 @@
 using UnityEngine;
-using System.Collections;
 
-/// <summary>The beggar's pet.</summary>
+/// <summary>The beggar's pet: level 0 has none, level n shows elainSpritet[n-1]; kokoKuvat are the
+/// pets' pictures in the menu.</summary>
 [System.Serializable]
 public class Lemmikki : MonoBehaviour {
 	
+	public Sprite[] elainSpritet;
+	
 	public Sprite[] kokoKuvat;
 	
-	public virtual void VaihdaLemmikki(int uusiElain) { throw new System.NotImplementedException("D"); }
-
+	public int nykyinen;
+	
+	public virtual void VaihdaLemmikki(int uusiElain) {
+		nykyinen = uusiElain;
+		SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+		sr.sprite = uusiElain > 0 ? elainSpritet[Mathf.Min(uusiElain, elainSpritet.Length) - 1] : null;
+		sr.enabled = uusiElain > 0;
+	}
+	
 }

@@ -1,18 +1,96 @@
 using UnityEngine;
 using System.Collections;
 
-/// <summary>The beggar's clothes by type, which are unlocked, and the clothes store.</summary>
+/// <summary>
+/// The clothes by type: paita, housut, kengat, hattu, lasit, parta (the six that can be unlocked,
+/// kept under the keys type+index, e.g. "paita95") and hiukset; the name, picture and price of each
+/// item; the outfits of the professions; and the clothes store.
+/// </summary>
 [System.Serializable]
 public class PelaajaController : MonoBehaviour {
 	
+	public Vaatetyyppi[] tyypit;
+	
+	public Ammattiasu[] ammattiAsut;
+	
+	/// <summary>The types whose items are unlocked; hair is always free.</summary>
+	public int avattaviaTyyppeja = 6;
+	
+	public virtual int HaeTyyppiNro(string tyyppi) {
+		for (int t = 0; t < tyypit.Length; t++)
+			if (tyypit[t].nimi == tyyppi)
+				return t;
+		return -1;
+	}
+	
+	public virtual string HaeTyypinNimi(int tyyppiNro) {
+		return tyypit[tyyppiNro].nimi;
+	}
+	
+	public virtual int HaeVaatteidenMaara(int tyyppiNro) {
+		return tyypit[tyyppiNro].kappaleet.Length;
+	}
+	
+	public virtual Vaatekappale HaeVaate(string tyyppi, int nro) {
+		return tyypit[HaeTyyppiNro(tyyppi)].kappaleet[nro];
+	}
+	
+	public virtual string HaeVaatteenNimi(string tyyppi, int nro) {
+		return HaeVaate(tyyppi, nro).nimi;
+	}
+	
+	public virtual Sprite HaeVaatteenSprite(string tyyppi, int nro) {
+		return HaeVaate(tyyppi, nro).sprite;
+	}
+	
+	/// <summary>The picture of item nro of the type; -1 (none) has no picture.</summary>
+	public virtual Sprite HaeVaatteenSprite(int tyyppiNro, int nro) {
+		if (nro < 0 || nro >= tyypit[tyyppiNro].kappaleet.Length)
+			return null;
+		return tyypit[tyyppiNro].kappaleet[nro].sprite;
+	}
+	
+	/// <summary>An item is unlocked when its key is set, or when it costs nothing and is no special.</summary>
+	public virtual bool OnkoVaatettaAvattu(string tyyppi, int nro) {
+		if (PlayerPrefs.GetInt(tyyppi + nro, 0) == 1)
+			return true;
+		int t = HaeTyyppiNro(tyyppi);
+		if (t >= avattaviaTyyppeja)
+			return true;
+		Vaatekappale v = tyypit[t].kappaleet[nro];
+		return v.hinta == 0 && !v.erikois;
+	}
+	
+	public virtual void AvaaVaate(string tyyppi, int nro) {
+		PlayerPrefs.SetInt(tyyppi + nro, 1);
+	}
+	
+	/// <summary>1 for each unlocked item, by type and number.</summary>
+	public virtual int[,] HaeAvatutVaatteet() {
+		int enimmillaan = 0;
+		for (int t = 0; t < avattaviaTyyppeja; t++)
+			enimmillaan = Mathf.Max(enimmillaan, tyypit[t].kappaleet.Length);
+		int[,] avatut = new int[avattaviaTyyppeja, enimmillaan];
+		for (int t = 0; t < avattaviaTyyppeja; t++)
+			for (int i = 0; i < tyypit[t].kappaleet.Length; i++)
+				if (PlayerPrefs.GetInt(tyypit[t].nimi + i, 0) == 1)
+					avatut[t, i] = 1;
+		return avatut;
+	}
+	
+	/// <summary>The clothes code of the profession of that name; plain clothes for another name.</summary>
+	public virtual string HaeAmmatinAsu(string ammattiNimi) {
+		foreach (Ammattiasu a in ammattiAsut)
+			if (a.ammatti == ammattiNimi)
+				return a.koodi;
+		return "0,0,0,-1,-1,-1,0";
+	}
+	
+	// ---- The clothes store ----
+	
 	public virtual void AloitaVaatevaihto() { throw new System.NotImplementedException("I"); }
-	public virtual void AvaaVaate(string tyyppi, int nro) { throw new System.NotImplementedException("I"); }
-	public virtual bool OnkoVaatettaAvattu(string tyyppi, int nro) { throw new System.NotImplementedException("I"); }
-	public virtual string HaeVaatteenNimi(string tyyppi, int nro) { throw new System.NotImplementedException("I"); }
-	public virtual Sprite HaeVaatteenSprite(string tyyppi, int nro) { throw new System.NotImplementedException("I"); }
 	public virtual string HaeNVaateNimi() { throw new System.NotImplementedException("I"); }
 	public virtual int HaeNVaateHinta() { throw new System.NotImplementedException("I"); }
 	public virtual void OstaVaate() { throw new System.NotImplementedException("I"); }
-	public virtual int[,] HaeAvatutVaatteet() { throw new System.NotImplementedException("N"); }
-
+	
 }

@@ -11,8 +11,13 @@ public partial class PeliController : MonoBehaviour {
 	private int lepomonikko;
 	private int lepomonikkoBonus;
 	
+	/// <summary>Shows place n: its scenery, the beggar's spot, its lanes and, by the clock, the night.</summary>
 	public virtual void VaihdaYmparisto(int uusiYmparisto) {
-		throw new System.NotImplementedException("D");
+		for (int i = 0; i < paikka.Length; i++)
+			paikka[i].paikkaObj.SetActive(i == uusiYmparisto);
+		kerjalainen.transform.localPosition = paikka[uusiYmparisto].kerjalaisenPaikka;
+		sIhmiset.MuutaRajat(uusiYmparisto);
+		AsetaYoObjektit(onYo);
 	}
 	
 	public virtual string VaihdaKeskiMerkki(string teksti) {

@@ -1,10 +1,11 @@
 using UnityEngine;
-using System.Collections;
 
-/// <summary>The text of the cards.</summary>
+/// <summary>The text of the player's virtual cards.</summary>
 [System.Serializable]
 public class SeteliTeksti : MonoBehaviour {
 	
-	public virtual void AsetaTeksti(int setelit) { throw new System.NotImplementedException("D"); }
-
+	public virtual void AsetaTeksti(int setelit) {
+		((TextMesh)GetComponent(typeof(TextMesh))).text = string.Format("{0:#,###0}", setelit);
+	}
+	
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>A category of the garage's decoration and its choices.</summary>
+/// <summary>A category of the garage's decoration and its choices; the chosen one is shown on kohde.</summary>
 [System.Serializable]
 public class Sisustukset {
 	
@@ -8,12 +8,20 @@ public class Sisustukset {
 	
 	public VarastoSisustus[] valinnat;
 	
+	public SpriteRenderer kohde;
+	
+	public int kategoriaNro;
+	
+	public int nykyinen;
+	
 	public virtual void Init(int kategoriaNro) {
-		throw new System.NotImplementedException("M");
+		this.kategoriaNro = kategoriaNro;
 	}
 	
 	public virtual void VaihdaSisustus(int nro) {
-		throw new System.NotImplementedException("M");
+		nykyinen = nro;
+		if (kohde != null)
+			kohde.sprite = valinnat[nro].kuva;
 	}
 	
 }

@@ -1,10 +1,20 @@
 using UnityEngine;
-using System.Collections;
 
-/// <summary>A bar that shows a share from 0 to 1.</summary>
+/// <summary>A bar that shows a share from 0 to 1 by the width of its fill.</summary>
 [System.Serializable]
 public class StatsBar : MonoBehaviour {
 	
-	public virtual void AsetaPituus(float pituus) { throw new System.NotImplementedException("D"); }
-
+	public Transform tayte;
+	
+	public float pituus;
+	
+	public virtual void AsetaPituus(float uusiPituus) {
+		pituus = Mathf.Clamp01(uusiPituus);
+		if (tayte != null) {
+			Vector3 koko = tayte.localScale;
+			koko.x = pituus;
+			tayte.localScale = koko;
+		}
+	}
+	
 }

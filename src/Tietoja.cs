@@ -66,6 +66,16 @@ public static class Tietoja {
 		return Array.ConvertAll(teksti.Split(','), s => int.Parse(s.Trim()));
 	}
 	
+	private static string[] miestenNimet = new string[] {"Jack", "Harry", "Oscar", "Charlie", "Leo", "Max", "Oliver", "Henry", "Archie", "Theo", "Frank", "Walter", "Eddie", "Bruno", "Stan"};
+	
+	private static string[] naistenNimet = new string[] {"Emma", "Olivia", "Lily", "Ruby", "Grace", "Chloe", "Alice", "Mia", "Ella", "Rose", "Ivy", "Nora", "Lucy", "Hazel", "Edith"};
+	
+	/// <summary>A first name for a man or a woman.</summary>
+	public static string ArvoNimi(bool nainen) {
+		string[] nimet = nainen ? naistenNimet : miestenNimet;
+		return nimet[UnityEngine.Random.Range(0, nimet.Length)];
+	}
+	
 	public static string ArvoBussiodotusKommentti() {
 		throw new System.NotImplementedException("L");
 	}

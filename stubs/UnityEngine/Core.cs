@@ -57,10 +57,11 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A phone held upright.</summary>
 	public static class Screen
 	{
-		public static int width = 1280;
-		public static int height = 720;
+		public static int width = 720;
+		public static int height = 1280;
 	}
 
 	public static class Debug

@@ -1,0 +1,140 @@
+using UnityEngine;
+using static Rakentaja;
+
+/// <summary>The street at camera x 0: the beggar and his pet, the walkers, the thrown coins, the money
+/// piles, the places by level, the powerup balloon, the quests and the daily rewards.</summary>
+public static partial class Skene {
+	
+	private static readonly string[] paikkojenNimet = { "street corner", "motel", "bungalow", "mansion", "yacht", "private jet" };
+	
+	private static void Katu() {
+		GameObject katu = O("Katu");
+		
+		pc.paikka = new Paikat[paikkojenNimet.Length];
+		for (int i = 0; i < pc.paikka.Length; i++) {
+			Paikat p = new Paikat();
+			p.nimi = paikkojenNimet[i];
+			p.paikkaObj = O("Paikka" + i, katu, 0, 0, i == 0);
+			K("PaikkaTausta" + i, p.paikkaObj, 0, 0, "paikka" + i);
+			p.kavelevienY = new float[] { -1.0f, -1.3f, -1.6f, -1.9f, -2.2f, -2.5f, -2.8f };
+			p.kerjalaisenPaikka = new Vector3(-1.08f + 0.1f * i, -2.2f, 0);
+			p.pikkuKuva = S("paikkaPieni" + i);
+			p.scKameraPaikka = new Vector2(-1f + 0.1f * i, -2f);
+			p.scKameraSize = 1.5f;
+			pc.paikka[i] = p;
+		}
+		
+		Ihminen kerjalainen = Ihmishahmo("Kerjalainen", katu, pc.paikka[0].kerjalaisenPaikka.x, pc.paikka[0].kerjalaisenPaikka.y);
+		O("Bansku", kerjalainen.gameObject, 0, 0.3f).AddComponent<CoinDetector>();
+		SpriteRenderer elain = K("elainpaa", kerjalainen.gameObject, 0.6f, -0.3f);
+		Lemmikki lemmikki = elain.gameObject.AddComponent<Lemmikki>();
+		lemmikki.elainSpritet = Sarja("elain", 12);
+		lemmikki.kokoKuvat = Sarja("elainKoko", 12);
+		
+		GameObject ihmiset = O("Ihmiset", katu);
+		GameObject[] kavelijat = new GameObject[7];
+		for (int i = 0; i < kavelijat.Length; i++)
+			kavelijat[i] = Ihmishahmo("Ihminen" + i, ihmiset, 0, 100).gameObject;
+		
+		O("Kierratettavat", katu);
+		GameObject spawnerObj = O("Spawner", katu);
+		Spawner spawner = spawnerObj.AddComponent<Spawner>();
+		spawner.kolikkoObject = Prefab(Heitettava("Kolikko"));
+		spawner.kMaara = 10;
+		SpawnIhmiset si = spawnerObj.AddComponent<SpawnIhmiset>();
+		si.ihmiset = kavelijat;
+		si.positionsY = pc.paikka[0].kavelevienY;
+		pc.heittoKolikko = Prefab(Heitettava("HeittoKolikko"));
+		
+		K("Rahakiesi", katu, -5, -2.5f, "rahakiesi").gameObject.AddComponent<Rahakiesi>();
+		
+		SpriteRenderer pallo = K("powerup", katu, 0, 6, "powerup");
+		pallo.gameObject.AddComponent<BoxCollider2D>();
+		pallo.gameObject.AddComponent<PowerupControl>();
+		
+		O("Kolikkoanim", katu).AddComponent<ParticleSystem>();
+		GameObject anim2 = O("Kolikkoanim2", katu);
+		anim2.AddComponent<ParticleSystem>();
+		anim2.AddComponent<MeshRenderer>();
+		O("Ilotulitukset", katu, 0, 2).AddComponent<ParticleSystem>();
+		
+		pc.rahapinot = new FaderV2[5];
+		for (int i = 0; i < pc.rahapinot.Length; i++) {
+			SpriteRenderer pino = K("Rahapino" + i, katu, -1.5f + 0.1f * i, -2.4f, "rahapino" + i);
+			pino.color = new Color(1, 1, 1, 0);
+			pc.rahapinot[i] = pino.gameObject.AddComponent<FaderV2>();
+		}
+		
+		pc.yoObjt = new GameObject[] { O("Yovalot", katu, 0, 0, false) };
+		pc.yoSiivu = Prefab(K("YoSiivu", null, 0, 0, "yosiivu").gameObject);
+		
+		pc.lvlUnlock = new LevelUnlock[56];
+		for (int i = 0; i < pc.lvlUnlock.Length; i++)
+			pc.lvlUnlock[i] = new LevelUnlock();
+		
+		Tehtavat(katu);
+		Palkinnot();
+	}
+	
+	/// <summary>Something a walker throws, or a coin of the Mighty Toss.</summary>
+	private static GameObject Heitettava(string nimi) {
+		SpriteRenderer sr = K(nimi, null, 0, 0, "kolikko");
+		sr.gameObject.AddComponent<BoxCollider2D>();
+		Seteli s = sr.gameObject.AddComponent<Seteli>();
+		s.kolikkoSprite = S("kolikko");
+		s.sakkiSprite = S("rahasakki");
+		s.seteliSprite = S("seteli");
+		return sr.gameObject;
+	}
+	
+	/// <summary>The quest light, the quest's model and window, its meter and its reward.</summary>
+	private static void Tehtavat(GameObject katu) {
+		SpriteRenderer valo = K("Taskvalo", katu, 1.6f, 0.5f, "taskvalo");
+		valo.gameObject.AddComponent<BoxCollider2D>();
+		valo.gameObject.AddComponent<OnMouse>().viesti = "TaskObjPainettu";
+		
+		GameObject grafiikat = O("TaskGrafiikat", kameraGui, 0, 0);
+		Nappi("TaskKylla", grafiikat, -0.7f, -1.9f, "AsetaTaskVastaus", "2");
+		Nappi("TaskEi", grafiikat, 0.7f, -1.9f, "AsetaTaskVastaus", "1");
+		Ihminen malli = Ihmishahmo("TaskMalli", kameraGui, 0, 0.5f);
+		T("TaskTeksti", malli.gameObject, 0, 1.5f);
+		
+		GameObject mittari = O("TaskMittariObj", kameraGui, 1.6f, 3.4f);
+		GameObject palkki = O("TaskMittari", mittari);
+		palkki.AddComponent<StatsBar>().tayte = K("TaskMittariSisus", palkki, 0, 0, "taskmittari").transform;
+		K("TaskMittariTausta", mittari, 0, 0, "taskmittaritausta");
+		
+		pc.taskPalkintoUI = O("TaskPalkintoUI", kameraGui, 0, 0, false);
+		T("TaskPalkintoTeksti", pc.taskPalkintoUI, 0, 0.3f);
+		K("TaskValuuttaKuva", pc.taskPalkintoUI, 0.8f, 0.3f);
+		Nappi("TaskPalkintoNappi", pc.taskPalkintoUI, 0, -1, "OtaTaskPalkinto");
+		
+		pc.task = new Taskit[6];
+		for (int i = 0; i < pc.task.Length; i++) {
+			pc.task[i] = new Taskit();
+			pc.task[i].vKoodi = "" + (10 + i) + "," + i + "," + i + "," + (i % 3 - 1) + ",-1,-1," + i;
+		}
+	}
+	
+	/// <summary>The box of daily rewards: five days and the day after.</summary>
+	private static void Palkinnot() {
+		GameObject laatikko = O("DailyRewards", kameraGui, 0, 0);
+		laatikko.AddComponent<BoxCollider2D>();
+		laatikko.AddComponent<OnMouse>().viesti = "DailyRewards";
+		for (int i = 0; i < 6; i++) {
+			SpriteRenderer palkinto = K("palkinto" + i, laatikko, -2f + 0.8f * i, 0.5f, "palkinto" + i);
+			palkinto.gameObject.AddComponent<LoopClamp>().siirto = new Vector3(0, 0.5f, 0);
+			SpriteAnimaatio boksi = K("rewardboksi" + i, laatikko, -2f + 0.8f * i, 0, "rewardboksi0").gameObject.AddComponent<SpriteAnimaatio>();
+			boksi.spritet = Sarja("rewardboksi", 2);
+			boksi.aloitaAlussa = false;
+		}
+		K("rewardsnuoli", laatikko, 0, -0.6f, "rewardsnuoli");
+		T("RewardsNPaiva", laatikko, 0, 1.2f);
+		GameObject teksti = T("dailyrewardsteksti", laatikko, 0, -1.2f, "Tap the box!").gameObject;
+		LoopClamp lc = teksti.AddComponent<LoopClamp>();
+		lc.alfa1 = 0.3f;
+		lc.palaaItse = true;
+		lc.aika = 0.5f;
+	}
+	
+}
