@@ -20,8 +20,9 @@ public partial class PeliController : MonoBehaviour {
 		AsetaYoObjektit(onYo);
 	}
 	
+	/// <summary>The shop's texts write "coins/min"; the game shows the middle sign as "|" (coins|min).</summary>
 	public virtual string VaihdaKeskiMerkki(string teksti) {
-		throw new System.NotImplementedException("F");
+		return teksti.Replace("/", "|");
 	}
 	
 	public virtual void AvaaTyo(bool avaa) {
