@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The outside services: video ads, interstitials, the store, Google Play, sharing,
+/// notifications and the rating prompt.</summary>
+public class PalvelutTestit : TallennettuPeli
+{
+	private static T Palvelu<T>(string olio = "PeliController") where T : Component => GameObject.Find(olio).GetComponent<T>();
+
+	[Fact]
+	public void Video_antaa_kortin_ja_tunnissa_katsotaan_enintaan_kuusi()
+	{
+		Tallennettu(12, 0, 0, "TunninKatsotutVideot=5", "ViimeTunti=" + DateTime.Now.Hour, "ViimePaiva=" + DateTime.Now.DayOfYear);
+		Aja("wait 5", "send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2");
+		Assert.Equal("Watch a short video\nand get 1 free Virtual Card?", Ikkuna);
+		Aja("click YNappi", "wait 0.2");
+		Assert.Equal("Thanks for watching,\nYou earned a free virtual card!", Ikkuna);
+		Assert.Equal(1, Kortit);
+		Aja("click ContinueNappi", "wait 6", "send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2");
+		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
+		Assert.Equal(1, Palvelu<VideoMainokset>().katsotut);
+		Assert.Contains("Analytics: video ad type 0", Host.Output);
+	}
+
+	[Fact]
+	public void Ilman_ladattua_videota_ei_palkita_eika_lasketa()
+	{
+		Tallennettu(12, 0, 0);
+		Aja("send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
+		Assert.Equal(0, Kortit);
+		Assert.Equal(0, PlayerPrefs.GetInt("TunninKatsotutVideot"));
+	}
+
+	[Fact]
+	public void Valimainos_tulee_ajallaan_vasta_elokuvan_jalkeen_eika_mainoksettomalle()
+	{
+		Tallennettu(12, 100000, 0, "paivapelattu=1", "AikaSeurMainokseen=10");
+		Aja("click ShopNappi", "click KauppaKategoria2", "wait 2");
+		Osta(2, 2);
+		Aja("wait 7");
+		Assert.Equal(0, Palvelu<Mainokset>("Mainokset").naytetyt);
+		Aja("wait 12");
+		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
+		Assert.True(Host.Output.IndexOf("Interstitial ad shown") > Host.Output.IndexOf("Google Play: achievement 5 unlocked"));
+		Aja("send Mainokset AsetaAdFree", "wait 700");
+		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
+	}
+
+	[Fact]
+	public void Kortit_ostetaan_kaupasta_vain_maksettuina()
+	{
+		Tallennettu(12, 0, 3);
+		Aja("send PeliController OstoPyyntoWrapper 3", "wait 0.2");
+		Assert.Contains("Store: virtual_cards_500_2 was not paid", Host.Output);
+		Assert.Equal(3, Kortit);
+		Assert.False(Pc.ostetaanJotain);
+
+		Sovelluskauppa.MerkitseMaksetuksi("virtual_cards_500_2");
+		Aja("send PeliController OstoPyyntoWrapper 3", "wait 0.2");
+		Assert.Equal(503, Kortit);
+		Assert.Equal("Thanks for your support!\n\nHere's\n500 Virtual Cards!", Ikkuna);
+		Assert.True(PlayerPrefs.HasKey("AdFree"));
+		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
+	}
+
+	[Fact]
+	public void Tallennettu_maksettu_osto_annetaan_seuraavassa_kaynnistyksessa()
+	{
+		PlayerPrefs.SetString("TehtyInAppOsto", "virtual_cards_50");
+		Tallennettu(12, 0, 0);
+		Assert.Equal(60, Kortit);
+		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
+	}
+
+	[Fact]
+	public void Saavutukset_ja_tulostaulut_kirjataan_ja_valikko_nayttaa_ne()
+	{
+		Tallennettu(12, 0, 0, "RahaaKaytetty=1000000");
+		Aja("send PeliController AvaaMenu", "wait 0.3", "send PeliController AvaaMenuNakyma 1", "wait 0.2");
+		Assert.Equal(1000000, Palvelu<GooglePlay>().tulostaulut[0]);
+		Assert.Equal(9, Palvelu<GooglePlay>().tulostaulut.Count);
+		Assert.Contains(17, Palvelu<GooglePlay>().saavutukset);
+		Aja("send PeliController AvaaAchievementit", "wait 0.2");
+		Assert.Equal("Connect to Google Play?", Ikkuna);
+		Aja("click YNappi", "wait 0.2");
+		Assert.True(Kentta<bool>(Pc, "yhdistetty"));
+		Assert.Contains("Google Play: achievements 17", Host.Output);
+		Aja("send PeliController AvaaLeaderboardit");
+		Assert.StartsWith("Google Play: leaderboards 0: 1000000, 1: 0", Host.Output[Host.Output.Count - 1]);
+	}
+
+	[Fact]
+	public void Kerjalaisen_kuva_jaetaan_ilmoitukset_asetetaan_ja_arvostelu_avaa_kaupan_sivun()
+	{
+		Tallennettu(12, 0, 0);
+		Aja("send PeliController AloitaBeggarScreenshot", "wait 0.2", "tap", "wait 0.2", "send PeliController JaaBeggar", "send PeliController TallennaBeggarKuva");
+		Jakaminen jako = Palvelu<Jakaminen>();
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { jako.otetut, jako.jaetut, jako.tallennetut });
+		Assert.True(Pc.scrNappiKuvatOtettuObjt.activeSelf);
+
+		Aja("send PeliController AsetaNotification1 0", "send PeliController AsetaNotification2 1");
+		Assert.Equal(new[] { 0, 1 }, new[] { PlayerPrefs.GetInt("Notification1", -1), PlayerPrefs.GetInt("Notification2", -1) });
+
+		Aja("send PeliController RateIkkuna 0", "wait 0.2", "click YNappi", "wait 0.2", "click NNappi", "send PeliController RateIkkuna 0", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.DoesNotContain(Host.Output, r => r.StartsWith("OpenURL market:"));
+		Aja("click YNappi");
+		Assert.Contains("OpenURL market://details?id=com.PellaNo.VirtualBeggar", Host.Output);
+	}
+}
