@@ -24,6 +24,16 @@ public class PalvelutTestit : TallennettuPeli
 	}
 
 	[Fact]
+	public void Videolla_tuplataan_tyontekijoiden_palkka()
+	{
+		Tallennettu(12, 0, 0);
+		Aja("wait 5", "send PeliController VideoMainosTuplapalkka", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
+		Assert.Equal(7200, PlayerPrefs.GetInt("TuplapalkkaJaljella"));
+		Assert.Contains("Video ad: watched to the end", Host.Output);
+	}
+
+	[Fact]
 	public void Ilman_ladattua_videota_ei_palkita_eika_lasketa()
 	{
 		Tallennettu(12, 0, 0);
