@@ -24,28 +24,80 @@ public partial class PeliController : MonoBehaviour {
 		throw new System.NotImplementedException("F");
 	}
 	
+	/// <summary>The work window (its candidates' view); closing it ends the hire into a room and the choice
+	/// of a worker for the library.</summary>
 	public virtual void AvaaTyo(bool avaa) {
-		throw new System.NotImplementedException("G");
+		if (avaa) {
+			if (tutorial == 8)
+				SeuraavaVaihde();
+			AvaaTyoNakyma(0);
+			return;
+		}
+		palkkausHuoneeseen = false;
+		koulutusValintaPaalla = false;
+		if (!tyoObject.activeSelf)
+			return;
+		tyoObject.SetActive(false);
+		subGUI1.SetActive(true);
+		if (paikkatila == PaikkaTilat.Tyopaikka)
+			cc.tila = 1;
+		VaihdaIkkunaTila(IkkunaTilat.eiMikaan);
 	}
 	
+	/// <summary>Opens the work window at view 0 (the candidates), 1 (the own workers) or 2 (the selected
+	/// worker); while a worker is chosen for the library, choosing one goes on to the library.</summary>
 	public virtual void AvaaTyoNakyma(int uusiNakyma) {
-		throw new System.NotImplementedException("G");
+		if (uusiNakyma == 2 && koulutusValintaPaalla) {
+			AvaaKirjastoObjektitJosVoi();
+			return;
+		}
+		tyoObject.SetActive(true);
+		for (int i = 0; i < tyoNakymat.Length; i++)
+			tyoNakymat[i].SetActive(i == uusiNakyma);
+		Vector3 paikka = tyoObject.transform.position;
+		paikka.y = cc.HaeKameranPaikkaY();
+		tyoObject.transform.position = paikka;
+		subGUI1.SetActive(false);
+		cc.tila = 0;
+		tc.PaivitaTyoNakyma(uusiNakyma);
+		if (uusiNakyma == 0)
+			StartCoroutine(PaivitaRefreshAika());
+		VaihdaIkkunaTila(IkkunaTilat.Tyo);
 	}
 	
+	/// <summary>Opens the selected room's view, or closes it; either way the rooms of the building are
+	/// set as the save has them.</summary>
 	public virtual void AvaaHuoneObjektit(bool avaa) {
-		throw new System.NotImplementedException("G");
+		tc.PaivitaHuoneet();
+		if (avaa) {
+			huoneObject.SetActive(true);
+			Vector3 paikka = huoneObject.transform.position;
+			paikka.y = cc.HaeKameranPaikkaY();
+			huoneObject.transform.position = paikka;
+			tc.PaivitaHuoneNakyma();
+			subGUI1.SetActive(false);
+			cc.tila = 0;
+			VaihdaIkkunaTila(IkkunaTilat.Tyohuone);
+		} else if (huoneObject.activeSelf) {
+			huoneObject.SetActive(false);
+			subGUI1.SetActive(true);
+			if (paikkatila == PaikkaTilat.Tyopaikka)
+				cc.tila = 1;
+			VaihdaIkkunaTila(IkkunaTilat.eiMikaan);
+		}
 	}
 	
 	public virtual void AsetaPalkkausHuoneeseen(bool huoneeseen) {
-		throw new System.NotImplementedException("G");
+		palkkausHuoneeseen = huoneeseen;
 	}
 	
+	/// <summary>The notice of a training for coins: every room's next work starts nro times faster.</summary>
 	public virtual void AvaaKaynnistysAika(int nro) {
-		throw new System.NotImplementedException("H");
+		StartCoroutine(GeneerinenIkkuna.Viesti("Training", "The next work in every room\nstarts " + (nro + 1) + " times faster!", 4f));
 	}
 	
 	public virtual void AvaaIkkunaKanssa() {
-		throw new System.NotImplementedException("H");
+		AvaaIkkuna("Training given!\nTrainings so far: " + nPrimaattiKoulutus + "\nInvested " + MuotoileRaha(koulutuksenInvestoidutSliicit) + " coins");
 	}
 	
 	public virtual void AvaaVaate(string tyyppi, int nro) {
