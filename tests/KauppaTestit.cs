@@ -63,6 +63,9 @@ public class KauppaTestit : TallennettuPeli
 
 		Aja("key escape", "wait 0.2");
 		Assert.False(Pc.kauppaObject.activeSelf);
+		Aja("send PeliController AvaaMenu", "wait 0.3", "send PeliController AvaaKauppaMenusta", "wait 0.5");
+		Assert.True(Pc.kauppaObject.activeSelf);
+		Assert.False(Pc.scrollMenuObj.activeSelf);
 		Assert.Empty(Virheet());
 	}
 
