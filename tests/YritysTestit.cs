@@ -1,0 +1,232 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The company: founding, hiring, work and rest, rooms and floors, firing and renaming, time
+/// away, payday and prestige; then the rules of room states, prices and the order of checks.</summary>
+public class YritysTestit : PeliPohja
+{
+	private static TyontekijaController Tc => Skene.tc;
+
+	/// <summary>A saved game after the tutorial, started today (no new day), with the day's candidates
+	/// a chef, a businessman and a doctor.</summary>
+	internal static void Tallennettu(int slices = 100000, int setelit = 50)
+	{
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", 12);
+		PlayerPrefs.SetInt("Slices", slices);
+		PlayerPrefs.SetInt("Setelit", setelit);
+		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		int[] ammatit = { 0, 8, 1 };
+		for (int i = 0; i < 3; i++) {
+			PlayerPrefs.SetInt("MyytavaAmmatti" + i, ammatit[i]);
+			PlayerPrefs.SetString("MyytavaNimi" + i, "Ehdokas" + i);
+		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Worker i of the saved company in its room and state.</summary>
+	internal static void Tyontekija(int i, int huone, int ammatti, int level = 1, int tila = 2)
+	{
+		PlayerPrefs.SetInt("OmatTyontekijat", Math.Max(i + 1, PlayerPrefs.GetInt("OmatTyontekijat")));
+		PlayerPrefs.SetInt("Palkattu" + i, huone);
+		PlayerPrefs.SetString("Nimi" + i, "Tyo" + i);
+		PlayerPrefs.SetInt("AmmattiNro" + i, ammatti);
+		PlayerPrefs.SetInt("TyontekijaLevel" + i, level);
+		PlayerPrefs.SetInt("Huonetila" + huone, tila);
+		PlayerPrefs.SetInt("HuoneenTyontekija" + huone, i);
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>The stack lines of errors that pass through the company's code (other areas' unfinished
+	/// members and scene data are not this file's concern).</summary>
+	internal static string[] OmatVirheet() => Host.Output.Where(r => System.Text.RegularExpressions.Regex.IsMatch(r,
+		@"at (TyontekijaController|SarasvuoScript|PeliController\.(AvaaTyo|AvaaHuoneObjektit|AsetaPalkkausHuoneeseen|AvaaKaynnistysAika|AvaaIkkunaKanssa))")).ToArray();
+
+	internal static Tyontekija Tyo(int i) => Tc.iOmat[i].tyo;
+
+	private void Tyopaikalla()
+	{
+		Kaynnista();
+		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+	}
+
+	[Fact]
+	public void Yritys_perustetaan_ja_tutoriaalin_ilmainen_tyontekija_tekee_tyon()
+	{
+		Kaynnista();
+		Aja("wait 1");
+		Pc.tutorial = 7;
+		Pc.slices = 100;
+		Aja("send PeliController SiirraKamera Tyot", "wait 1", "click perustayritys", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(1, Pc.slices);
+		Assert.Equal(8, Pc.tutorial);
+		Assert.Null(GameObject.Find("TyopaikkaMyytavana"));
+
+		Aja("click TyoNappi", "wait 1", "click Myytava0", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(10, Pc.tutorial);
+		Assert.Equal(2, Tc.HaeHuoneenTila(1));
+		Assert.Null(GameObject.Find("TyoIkkuna"));
+
+		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Assert.Equal(11, Pc.tutorial);
+		Assert.Equal(3, Tc.HaeHuoneenTila(1));
+		Aja("wait 4");
+		Assert.Equal(1, Pc.subTutorial);
+		Assert.Equal(4, Tc.HaeHuoneenTila(1));
+		Aja("click Huone1", "wait 1", "click SkipTyoNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(50, Pc.tutorial);
+		Assert.Equal(5, Tc.HaeHuoneenTila(1));
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Palkataan_kolikoilla_korteilla_ja_valittuun_huoneeseen()
+	{
+		PlayerPrefs.SetInt("Huonetila3", 1);
+		Tallennettu();
+		Tyopaikalla();
+		Aja("click TyoNappi", "wait 1");
+		Assert.Equal("Ehdokas0\nChef\n100 coins", Teksti("MyytavaTeksti0"));
+		Assert.Equal("Ehdokas1\nBusinessman\n25 VC", Teksti("MyytavaTeksti1"));
+		Aja("click Myytava0", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(100000 - 100, Pc.slices);
+		Assert.Equal("Ehdokas0", Tc.HaeHuoneenTyontekijanNimi(1));
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu0"));
+
+		Aja("click Huone3", "wait 1", "click PalkkaaHuoneeseenNappi", "wait 1", "click YNappi", "wait 1",
+			"click Myytava1", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(50 - 25, Pc.setelit);
+		Assert.Equal(1, Tc.HaeHuoneenTila(2));
+		Assert.Equal(1, Tc.HaeBusinessManienMaara());
+		Assert.Equal(8, Tyo(Tc.huoneet[3].tyontekija).ammattiNro);
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu2"));
+		Assert.Null(GameObject.Find("Myytava0"));
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Tyo_maksaa_palkan_antaa_expaa_ja_lepo_seuraa_ja_molemmat_ohitetaan_korteilla()
+	{
+		Tallennettu();
+		Tyontekija(0, 1, 0);
+		Tyopaikalla();
+		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 4");
+		Assert.Equal(30f, Pc.palkatMin);
+		int alku = Pc.slices;
+		Aja("wait 120");
+		Assert.Equal(5, Tc.HaeHuoneenTila(1));
+		Assert.InRange(Pc.slices - alku, 55, 65);
+		Assert.Equal(0f, Pc.palkatMin);
+		Assert.Equal(20, Tyo(0).exp);
+		Assert.Equal(1, Tyo(0).topWorker);
+
+		Aja("click Huone1", "wait 1", "click SkipLepoNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(49, Pc.setelit);
+		Assert.Equal(2, Tc.HaeHuoneenTila(1));
+		Aja("click Tehtava2", "wait 4", "click Huone1", "wait 1", "click SkipTyoNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(48, Pc.setelit);
+		Assert.Equal(4, Tyo(0).level);
+		Assert.Equal(5, Tc.HaeHuoneenTila(1));
+		Assert.InRange(Tyo(0).lepoJaljella, 3595, 3600);
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Huone_ostetaan_ja_kerros_rakennetaan_kolikoilla_ja_korteilla()
+	{
+		Tallennettu(1000000, 100);
+		Tyopaikalla();
+		Aja("click Huone3", "wait 1", "click OstaHuoneNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(1000000 - 1000, Pc.slices);
+		Assert.Equal(1, Tc.HaeHuoneenTila(3));
+		Aja("key escape", "wait 1", "click upgradeTyopaikkaa", "wait 1");
+		Assert.Equal("20,000", Teksti("KerrosCoinsTeksti"));
+		Assert.Equal("10", Teksti("KerrosVCTeksti"));
+		int exp = Pc.exp;
+		Aja("click KerrosCoinsNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(1, Tc.kerrokset);
+		Assert.Equal(999000 - 20000, Pc.slices);
+		Assert.True(Pc.exp >= exp + 3000);
+		Assert.NotNull(GameObject.Find("Huone6"));
+		Assert.Null(GameObject.Find("Huone7"));
+		Aja("click upgradeTyopaikkaa", "wait 1", "click KerrosVCNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal(2, Tc.kerrokset);
+		Assert.Equal(100 - 40, Pc.setelit);
+		KaynnistaUudelleen();
+		Aja("wait 1");
+		Assert.Equal(2, Tc.kerrokset);
+		Assert.Equal(1, Tc.HaeHuoneenTila(3));
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Valmis_erotetaan_ja_nimetaan_kortilla_tyhja_nimi_ei_tee_mitaan()
+	{
+		Tallennettu();
+		Tyontekija(0, 1, 0);
+		Tyontekija(1, 2, 1);
+		Tyopaikalla();
+		Aja("click Huone2", "wait 1", "click Tehtava1", "wait 1");
+		Aja("click TyoNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija0", "wait 1");
+		Assert.Contains("Tyo0", Teksti("TyontekijaTeksti"));
+		Host.Send("PeliController", "EvalNimeaTyontekija", "");
+		Aja("wait 1");
+		Assert.Equal(50, Pc.setelit);
+		Aja("send PeliController EvalNimeaTyontekija Bob", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal("Bob", Tyo(0).nimi);
+		Assert.Equal(49, Pc.setelit);
+
+		Aja("click TyoNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija1", "wait 1", "click ErotaNappi", "wait 1");
+		Assert.StartsWith("Worker must be ready", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija0", "wait 1", "click ErotaNappi", "wait 1", "click YNappi", "wait 1");
+		Assert.Single(Tc.iOmat);
+		Assert.Equal(1, Tc.HaeHuoneenTila(1));
+		Assert.Equal(0, Tc.huoneet[2].tyontekija);
+		KaynnistaUudelleen();
+		Aja("wait 1");
+		Assert.Equal("Tyo1", Tc.HaeHuoneenTyontekijanNimi(2));
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Poissa_ollessa_tyo_ja_lepo_jatkuvat_ja_palkka_maksetaan()
+	{
+		Tallennettu();
+		Tyontekija(0, 1, 0);
+		Tyopaikalla();
+		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Host.Quit();
+		Pc.Tallenna64Tietoa("UNBAika", new DateTime(Pc.Hae64Tietoa("UNBAika")).AddSeconds(-200).Ticks);
+		PlayerPrefs.Save();
+		Host.Reset();
+		int alku = PlayerPrefs.GetInt("Slices");
+		Kaynnista();
+		Aja("wait 1");
+		Assert.Equal(5, Tc.HaeHuoneenTila(1));
+		Assert.InRange(Tyo(0).lepoJaljella, 35, 45);
+		Assert.InRange(Pc.slices - alku, 55, 65);
+		Assert.Equal(20, Tyo(0).exp);
+		Assert.Equal("Tyo0", Tc.HaeHuoneenTyontekijanNimi(1));
+		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Palkkapaiva_ja_prestige_nostavat_palkkaa()
+	{
+		PlayerPrefs.SetInt("Prestige1", 2);
+		Tallennettu();
+		Tyontekija(0, 1, 0);
+		Tyopaikalla();
+		Assert.Equal(1.15f, Tc.prestigePalkkaKerroin);
+		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Assert.Equal(69, Tyo(0).palkka);
+		Aja("send PeliController AloitaPowerup 2", "wait 1");
+		Assert.Equal(69f, Pc.palkatMin, 3);
+		Aja("send PeliController LopetaPowerup 2", "wait 1");
+		Assert.Equal(34.5f, Pc.palkatMin, 3);
+		Assert.Empty(OmatVirheet());
+	}
+}
