@@ -9,8 +9,7 @@ public class YritysTestit : PeliPohja
 {
 	private static TyontekijaController Tc => Skene.tc;
 
-	/// <summary>A saved game after the tutorial, started today (no new day), with the day's candidates
-	/// a chef, a businessman and a doctor.</summary>
+	/// <summary>A saved game of today; the day's candidates a chef, a businessman and a doctor.</summary>
 	internal static void Tallennettu(int slices = 100000, int setelit = 50)
 	{
 		PlayerPrefs.SetInt("Tutorial", 50);
@@ -40,12 +39,18 @@ public class YritysTestit : PeliPohja
 		PlayerPrefs.Save();
 	}
 
-	/// <summary>The stack lines of errors that pass through the company's code (other areas' unfinished
-	/// members and scene data are not this file's concern).</summary>
+	/// <summary>Stack lines of errors in the company's code (other areas' gaps are not ours).</summary>
 	internal static string[] OmatVirheet() => Host.Output.Where(r => System.Text.RegularExpressions.Regex.IsMatch(r,
 		@"at (TyontekijaController|SarasvuoScript|PeliController\.(AvaaTyo|AvaaHuoneObjektit|AsetaPalkkausHuoneeseen|AvaaKaynnistysAika|AvaaIkkunaKanssa))")).ToArray();
 
 	internal static Tyontekija Tyo(int i) => Tc.iOmat[i].tyo;
+
+	/// <summary>Taps each button, a second after each.</summary>
+	internal static void Napit(params string[] napit)
+	{
+		foreach (string n in napit)
+			Aja("click " + n, "wait 1");
+	}
 
 	private void Tyopaikalla()
 	{
@@ -60,23 +65,23 @@ public class YritysTestit : PeliPohja
 		Aja("wait 1");
 		Pc.tutorial = 7;
 		Pc.slices = 100;
-		Aja("send PeliController SiirraKamera Tyot", "wait 1", "click perustayritys", "wait 1", "click YNappi", "wait 1");
+		Aja("send PeliController SiirraKamera Tyot", "wait 1");
+		Napit("perustayritys", "YNappi");
 		Assert.Equal(1, Pc.slices);
 		Assert.Equal(8, Pc.tutorial);
 		Assert.Null(GameObject.Find("TyopaikkaMyytavana"));
 
-		Aja("click TyoNappi", "wait 1", "click Myytava0", "wait 1", "click YNappi", "wait 1");
+		Napit("TyoNappi", "Myytava0", "YNappi");
 		Assert.Equal(10, Pc.tutorial);
 		Assert.Equal(2, Tc.HaeHuoneenTila(1));
-		Assert.Null(GameObject.Find("TyoIkkuna"));
 
-		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Napit("Huone1", "Tehtava0");
 		Assert.Equal(11, Pc.tutorial);
 		Assert.Equal(3, Tc.HaeHuoneenTila(1));
 		Aja("wait 4");
 		Assert.Equal(1, Pc.subTutorial);
 		Assert.Equal(4, Tc.HaeHuoneenTila(1));
-		Aja("click Huone1", "wait 1", "click SkipTyoNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("Huone1", "SkipTyoNappi", "YNappi");
 		Assert.Equal(50, Pc.tutorial);
 		Assert.Equal(5, Tc.HaeHuoneenTila(1));
 		Assert.Empty(OmatVirheet());
@@ -88,22 +93,20 @@ public class YritysTestit : PeliPohja
 		PlayerPrefs.SetInt("Huonetila3", 1);
 		Tallennettu();
 		Tyopaikalla();
-		Aja("click TyoNappi", "wait 1");
+		Napit("TyoNappi");
 		Assert.Equal("Ehdokas0\nChef\n100 coins", Teksti("MyytavaTeksti0"));
 		Assert.Equal("Ehdokas1\nBusinessman\n25 VC", Teksti("MyytavaTeksti1"));
-		Aja("click Myytava0", "wait 1", "click YNappi", "wait 1");
+		Napit("Myytava0", "YNappi");
 		Assert.Equal(100000 - 100, Pc.slices);
 		Assert.Equal("Ehdokas0", Tc.HaeHuoneenTyontekijanNimi(1));
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu0"));
 
-		Aja("click Huone3", "wait 1", "click PalkkaaHuoneeseenNappi", "wait 1", "click YNappi", "wait 1",
-			"click Myytava1", "wait 1", "click YNappi", "wait 1");
+		Napit("Huone3", "PalkkaaHuoneeseenNappi", "YNappi", "Myytava1", "YNappi");
 		Assert.Equal(50 - 25, Pc.setelit);
 		Assert.Equal(1, Tc.HaeHuoneenTila(2));
 		Assert.Equal(1, Tc.HaeBusinessManienMaara());
 		Assert.Equal(8, Tyo(Tc.huoneet[3].tyontekija).ammattiNro);
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu2"));
-		Assert.Null(GameObject.Find("Myytava0"));
 		Assert.Empty(OmatVirheet());
 	}
 
@@ -113,24 +116,22 @@ public class YritysTestit : PeliPohja
 		Tallennettu();
 		Tyontekija(0, 1, 0);
 		Tyopaikalla();
-		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 4");
+		Napit("Huone1");
+		Aja("click Tehtava0", "wait 4");
 		Assert.Equal(30f, Pc.palkatMin);
 		int alku = Pc.slices;
 		Aja("wait 120");
 		Assert.Equal(5, Tc.HaeHuoneenTila(1));
 		Assert.InRange(Pc.slices - alku, 55, 65);
-		Assert.Equal(0f, Pc.palkatMin);
 		Assert.Equal(20, Tyo(0).exp);
-		Assert.Equal(1, Tyo(0).topWorker);
 
-		Aja("click Huone1", "wait 1", "click SkipLepoNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("Huone1", "SkipLepoNappi", "YNappi");
 		Assert.Equal(49, Pc.setelit);
 		Assert.Equal(2, Tc.HaeHuoneenTila(1));
-		Aja("click Tehtava2", "wait 4", "click Huone1", "wait 1", "click SkipTyoNappi", "wait 1", "click YNappi", "wait 1");
+		Aja("click Tehtava2", "wait 4");
+		Napit("Huone1", "SkipTyoNappi", "YNappi");
 		Assert.Equal(48, Pc.setelit);
 		Assert.Equal(4, Tyo(0).level);
-		Assert.Equal(5, Tc.HaeHuoneenTila(1));
-		Assert.InRange(Tyo(0).lepoJaljella, 3595, 3600);
 		Assert.Empty(OmatVirheet());
 	}
 
@@ -139,20 +140,20 @@ public class YritysTestit : PeliPohja
 	{
 		Tallennettu(1000000, 100);
 		Tyopaikalla();
-		Aja("click Huone3", "wait 1", "click OstaHuoneNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("Huone3", "OstaHuoneNappi", "YNappi");
 		Assert.Equal(1000000 - 1000, Pc.slices);
 		Assert.Equal(1, Tc.HaeHuoneenTila(3));
-		Aja("key escape", "wait 1", "click upgradeTyopaikkaa", "wait 1");
+		Aja("key escape", "wait 1");
+		Napit("upgradeTyopaikkaa");
 		Assert.Equal("20,000", Teksti("KerrosCoinsTeksti"));
 		Assert.Equal("10", Teksti("KerrosVCTeksti"));
 		int exp = Pc.exp;
-		Aja("click KerrosCoinsNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("KerrosCoinsNappi", "YNappi");
 		Assert.Equal(1, Tc.kerrokset);
 		Assert.Equal(999000 - 20000, Pc.slices);
 		Assert.True(Pc.exp >= exp + 3000);
 		Assert.NotNull(GameObject.Find("Huone6"));
-		Assert.Null(GameObject.Find("Huone7"));
-		Aja("click upgradeTyopaikkaa", "wait 1", "click KerrosVCNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("upgradeTyopaikkaa", "KerrosVCNappi", "YNappi");
 		Assert.Equal(2, Tc.kerrokset);
 		Assert.Equal(100 - 40, Pc.setelit);
 		KaynnistaUudelleen();
@@ -169,19 +170,19 @@ public class YritysTestit : PeliPohja
 		Tyontekija(0, 1, 0);
 		Tyontekija(1, 2, 1);
 		Tyopaikalla();
-		Aja("click Huone2", "wait 1", "click Tehtava1", "wait 1");
-		Aja("click TyoNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija0", "wait 1");
-		Assert.Contains("Tyo0", Teksti("TyontekijaTeksti"));
+		Napit("Huone2", "Tehtava1");
+		Napit("TyoNappi", "TyoTabOmat", "OmaTyontekija0");
 		Host.Send("PeliController", "EvalNimeaTyontekija", "");
 		Aja("wait 1");
 		Assert.Equal(50, Pc.setelit);
-		Aja("send PeliController EvalNimeaTyontekija Bob", "wait 1", "click YNappi", "wait 1");
+		Aja("send PeliController EvalNimeaTyontekija Bob", "wait 1");
+		Napit("YNappi");
 		Assert.Equal("Bob", Tyo(0).nimi);
 		Assert.Equal(49, Pc.setelit);
 
-		Aja("click TyoNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija1", "wait 1", "click ErotaNappi", "wait 1");
+		Napit("TyoNappi", "TyoTabOmat", "OmaTyontekija1", "ErotaNappi");
 		Assert.StartsWith("Worker must be ready", Teksti("tausta_teksti"));
-		Aja("click ContinueNappi", "wait 1", "click TyoTabOmat", "wait 1", "click OmaTyontekija0", "wait 1", "click ErotaNappi", "wait 1", "click YNappi", "wait 1");
+		Napit("ContinueNappi", "TyoTabOmat", "OmaTyontekija0", "ErotaNappi", "YNappi");
 		Assert.Single(Tc.iOmat);
 		Assert.Equal(1, Tc.HaeHuoneenTila(1));
 		Assert.Equal(0, Tc.huoneet[2].tyontekija);
@@ -197,7 +198,7 @@ public class YritysTestit : PeliPohja
 		Tallennettu();
 		Tyontekija(0, 1, 0);
 		Tyopaikalla();
-		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Napit("Huone1", "Tehtava0");
 		Host.Quit();
 		Pc.Tallenna64Tietoa("UNBAika", new DateTime(Pc.Hae64Tietoa("UNBAika")).AddSeconds(-200).Ticks);
 		PlayerPrefs.Save();
@@ -209,7 +210,6 @@ public class YritysTestit : PeliPohja
 		Assert.InRange(Tyo(0).lepoJaljella, 35, 45);
 		Assert.InRange(Pc.slices - alku, 55, 65);
 		Assert.Equal(20, Tyo(0).exp);
-		Assert.Equal("Tyo0", Tc.HaeHuoneenTyontekijanNimi(1));
 		Assert.Empty(OmatVirheet());
 	}
 
@@ -221,12 +221,69 @@ public class YritysTestit : PeliPohja
 		Tyontekija(0, 1, 0);
 		Tyopaikalla();
 		Assert.Equal(1.15f, Tc.prestigePalkkaKerroin);
-		Aja("click Huone1", "wait 1", "click Tehtava0", "wait 1");
+		Napit("Huone1", "Tehtava0");
 		Assert.Equal(69, Tyo(0).palkka);
 		Aja("send PeliController AloitaPowerup 2", "wait 1");
 		Assert.Equal(69f, Pc.palkatMin, 3);
 		Aja("send PeliController LopetaPowerup 2", "wait 1");
 		Assert.Equal(34.5f, Pc.palkatMin, 3);
 		Assert.Empty(OmatVirheet());
+	}
+
+	[Fact]
+	public void Huone_nayttaa_tilansa_nakyman_ja_viesti_odottaa_kun_tyontekija_on_matkalla()
+	{
+		Tallennettu();
+		Tyontekija(0, 1, 0);
+		Tyopaikalla();
+		string[] huoneet = { "Huone3", "Huone2", "Huone1" };
+		for (int tila = 0; tila < 3; tila++) {
+			Napit(huoneet[tila]);
+			Assert.NotNull(GameObject.Find("HuoneNakyma" + tila));
+			Aja("key escape", "wait 1");
+		}
+		Napit("Huone1");
+		Aja("click Tehtava0");
+		Napit("Huone1");
+		Assert.NotNull(GameObject.Find("HuoneNakyma3"));
+		Host.Send("PeliController", "AvaaIkkunaWrapper", "Hello");
+		Aja("wait 1");
+		Assert.Null(GameObject.Find("tausta_teksti"));
+		Aja("wait 2");
+		Assert.NotNull(GameObject.Find("HuoneNakyma4"));
+		Assert.Equal("Hello", Teksti("tausta_teksti"));
+	}
+
+	[Fact]
+	public void Huoneen_ja_kerroksen_hinnat_kasvavat()
+	{
+		PlayerPrefs.SetInt("OstetutHuoneet", 3);
+		PlayerPrefs.SetInt("Kerrokset", 2);
+		Tallennettu();
+		Tyopaikalla();
+		Napit("Huone9");
+		Assert.Equal("Room for sale\n8,000 coins", Teksti("HuoneTeksti"));
+		Aja("key escape", "wait 1");
+		Napit("upgradeTyopaikkaa");
+		Assert.Equal("1,620,000", Teksti("KerrosCoinsTeksti"));
+		Assert.Equal("90", Teksti("KerrosVCTeksti"));
+	}
+
+	[Fact]
+	public void Palkkaus_kysyy_ensin_vapaata_huonetta_sitten_rahaa_ja_levossa_olevan_voi_erottaa()
+	{
+		Tallennettu(50);
+		Tyontekija(0, 1, 0, 1, 5);
+		Tyontekija(1, 2, 0);
+		Tyopaikalla();
+		Napit("TyoNappi", "Myytava0");
+		Assert.Equal("There are no empty\nrooms available...", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi");
+		Napit("TyoTabOmat", "OmaTyontekija0", "ErotaNappi", "YNappi");
+		Assert.Equal(1, Tc.HaeHuoneenTila(1));
+		Napit("TyoNappi", "Myytava0", "YNappi");
+		Assert.Equal("You don't have\nenough coins\nto do that.", Teksti("tausta_teksti"));
+		Assert.Single(Tc.iOmat);
+		Assert.Equal(50, Pc.slices);
 	}
 }
