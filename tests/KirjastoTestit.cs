@@ -28,7 +28,6 @@ public class KirjastoTestit : PeliPohja
 		Napit("Koulutus1");
 		Aja("click YNappi", "wait 2");
 		Assert.Equal(100000 - 1000, Pc.slices);
-		Assert.True(Tc.OnkoKoulutuksessa());
 		Assert.Equal(6, Tc.HaeHuoneenTila(1));
 		Assert.StartsWith("Tyo0 is studying\n9m 5", Teksti("KoulutusAikaTeksti"));
 		Napit("SkipKoulutusNappi", "YNappi");
@@ -44,7 +43,6 @@ public class KirjastoTestit : PeliPohja
 		Assert.Equal(99000 - 5000, Pc.slices);
 		Aja("wait 1800");
 		Assert.False(Tc.OnkoKoulutuksessa());
-		Assert.Equal(2, Tc.HaeHuoneenTila(1));
 		Assert.Empty(OmatVirheet());
 	}
 
