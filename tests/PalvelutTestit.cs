@@ -24,10 +24,17 @@ public class PalvelutTestit : TallennettuPeli
 	}
 
 	[Fact]
-	public void Videolla_tuplataan_tyontekijoiden_palkka()
+	public void Videolla_ohitetaan_tyontekijan_lepo_ja_tuplataan_palkka()
 	{
-		Tallennettu(12, 0, 0);
-		Aja("wait 5", "send PeliController VideoMainosTuplapalkka", "wait 0.2", "click YNappi", "wait 0.2");
+		YritysTestit.Tyontekija(0, 1, 0, 1, 5);
+		Tallennettu(12, 0, 0, "LepoJaljella0=300");
+		Aja("wait 5", "send PeliController SiirraKamera Tyot", "wait 1", "click Huone1", "wait 1", "click VideoLepoNappi", "wait 0.2");
+		Assert.Equal("Watch a short video\nand skip Tyo0's rest\nfor free?", Ikkuna);
+		Aja("click YNappi", "wait 0.2");
+		Assert.Equal("Thanks for watching,\nTyo0 is now fully rested!", Ikkuna);
+		Assert.Equal(2, Skene.tc.HaeHuoneenTila(1));
+
+		Aja("click ContinueNappi", "wait 6", "send PeliController VideoMainosTuplapalkka", "wait 0.2", "click YNappi", "wait 0.2");
 		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
 		Assert.Equal(7200, PlayerPrefs.GetInt("TuplapalkkaJaljella"));
 		Assert.Contains("Video ad: watched to the end", Host.Output);
