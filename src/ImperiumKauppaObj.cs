@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
-/// <summary>The shop object of a tour upgrade.</summary>
+/// <summary>The shop object of a tour upgrade: its texts, the picture of the currency of its price,
+/// and a lock while the player's level is too low.</summary>
 [System.Serializable]
 public class ImperiumKauppaObj : MonoBehaviour {
 	
@@ -13,7 +14,16 @@ public class ImperiumKauppaObj : MonoBehaviour {
 	
 	public TextMesh hintaTeksti;
 	
-	public virtual void AsetaValuuttaKuva(Sprite kuva) { throw new System.NotImplementedException("L"); }
-	public virtual void AsetaLukko(bool lukossa) { throw new System.NotImplementedException("L"); }
+	public SpriteRenderer valuuttaKuva;
+	
+	public GameObject lukko;
+	
+	public virtual void AsetaValuuttaKuva(Sprite kuva) {
+		valuuttaKuva.sprite = kuva;
+	}
+	
+	public virtual void AsetaLukko(bool lukossa) {
+		lukko.SetActive(lukossa);
+	}
 
 }

@@ -23,8 +23,18 @@ public class ImperiumPaikka {
 	
 	public Sprite pikkuSprite;
 	
+	/// <summary>One card loot drawn by its weight (todennakoisyys): its number of cards.</summary>
 	public virtual float ArvoVCLoot() {
-		throw new System.NotImplementedException("L");
+		int summa = 0;
+		for (int i = 0; i < vcLoot.Length; i++)
+			summa += vcLoot[i].todennakoisyys;
+		int arpa = Random.Range(0, summa);
+		for (int i = 0; i < vcLoot.Length; i++) {
+			arpa -= vcLoot[i].todennakoisyys;
+			if (arpa < 0)
+				return vcLoot[i].maara;
+		}
+		return 0;
 	}
 	
 }

@@ -76,8 +76,11 @@ public static class Tietoja {
 		return nimet[UnityEngine.Random.Range(0, nimet.Length)];
 	}
 	
+	private static string[] bussiodotusKommentit = new string[] {"Where's the bus?", "Are we there yet?", "I could beg here too...", "Road trip!", "Who's driving?", "I hope there's room\nfor the coins.", "Penny for your thoughts?", "I call the window seat!"};
+	
+	/// <summary>What a tour beggar says while waiting at the bus stop.</summary>
 	public static string ArvoBussiodotusKommentti() {
-		throw new System.NotImplementedException("L");
+		return bussiodotusKommentit[UnityEngine.Random.Range(0, bussiodotusKommentit.Length)];
 	}
 	
 }

@@ -14,6 +14,7 @@ public static partial class Skene {
 		O("ImperiumKerjalaiset", alue, 0, 0);
 		O("uusimestanuoli", alue, 0, 1);
 		
+		pc.karttaUI = O("ImperiumKarttaUI", alue, 0, 0, false);
 		imp.paikka = new ImperiumPaikka[kohteet.Length];
 		for (int i = 0; i < kohteet.Length; i++) {
 			ImperiumPaikka p = new ImperiumPaikka();
@@ -22,16 +23,25 @@ public static partial class Skene {
 			p.perusmatka = new int[] { 600, 1800, 5400, 14400 }[i];
 			p.peruslootCoins = new int[] { 50000, 200000, 1000000, 5000000 }[i];
 			p.peruspalautuminen = new int[] { 3600, 10800, 28800, 86400 }[i];
-			p.vcLoot = new ImperiumVCLoot[] { new ImperiumVCLoot(), new ImperiumVCLoot(), new ImperiumVCLoot() };
-			for (int j = 0; j < 3; j++)
+			p.vcLoot = new ImperiumVCLoot[3];
+			for (int j = 0; j < 3; j++) {
+				p.vcLoot[j] = new ImperiumVCLoot();
 				p.vcLoot[j].maara = (i + 1) * (j + 1);
+				p.vcLoot[j].todennakoisyys = 3 - j;
+			}
 			p.pikkuSprite = S("kohde" + i);
-			p.karttaObj = O("Kartta" + i, alue, -1 + i, 1).AddComponent<ImperiumKarttaObj>();
+			p.karttaObj = K("KarttaPaikka" + i, pc.karttaUI, -1.5f + i, 0, "karttapaikka").gameObject.AddComponent<ImperiumKarttaObj>();
+			p.karttaObj.gameObject.AddComponent<BoxCollider2D>();
 			p.karttaObj.paikkaNro = i;
+			p.karttaObj.lukko = K("KarttaLukko" + i, p.karttaObj.gameObject, 0, 0, "karttalukko").gameObject;
 			imp.paikka[i] = p;
 		}
 		
-		string[] upgradet = { "Bus engine", "Bus", "Penny Village", "NickelTown", "Dollar City", "Creditpolis" };
+		// Upgrade 0 makes journeys faster (for coins), 1 adds a beggar and more loot, 2 to 5 start a
+		// place's recovery further (the texts of 1 to 5 are Imperium.Init's).
+		string[] upgradet = { "Bus Engine", "Beggar", "Penny Village", "NickelTown", "Dollar City", "Creditpolis" };
+		float[] nopeudet = { 1.2f, 1.5f, 1.8f, 2.2f, 2.6f };
+		pc.imperiumKauppaUI = O("ImperiumKauppaUI", alue, 0, 0, false);
 		imp.upgrade = new ImperiumUpgrade[upgradet.Length];
 		for (int i = 0; i < upgradet.Length; i++) {
 			ImperiumUpgrade u = new ImperiumUpgrade();
@@ -40,32 +50,44 @@ public static partial class Skene {
 			u.tiedot = new ImperiumUpgradeTiedot[i == 1 ? 4 : 5];
 			for (int j = 0; j < u.tiedot.Length; j++) {
 				u.tiedot[j] = new ImperiumUpgradeTiedot();
-				u.tiedot[j].description = u.nimi + " level " + (j + 1);
-				u.tiedot[j].hinta = (j + 1) * (i + 1) * 5;
-				u.tiedot[j].onkoVC = true;
+				u.tiedot[j].description = i == 0 ? "Journeys x" + nopeudet[j] + " faster" : "";
+				u.tiedot[j].hinta = i == 0 ? new int[] { 500000, 2000000, 8000000, 30000000, 100000000 }[j] : (j + 1) * (i == 1 ? 10 : 5 * (i - 1));
+				u.tiedot[j].onkoVC = i > 0;
 			}
-			u.kauppaObj = O("ImperiumKauppaObj" + i, alue, 0, -i).AddComponent<ImperiumKauppaObj>();
+			GameObject ko = O("ImperiumKauppaObj" + i, pc.imperiumKauppaUI, 0, 3 - i * 1.2f);
+			u.kauppaObj = ko.AddComponent<ImperiumKauppaObj>();
+			u.kauppaObj.nimiTeksti = T("UpgradeNimi" + i, ko, -1.5f, 0.3f);
+			u.kauppaObj.levelTeksti = T("UpgradeLevel" + i, ko, -1.5f, -0.2f);
+			u.kauppaObj.descriptionTeksti = T("UpgradeKuvaus" + i, ko, 0, 0);
+			u.kauppaObj.hintaTeksti = T("UpgradeHinta" + i, Nappi("OstaImperiumUpgrade" + i, ko, 1.8f, 0, "OstaImperiumTavara", "" + i).gameObject);
+			u.kauppaObj.valuuttaKuva = K("UpgradeValuutta" + i, ko, 2.3f, 0);
+			u.kauppaObj.lukko = K("UpgradeLukko" + i, ko, 1.8f, 0, "upgradelukko").gameObject;
+			u.kauppaObj.lukko.SetActive(false);
 			imp.upgrade[i] = u;
 		}
+		Nappi("ImperiumKauppaNappi", alue, -1.8f, -3.5f, "AvaaImperiumKauppa");
 		
 		GameObject bussi = O("Bussi", alue, 2, -1.5f);
 		imp.bussi = bussi.AddComponent<Bussi>();
-		imp.bussi.runkoTr = O("BussiRunko", bussi).transform;
+		imp.bussi.runkoTr = K("BussiRunko", bussi, 0, 0, "bussi").transform;
+		imp.bussi.lootSpritet = Sarja("bussiSaalis", 4);
 		imp.kerjalaisVaatteet = new KerjalaisVaatteet();
 		imp.kerjalaisVaatteet.paidat = Sarja("kerjalaisPaita", 4);
 		imp.kerjalaisVaatteet.ylajalat = Sarja("kerjalaisHousut", 4);
 		imp.kerjalaisVaatteet.jalat = Sarja("kerjalaisKengat", 4);
 		Ihminen malli = Ihmishahmo("ImperiumKerjalainen", null, 0, 0);
-		malli.gameObject.AddComponent<ImperiumKerjalainen>();
+		ImperiumKerjalainen ik = malli.gameObject.AddComponent<ImperiumKerjalainen>();
+		ik.paita = malli.transform.Find("paita").GetComponent<SpriteRenderer>();
+		ik.housut = malli.transform.Find("housut").GetComponent<SpriteRenderer>();
+		ik.kengat = malli.transform.Find("kengat").GetComponent<SpriteRenderer>();
 		imp.kerjalaisInstance = Prefab(malli.gameObject);
 		imp.kylttiAikaTeksti = T("KylttiAika", alue, 1, 2);
 		imp.palkintoObj = Nappi("ImperiumPalkinto", alue, 2, -1, "OtaImperiumPalkinto").gameObject;
 		imp.palkintoObj.SetActive(false);
 		
-		pc.karttaUI = O("ImperiumKarttaUI", alue, 0, 0, false);
 		pc.matkallaUI = O("ImperiumMatkallaUI", alue, 0, 0, false);
 		T("ImperiumMatkallaTeksti", pc.matkallaUI);
-		T("ImperiumMatkallaSkipTeksti", pc.matkallaUI, 0, -1);
+		T("ImperiumMatkallaSkipTeksti", Nappi("ImperiumSkippaaMatka", pc.matkallaUI, 0, -1, "SkippaaImperiumMatka").gameObject);
 		pc.paikkaImperiumUI = O("ImperiumPaikkaUI", alue, 0, 0, false);
 		imp.paikkaNimi = T("PaikkaNimi", pc.paikkaImperiumUI, 0, 2);
 		imp.paikkaMatka = T("PaikkaMatka", pc.paikkaImperiumUI, 0, 1.5f);
@@ -75,13 +97,15 @@ public static partial class Skene {
 		GameObject bar = O("PaikkaBar", pc.paikkaImperiumUI);
 		imp.paikkaBar = bar.AddComponent<StatsBar>();
 		imp.paikkaBar.tayte = K("PaikkaBarTayte", bar).transform;
-		imp.skipPalautuminenObj = O("SkipPalautuminen", pc.paikkaImperiumUI, 0, -1);
+		imp.skipPalautuminenObj = Nappi("SkipPalautuminen", pc.paikkaImperiumUI, 0, -1, "SkippaaImperiumPalautuminen").gameObject;
 		T("PaikkaSkipVCMaara", imp.skipPalautuminenObj);
-		pc.imperiumKauppaUI = O("ImperiumKauppaUI", alue, 0, 0, false);
+		Nappi("ImperiumAloitaMatka", pc.paikkaImperiumUI, 0, -2, "AloitaImperiumMatka");
 		pc.imperiumValintaUI = O("ImperiumValintaUI", alue, 0, 0, false);
 		O("ValitseKerjalaisetIkkuna", pc.imperiumValintaUI);
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 3; i++) {
 			T("ValittavanNimi" + i, pc.imperiumValintaUI, -0.546f + i * 0.527f, -1);
+			Nappi("ValitseKerjalainen" + i, pc.imperiumValintaUI, -0.546f + i * 0.527f, -1.5f, "ValitseImperiumKerjalainen", "" + i);
+		}
 		pc.imperiumPalkintoUI = O("ImperiumPalkintoUI", alue, 0, 0, false);
 		T("PalkintoCoinsTeksti", pc.imperiumPalkintoUI, 0, 0).gameObject.AddComponent<TekstiIncrement>();
 		T("PalkintoVCTeksti", pc.imperiumPalkintoUI, 0, -0.5f).gameObject.AddComponent<TekstiIncrement>();
@@ -89,10 +113,17 @@ public static partial class Skene {
 		T("PalkintoDestination", pc.imperiumPalkintoUI, 0, 1);
 		T("PalkintoDistance", pc.imperiumPalkintoUI, -1, 0.5f);
 		T("PalkintoPassengers", pc.imperiumPalkintoUI, 1, 0.5f);
+		Nappi("ImperiumKeraaPalkinto", pc.imperiumPalkintoUI, 0, -2, "KeraaImperiumPalkinto");
 		pc.imperiumOstaUI = O("ImperiumOstaUI", alue, 0, 0, false);
+		T("ImperiumOstaTeksti", pc.imperiumOstaUI, 0, 1, "Buy Change on tour");
+		T("ImperiumOstaVCTeksti", Nappi("OstaImperiumVC", pc.imperiumOstaUI, -1, 0, "OstaImperium", "true").gameObject, 0, 0, "35");
+		T("ImperiumOstaCoinsTeksti", Nappi("OstaImperiumCoins", pc.imperiumOstaUI, 1, 0, "OstaImperium", "false").gameObject, 0, 0, "3,000,000");
 		pc.imperiumLukittuUI = O("ImperiumLukittuUI", alue, 0, 0);
 		imp.lukittuObjt = O("ImperiumLukittu", pc.imperiumLukittuUI);
-		imp.ostettavaObjt = O("ImperiumOstettava", pc.imperiumLukittuUI, 0, 0, false);
+		T("ImperiumLukittuTeksti", imp.lukittuObjt, 0, 0, "Change on tour\nis unlocked at level 25");
+		imp.ostettavaObjt = Nappi("ImperiumOstettava", pc.imperiumLukittuUI, 0, 0, "AvaaOstaImperium", "true").gameObject;
+		T("ImperiumOstettavaTeksti", imp.ostettavaObjt, 0, 0, "Buy Change on tour");
+		imp.ostettavaObjt.SetActive(false);
 	}
 	
 }
