@@ -59,7 +59,10 @@ public static partial class Skene {
 			u.kauppaObj.nimiTeksti = T("UpgradeNimi" + i, ko, -1.5f, 0.3f);
 			u.kauppaObj.levelTeksti = T("UpgradeLevel" + i, ko, -1.5f, -0.2f);
 			u.kauppaObj.descriptionTeksti = T("UpgradeKuvaus" + i, ko, 0, 0);
-			u.kauppaObj.hintaTeksti = T("UpgradeHinta" + i, Nappi("OstaImperiumUpgrade" + i, ko, 1.8f, 0, "OstaImperiumTavara", "" + i).gameObject);
+			// A press that scrolls the shop buys nothing (kameraLiikkunut).
+			OnMouse osta = Nappi("OstaImperiumUpgrade" + i, ko, 1.8f, 0, "OstaImperiumTavara", "" + i);
+			osta.painettuViesti = "AloitaLiikutaankoTarkistus";
+			u.kauppaObj.hintaTeksti = T("UpgradeHinta" + i, osta.gameObject);
 			u.kauppaObj.valuuttaKuva = K("UpgradeValuutta" + i, ko, 2.3f, 0);
 			u.kauppaObj.lukko = K("UpgradeLukko" + i, ko, 1.8f, 0, "upgradelukko").gameObject;
 			u.kauppaObj.lukko.SetActive(false);
@@ -114,11 +117,12 @@ public static partial class Skene {
 		T("PalkintoDistance", pc.imperiumPalkintoUI, -1, 0.5f);
 		T("PalkintoPassengers", pc.imperiumPalkintoUI, 1, 0.5f);
 		Nappi("ImperiumKeraaPalkinto", pc.imperiumPalkintoUI, 0, -2, "KeraaImperiumPalkinto");
-		pc.imperiumOstaUI = O("ImperiumOstaUI", alue, 0, 0, false);
+		// Buying hides the locked UI, the purchase window with it.
+		pc.imperiumLukittuUI = O("ImperiumLukittuUI", alue, 0, 0);
+		pc.imperiumOstaUI = O("ImperiumOstaUI", pc.imperiumLukittuUI, 0, 0, false);
 		T("ImperiumOstaTeksti", pc.imperiumOstaUI, 0, 1, "Buy Change on tour");
 		T("ImperiumOstaVCTeksti", Nappi("OstaImperiumVC", pc.imperiumOstaUI, -1, 0, "OstaImperium", "true").gameObject, 0, 0, "35");
 		T("ImperiumOstaCoinsTeksti", Nappi("OstaImperiumCoins", pc.imperiumOstaUI, 1, 0, "OstaImperium", "false").gameObject, 0, 0, "3,000,000");
-		pc.imperiumLukittuUI = O("ImperiumLukittuUI", alue, 0, 0);
 		imp.lukittuObjt = O("ImperiumLukittu", pc.imperiumLukittuUI);
 		T("ImperiumLukittuTeksti", imp.lukittuObjt, 0, 0, "Change on tour\nis unlocked at level 25");
 		imp.ostettavaObjt = Nappi("ImperiumOstettava", pc.imperiumLukittuUI, 0, 0, "AvaaOstaImperium", "true").gameObject;
