@@ -30,12 +30,18 @@ public class ImperiumTestit : PeliPohja
 		Aja("wait 1", "send PeliController SiirraKamera Imperium", "wait 0.5");
 	}
 
+	/// <summary>The game's time was last kept the given seconds before nyt (the game's clock).</summary>
+	private static void Poissa(DateTime nyt, int sekunnit)
+	{
+		PlayerPrefs.SetString("UNBAika", Convert.ToBase64String(BitConverter.GetBytes(nyt.AddSeconds(-sekunnit).Ticks)));
+		PlayerPrefs.Save();
+	}
+
 	/// <summary>Quits, and starts again the given seconds later.</summary>
 	private void Uudelleen(int poissa)
 	{
 		Host.Quit();
-		PlayerPrefs.SetString("UNBAika", Convert.ToBase64String(BitConverter.GetBytes(DateTime.Now.AddSeconds(-poissa).Ticks)));
-		PlayerPrefs.Save();
+		Poissa(DateTime.Now, poissa);
 		Host.Reset();
 		Kaynnista();
 		Aja("wait 1", "send PeliController SiirraKamera Imperium", "wait 0.5");
@@ -191,11 +197,16 @@ public class ImperiumTestit : PeliPohja
 		Assert.InRange(Imp.paikka[0].palautumisPr, 0.109f, 0.112f);
 		Aja("click ImperiumPalkinto", "wait 4", "click ImperiumKeraaPalkinto", "wait 1");
 
+		Aja("pause");
+		Poissa(Pc.GetComponent<UNBAika>().HaeAika(), 1800);
+		Aja("resume", "wait 0.5");
+		Assert.InRange(Imp.paikka[0].palautumisPr, 0.608f, 0.615f);
+
 		Aja("click ImperiumNappi", "wait 0.5", "click KarttaPaikka0", "wait 0.5");
 		Assert.Equal("0", Teksti("PaikkaVCMaara"));
-		Assert.Equal("3", Teksti("PaikkaSkipVCMaara"));
+		Assert.Equal("2", Teksti("PaikkaSkipVCMaara"));
 		Kylla("SkipPalautuminen");
-		Assert.Equal(97, Pc.setelit);
+		Assert.Equal(98, Pc.setelit);
 		Assert.Equal(1f, Imp.paikka[0].palautumisPr);
 		Assert.False(Nakyy("SkipPalautuminen"));
 		Assert.Equal("1 <color=#4586b6>|</color> 2 <color=#4586b6>|</color> 3", Teksti("PaikkaVCMaara"));
