@@ -40,7 +40,7 @@ public static partial class Skene {
 		// Upgrade 0 makes journeys faster (for coins), 1 adds a beggar and more loot, 2 to 5 start a
 		// place's recovery further (the texts of 1 to 5 are Imperium.Init's).
 		string[] upgradet = { "Bus Engine", "Beggar", "Penny Village", "NickelTown", "Dollar City", "Creditpolis" };
-		float[] nopeudet = { 1.2f, 1.5f, 1.8f, 2.2f, 2.6f };
+		string[] nopeudet = { "1.2", "1.5", "1.8", "2.2", "2.6" };
 		pc.imperiumKauppaUI = O("ImperiumKauppaUI", alue, 0, 0, false);
 		imp.upgrade = new ImperiumUpgrade[upgradet.Length];
 		for (int i = 0; i < upgradet.Length; i++) {
