@@ -29,12 +29,13 @@ public abstract class TallennettuPeli : PeliPohja
 
 	protected static string Ikkuna => Teksti("tausta_teksti");
 
-	protected static int Kortit => Kentta<int>(Pc, "setelit");
 }
 
 /// <summary>The shop, its films, the holiday sales, exchanging cards for coins and the like.</summary>
 public class KauppaTestit : TallennettuPeli
 {
+	private const string EiKortteja = "You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?";
+
 	private static string Kohta(string tavara, string teksti) =>
 		GameObject.Find(tavara).GetComponentsInChildren<TextMesh>().First(t => t.name == teksti).text;
 
@@ -84,10 +85,10 @@ public class KauppaTestit : TallennettuPeli
 		Aja("click KauppaKategoria2", "wait 0.2");
 		Osta(0, 2);
 		Assert.Equal(1, Pc.elainlevel);
-		Assert.Equal(1000000 - 15 - 150 - 2000 - 500, Kentta<int>(Pc, "slices"));
+		Assert.Equal(1000000 - 15 - 150 - 2000 - 500, Pc.slices);
 		Aja("click KauppaKategoria3", "wait 0.2");
 		Osta(0, 3);
-		Assert.Equal(8, Kortit);
+		Assert.Equal(8, Pc.setelit);
 		Assert.NotNull(GameObject.Find("Arpa1"));
 
 		KaynnistaUudelleen();
@@ -126,10 +127,10 @@ public class KauppaTestit : TallennettuPeli
 		Osta(2, 2);
 		Assert.NotNull(GameObject.Find("Elokuva1(Clone)"));
 		Aja("wait 3");
-		Assert.Equal(-120, GameObject.Find("Main Camera").transform.position.x);
+		Assert.Equal(-120, Skene.kamera.transform.position.x);
 		Aja("wait 6");
 		Assert.Null(GameObject.Find("Elokuva1(Clone)"));
-		Assert.Equal(0, GameObject.Find("Main Camera").transform.position.x);
+		Assert.Equal(0, Skene.kamera.transform.position.x);
 		Assert.Equal("You gained\n1,000 xp!", Ikkuna);
 		Assert.Equal(1000, Kentta<int>(Pc, "exp"));
 		Assert.Contains("Google Play: achievement 5 unlocked", Host.Output);
@@ -159,7 +160,7 @@ public class KauppaTestit : TallennettuPeli
 		if (joulu)
 			return;
 		Aja("send PeliController HyvaaJoulua", "send PeliController HyvaaJoulua", "wait 0.2");
-		Assert.Equal(2, Kortit);
+		Assert.Equal(2, Pc.setelit);
 		Assert.Equal(nyt.Day >= 25 ? "Christmas is here!\n\nHere's a little\npresent for you." : "Christmas is coming!\n\nHere's a little\npresent for you.", Ikkuna);
 	}
 
@@ -170,8 +171,8 @@ public class KauppaTestit : TallennettuPeli
 		Aja("send PeliController VaihtorahaWrapper 2", "wait 0.2");
 		Assert.Equal("Change 5 Virtual Cards\nto 108,000 coins?", Ikkuna);
 		Aja("click YNappi", "wait 5");
-		Assert.Equal(5, Kortit);
-		Assert.Equal(108000, Kentta<int>(Pc, "slices"));
+		Assert.Equal(5, Pc.setelit);
+		Assert.Equal(108000, Pc.slices);
 	}
 
 	[Fact]
@@ -183,12 +184,12 @@ public class KauppaTestit : TallennettuPeli
 		Aja("pause", "resume", "wait 1.5");
 		Assert.Equal("Thanks for\nliking us!\n\nHere are\n2 virtual cards.", Ikkuna);
 		Aja("click ContinueNappi", "pause", "resume", "wait 1.5");
-		Assert.Equal(2, Kortit);
+		Assert.Equal(2, Pc.setelit);
 
 		KaynnistaUudelleen();
 		Aja("wait 1.5", "click ShopNappi", "click KauppaKategoria3", "wait 0.2");
 		Assert.Null(GameObject.Find("KauppaObject_Special1"));
-		Assert.Equal(2, Kortit);
+		Assert.Equal(2, Pc.setelit);
 	}
 
 	[Fact]
@@ -208,21 +209,21 @@ public class KauppaTestit : TallennettuPeli
 		Aja("click ShopNappi", "wait 0.2");
 		Osta(0, 0);
 		Assert.Equal("You don't have\nenough coins\nto buy that", Ikkuna);
-		Assert.Equal(100, Kentta<int>(Pc, "slices"));
+		Assert.Equal(100, Pc.slices);
 		Assert.Equal(0, Pc.cpmUpgrades[0].level);
 		Assert.Equal(2, Pc.maxKolikkoKerroin);
 
 		Aja("click ContinueNappi", "click KauppaKategoria2", "wait 0.2");
 		Osta(0, 2);
-		Assert.Equal("You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?", Ikkuna);
+		Assert.Equal(EiKortteja, Ikkuna);
 		Aja("click YNappi", "wait 0.2");
 		Assert.Contains("Store: virtual_cards_180 was not paid", Host.Output);
 		Assert.Equal(6, Pc.elainlevel);
-		Assert.Equal(0, Kortit);
+		Assert.Equal(0, Pc.setelit);
 
 		Aja("key escape", "send PeliController VaihtorahaWrapper 1", "wait 0.2", "click YNappi", "wait 0.2");
-		Assert.Equal("You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?", Ikkuna);
-		Assert.Equal(100, Kentta<int>(Pc, "slices"));
+		Assert.Equal(EiKortteja, Ikkuna);
+		Assert.Equal(100, Pc.slices);
 	}
 
 	[Fact]

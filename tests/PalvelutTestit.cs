@@ -16,7 +16,7 @@ public class PalvelutTestit : TallennettuPeli
 		Assert.Equal("Watch a short video\nand get 1 free Virtual Card?", Ikkuna);
 		Aja("click YNappi", "wait 0.2");
 		Assert.Equal("Thanks for watching,\nYou earned a free virtual card!", Ikkuna);
-		Assert.Equal(1, Kortit);
+		Assert.Equal(1, Pc.setelit);
 		Aja("click ContinueNappi", "wait 6", "send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2");
 		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
 		Assert.Equal(1, Palvelu<VideoMainokset>().katsotut);
@@ -46,7 +46,7 @@ public class PalvelutTestit : TallennettuPeli
 		Tallennettu(12, 0, 0);
 		Aja("send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2", "click YNappi", "wait 0.2");
 		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
-		Assert.Equal(0, Kortit);
+		Assert.Equal(0, Pc.setelit);
 		Assert.Equal(0, PlayerPrefs.GetInt("TunninKatsotutVideot"));
 	}
 
@@ -71,12 +71,12 @@ public class PalvelutTestit : TallennettuPeli
 		Tallennettu(12, 0, 3);
 		Aja("send PeliController OstoPyyntoWrapper 3", "wait 0.2");
 		Assert.Contains("Store: virtual_cards_500_2 was not paid", Host.Output);
-		Assert.Equal(3, Kortit);
+		Assert.Equal(3, Pc.setelit);
 		Assert.False(Pc.ostetaanJotain);
 
 		Sovelluskauppa.MerkitseMaksetuksi("virtual_cards_500_2");
 		Aja("send PeliController OstoPyyntoWrapper 3", "wait 0.2");
-		Assert.Equal(503, Kortit);
+		Assert.Equal(503, Pc.setelit);
 		Assert.Equal("Thanks for your support!\n\nHere's\n500 Virtual Cards!", Ikkuna);
 		Assert.True(PlayerPrefs.HasKey("AdFree"));
 		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
@@ -87,7 +87,7 @@ public class PalvelutTestit : TallennettuPeli
 	{
 		PlayerPrefs.SetString("TehtyInAppOsto", "virtual_cards_50");
 		Tallennettu(12, 0, 0);
-		Assert.Equal(60, Kortit);
+		Assert.Equal(60, Pc.setelit);
 		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
 	}
 
