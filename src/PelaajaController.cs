@@ -88,9 +88,70 @@ public class PelaajaController : MonoBehaviour {
 	
 	// ---- The clothes store ----
 	
-	public virtual void AloitaVaatevaihto() { throw new System.NotImplementedException("I"); }
-	public virtual string HaeNVaateNimi() { throw new System.NotImplementedException("I"); }
-	public virtual int HaeNVaateHinta() { throw new System.NotImplementedException("I"); }
-	public virtual void OstaVaate() { throw new System.NotImplementedException("I"); }
+	private Ihminen malli;
+	private Ihminen kerjalainen;
+	private TextMesh nimiTeksti;
+	private TextMesh hintaTeksti;
+	private GameObject ostaNappi;
+	private int nTyyppi;
+	private int nVaate;
+	
+	/// <summary>The store's model, texts and buy button, and the beggar, found while all are active.</summary>
+	public virtual void Awake() {
+		malli = (Ihminen)GameObject.Find("VaateMalli").GetComponent(typeof(Ihminen));
+		kerjalainen = (Ihminen)GameObject.Find("Kerjalainen").GetComponent(typeof(Ihminen));
+		nimiTeksti = (TextMesh)GameObject.Find("VaateNimi").GetComponent(typeof(TextMesh));
+		hintaTeksti = (TextMesh)GameObject.Find("VaateHinta").GetComponent(typeof(TextMesh));
+		ostaNappi = GameObject.Find("OstaVaateNappi");
+	}
+	
+	/// <summary>The store opens on the beggar's shirt.</summary>
+	public virtual void AloitaVaatevaihto() {
+		NaytaVaate(0, kerjalainen.vaatteet[0]);
+	}
+	
+	/// <summary>Shows the next item of a type (nappi = type number + 1) or the previous one (nappi =
+	/// -(type number + 1)); a hat, glasses and a beard can also be none (-1).</summary>
+	public virtual void VaihdaNVaate(int nappi) {
+		int t = Mathf.Abs(nappi) - 1;
+		int alin = t >= 3 && t <= 5 ? -1 : 0;
+		int maara = HaeVaatteidenMaara(t) - alin;
+		int nro = t == nTyyppi ? nVaate : kerjalainen.vaatteet[t];
+		NaytaVaate(t, (nro - alin + (nappi > 0 ? 1 : -1) + maara) % maara + alin);
+	}
+	
+	/// <summary>The model tries the item on with the beggar's other clothes; an unlocked item the
+	/// beggar wears at once, a locked one has its price or is not for sale.</summary>
+	private void NaytaVaate(int t, int nro) {
+		nTyyppi = t;
+		nVaate = nro;
+		int[] koodi = kerjalainen.HaeVaateKoodiInt();
+		koodi[t] = nro;
+		malli.VaihdaVaatteetKoodilla(koodi);
+		bool avattu = nro < 0 || OnkoVaatettaAvattu(tyypit[t].nimi, nro);
+		if (avattu)
+			kerjalainen.VaihdaVaatteetKoodilla(koodi);
+		bool myytava = !avattu && !tyypit[t].kappaleet[nro].erikois;
+		nimiTeksti.text = nro < 0 ? "None" : HaeNVaateNimi();
+		hintaTeksti.text = avattu ? "Owned" : myytava ? HaeNVaateHinta() + " coins" : "Not for sale";
+		ostaNappi.SetActive(myytava);
+	}
+	
+	public virtual string HaeNVaateNimi() {
+		return tyypit[nTyyppi].kappaleet[nVaate].nimi;
+	}
+	
+	public virtual int HaeNVaateHinta() {
+		return tyypit[nTyyppi].kappaleet[nVaate].hinta;
+	}
+	
+	/// <summary>The item shown is bought: unlocked and worn. Buying is the tutorial's step 13.</summary>
+	public virtual void OstaVaate() {
+		AvaaVaate(tyypit[nTyyppi].nimi, nVaate);
+		NaytaVaate(nTyyppi, nVaate);
+		PeliController pc = (PeliController)GetComponent(typeof(PeliController));
+		if (pc.tutorial == 13)
+			pc.SeuraavaVaihde();
+	}
 	
 }

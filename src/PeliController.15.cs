@@ -49,15 +49,28 @@ public partial class PeliController : MonoBehaviour {
 	}
 	
 	public virtual void AvaaVaate(string tyyppi, int nro) {
-		throw new System.NotImplementedException("I");
+		AvaaVaate(tyyppi, nro, false);
 	}
 	
-	public virtual void AvaaVaate(string tyyppi, int nro, bool ikkuna) {
-		throw new System.NotImplementedException("I");
+	/// <summary>Unlocks an item that is still locked, with the window "You unlocked ...!" unless the
+	/// caller tells of it itself (hiljaa: the holidays' own windows, a repeated donation).</summary>
+	public virtual void AvaaVaate(string tyyppi, int nro, bool hiljaa) {
+		if (pec.OnkoVaatettaAvattu(tyyppi, nro))
+			return;
+		pec.AvaaVaate(tyyppi, nro);
+		if (!hiljaa)
+			AvaaIkkuna("You unlocked\n" + pec.HaeVaatteenNimi(tyyppi, nro) + "!", pec.HaeVaatteenSprite(tyyppi, nro));
 	}
 	
+	/// <summary>Back from the clothes store: the beggar's outfit is kept, and leaving is the tutorial's
+	/// step 14.</summary>
 	public virtual void LopetaVaatevaihto() {
-		throw new System.NotImplementedException("I");
+		PlayerPrefs.SetString("KerjalaisenVaatekoodi", iKerjalainen.HaeVaateKoodi());
+		PlayerPrefs.Save();
+		SiirraKamera("Home");
+		subGUI1.SetActive(true);
+		if (tutorial == 14)
+			SeuraavaVaihde();
 	}
 	
 	// ---- The unfinished Boo generators, completed from the coroutines they repeat ----

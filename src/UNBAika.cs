@@ -7,7 +7,9 @@ using System.Collections;
 /// game. On start, and on resume from a pause, it tells PeliController the seconds since the time
 /// was last kept (AsetaAikaEro) and whether a new day has begun: the same day goes on (PaivaJatkuu),
 /// the next day raises the streak of days in a row and a longer gap sets it to 0 (UusiPaiva). The
-/// time is kept under "UNBAika" when the game pauses or quits.
+/// time is kept under "UNBAika" when the game pauses or quits. Game time runs from the program's
+/// start and stops while the game is paused, so the clock is set by the device on each start of the
+/// scene and on resume.
 /// </summary>
 [System.Serializable]
 public class UNBAika : MonoBehaviour {
@@ -16,7 +18,7 @@ public class UNBAika : MonoBehaviour {
 	private PeliController pc;
 	
 	public virtual void Awake() {
-		alku = DateTime.Now;
+		alku = DateTime.Now.AddSeconds(-Time.time);
 		pc = (PeliController)GetComponent(typeof(PeliController));
 	}
 	
@@ -70,8 +72,10 @@ public class UNBAika : MonoBehaviour {
 	public virtual void OnApplicationPause(bool pause) {
 		if (pause)
 			TallennaAika();
-		else
+		else {
+			alku = DateTime.Now.AddSeconds(-Time.time);
 			LaskePoissaolo(true);
+		}
 	}
 	
 	public virtual void OnApplicationQuit() {

@@ -71,6 +71,14 @@ public static partial class Skene {
 		pc.lvlUnlock = new LevelUnlock[56];
 		for (int i = 0; i < pc.lvlUnlock.Length; i++)
 			pc.lvlUnlock[i] = new LevelUnlock();
+		// The clothes that levels unlock: level, type, item.
+		foreach (string rivi in new string[] { "3 lasit 1", "5 hattu 5", "8 paita 10", "10 parta 2", "12 kengat 5", "15 hattu 12",
+			"18 housut 6", "20 paita 20", "22 lasit 4", "25 hattu 15", "28 kengat 12", "30 paita 40", "33 parta 4", "35 hattu 25",
+			"38 housut 12", "40 paita 50", "43 lasit 7", "45 hattu 32", "48 kengat 20", "50 paita 80", "53 hattu 38", "55 paita 90" }) {
+			string[] osat = rivi.Split(' ');
+			pc.lvlUnlock[int.Parse(osat[0])].vaatekappale = osat[1];
+			pc.lvlUnlock[int.Parse(osat[0])].vaateInd = int.Parse(osat[2]);
+		}
 		
 		Tehtavat(katu);
 		Palkinnot();
@@ -109,10 +117,19 @@ public static partial class Skene {
 		K("TaskValuuttaKuva", pc.taskPalkintoUI, 0.8f, 0.3f);
 		Nappi("TaskPalkintoNappi", pc.taskPalkintoUI, 0, -1, "OtaTaskPalkinto");
 		
+		// The quests by kind: 0 throws, 1 coins collected, 2 a scratch-card win, 3 a pong win, 4 the
+		// worker's task that AlustaTaskit draws (and names), 5 coins made. AlustaTaskit sets the goals of
+		// 0, 1 and 5 and every question; the model of each wears its outfit.
+		string[] nimet = { "Throw coins", "Collect coins", "Win at the scratch card", "Beat the boy at pong", "Services", "Make coins" };
+		int[] paadyt = { 300, 900, 1, 1, 3, 3200 };
+		string[] asut = { "80,4,4,33,-1,4,3", "20,2,5,-1,0,-1,2", "40,7,9,-1,-1,-1,6", "50,10,12,28,-1,-1,7", "9,9,9,-1,2,-1,0",
+			"60,15,20,22,5,3,1" };
 		pc.task = new Taskit[6];
 		for (int i = 0; i < pc.task.Length; i++) {
 			pc.task[i] = new Taskit();
-			pc.task[i].vKoodi = "" + (10 + i) + "," + i + "," + i + "," + (i % 3 - 1) + ",-1,-1," + i;
+			pc.task[i].nimi = nimet[i];
+			pc.task[i].paaty = paadyt[i];
+			pc.task[i].vKoodi = asut[i];
 		}
 	}
 	

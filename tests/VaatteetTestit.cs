@@ -1,0 +1,160 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The clothes: the store, the unlocks, the outfits of people and models, and the code's rules.</summary>
+public class VaatteetTestit : PeliPohja
+{
+	/// <summary>A saved game after the tutorial, on today's date, so no new day's window comes.</summary>
+	private void Kaynnista(int kolikot, int taso = 5, int exp = 0)
+	{
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", taso);
+		PlayerPrefs.SetInt("Exp", exp);
+		PlayerPrefs.SetInt("Slices", kolikot);
+		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		Kaynnista();
+		Aja("wait 2");
+	}
+
+	private static Ihminen Hahmo(string nimi) => (Ihminen)GameObject.Find(nimi).GetComponent(typeof(Ihminen));
+
+	private static string Osa(string hahmo, string osa)
+	{
+		Sprite s = ((SpriteRenderer)GameObject.Find(hahmo).transform.Find(osa).GetComponent(typeof(SpriteRenderer))).sprite;
+		return s == null ? null : s.name;
+	}
+
+	[Fact]
+	public void Kaupassa_sovitetaan_ostetaan_ja_asu_jaa_paalle()
+	{
+		Kaynnista(500);
+		Aja("send PeliController SiirraKamera Vaatevaihto", "wait 1");
+		Assert.Equal(PaikkaTilat.Vaatevaihto, Pc.paikkatila);
+		Assert.Equal("Shirt 58", Teksti("VaateNimi"));
+		Assert.Equal("Owned", Teksti("VaateHinta"));
+
+		Aja("click VaateSeuraava0", "click VaateSeuraava0", "wait 0.2");
+		Assert.Equal("5900 coins", Teksti("VaateHinta"));
+		Assert.Equal("paita59", Osa("VaateMalli", "paita"));
+		Assert.Equal("paita57", Osa("Kerjalainen", "paita"));
+		Aja("click OstaVaateNappi", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal("You don't have\nenough coins to buy\nShirt 60.", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 0.5");
+
+		for (int i = 0; i < 4; i++)
+			Aja("click VaateSeuraava3");
+		Assert.Equal("Hat 5", Teksti("VaateNimi"));
+		Aja("click OstaVaateNappi", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal(100, Pc.slices);
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu4"));
+		Assert.Equal("Owned", Teksti("VaateHinta"));
+
+		Aja("key escape", "wait 0.5");
+		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
+		Assert.Equal("57,17,29,4,-1,1,5", PlayerPrefs.GetString("KerjalaisenVaatekoodi"));
+		KaynnistaUudelleen();
+		Aja("wait 1");
+		Assert.Equal("57,17,29,4,-1,1,5", Hahmo("Kerjalainen").HaeVaateKoodi());
+		Assert.Equal("hattu4", Osa("Kerjalainen", "hattu"));
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Taso_palkkaus_joulu_ja_lahjoitus_avaavat_vaatteensa()
+	{
+		PlayerPrefs.SetInt("Prestige0", 1);
+		Kaynnista(0, 2, 1200);
+		Assert.Equal(3, Pc.level);
+		Assert.Equal(1, PlayerPrefs.GetInt("lasit1"));
+		Assert.Equal("You unlocked\nGlasses 2!", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 0.5", "send PeliController PrestigeOtettu", "wait 0.5");
+		Assert.Equal("You unlocked\nShirt 96!", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 0.5");
+		Aja("send PeliController HyvaaJoulua", "wait 0.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu35"));
+		Assert.DoesNotContain("Hat 36", Teksti("tausta_teksti"));
+	}
+
+	[Fact]
+	public void Ohikulkijat_ja_mallit_pukeutuvat_ja_tallennettu_koodi_pukee_mallit()
+	{
+		PlayerPrefs.SetString("KerjalaisenVaatekoodi", "3,1,2,-1,4,0,7");
+		Kaynnista(0);
+		Assert.Equal("3,1,2,-1,4,0,7", Hahmo("Kerjalainen").HaeVaateKoodi());
+		Aja("send PeliController AvaaVarasto", "wait 0.5");
+		Assert.Equal("3,1,2,-1,4,0,7", Hahmo("VarastoMalli").HaeVaateKoodi());
+
+		Aja("send PeliController ArvoTask", "send PeliController TaskObjPainettu", "wait 0.2");
+		int tehtava = Kentta<int>(Pc, "arvottuTask");
+		Assert.Equal(Pc.task[tehtava].vKoodi, Hahmo("TaskMalli").HaeVaateKoodi());
+
+		Aja("send Ihminen0 VaihdaVaateKokonaisuus Mechanic");
+		Assert.Equal("36,8,8,-1,-1,-1,1", Hahmo("Ihminen0").HaeVaateKoodi());
+		UnityEngine.Random.InitState(3);
+		for (int i = 0; i < 20; i++) {
+			Aja("send Ihminen1 ArvoVaatteet");
+			int[] koodi = Hahmo("Ihminen1").HaeVaateKoodiInt();
+			int[] maarat = { 97, 20, 30, 48, 10, 6, 8 };
+			for (int t = 0; t < 7; t++)
+				Assert.InRange(koodi[t], t >= 3 && t <= 5 ? -1 : 0, maarat[t] - 1);
+		}
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Koodi_tekstista_lukuihin_ja_takaisin_ja_osat_puetaan()
+	{
+		Kaynnista(0);
+		Ihminen malli = Hahmo("VaateMalli");
+		malli.VaihdaVaatteetKoodilla("12, 0,29,-1,9,5,0");
+		Assert.Equal(new[] { 12, 0, 29, -1, 9, 5, 0 }, malli.HaeVaateKoodiInt());
+		Assert.Equal("12,0,29,-1,9,5,0", malli.HaeVaateKoodi());
+		Assert.Equal("paita12", Osa("VaateMalli", "paita"));
+		Assert.Equal("lasit9", Osa("VaateMalli", "lasit"));
+		Assert.Null(Osa("VaateMalli", "hattu"));
+		malli.HaeVaateKoodiInt()[0] = 50;
+		Assert.Equal(12, malli.vaatteet[0]);
+		malli.VaihdaVaatteetKoodilla(new[] { 1, 2, 3, 4, 5, 0, 6 });
+		Assert.Equal("1,2,3,4,5,0,6", malli.HaeVaateKoodi());
+		malli.VaihdaVaateKokonaisuus("Nobody");
+		Assert.Equal("0,0,0,-1,-1,-1,0", malli.HaeVaateKoodi());
+	}
+
+	[Fact]
+	public void Avattu_ja_lukittu_vaate()
+	{
+		Kaynnista(0);
+		PelaajaController pec = (PelaajaController)Pc.GetComponent(typeof(PelaajaController));
+		Assert.True(pec.OnkoVaatettaAvattu("paita", 1));
+		Assert.True(pec.OnkoVaatettaAvattu("paita", 57));
+		Assert.False(pec.OnkoVaatettaAvattu("paita", 58));
+		Assert.False(pec.OnkoVaatettaAvattu("hattu", 10));
+		Assert.True(pec.OnkoVaatettaAvattu("hiukset", 7));
+
+		Pc.AvaaVaate("paita", 1);
+		Pc.AvaaVaate("hattu", 35, true);
+		Assert.False(Pc.OnkoIkkunaAuki());
+		Pc.AvaaVaate("hattu", 10);
+		Pc.AvaaVaate("hattu", 10);
+		Aja("wait 0.2");
+		Assert.True(pec.OnkoVaatettaAvattu("hattu", 35));
+		Assert.Equal("You unlocked\nHat 11!", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 0.5");
+		Assert.False(Pc.OnkoIkkunaAuki());
+
+		Aja("send PeliController SiirraKamera Vaatevaihto", "wait 1");
+		for (int i = 0; i < 9; i++)
+			Aja("click VaateSeuraava3");
+		Assert.Equal("Hat 10", Teksti("VaateNimi"));
+		Assert.Equal("Not for sale", Teksti("VaateHinta"));
+		Assert.Null(GameObject.Find("OstaVaateNappi"));
+		Aja("click VaateSeuraava3");
+		Assert.Equal("Owned", Teksti("VaateHinta"));
+		Assert.Equal("hattu10", Osa("Kerjalainen", "hattu"));
+		Aja("click VaateEdellinen5", "click VaateEdellinen5");
+		Assert.Equal("None", Teksti("VaateNimi"));
+		Assert.Null(Osa("Kerjalainen", "parta"));
+	}
+}
