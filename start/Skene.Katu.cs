@@ -104,8 +104,7 @@ public static partial class Skene {
 		GameObject grafiikat = O("TaskGrafiikat", kameraGui, 0, 0);
 		Nappi("TaskKylla", grafiikat, -0.7f, -1.9f, "AsetaTaskVastaus", "2");
 		Nappi("TaskEi", grafiikat, 0.7f, -1.9f, "AsetaTaskVastaus", "1");
-		Ihminen malli = Ihmishahmo("TaskMalli", kameraGui, 0, 0.5f);
-		T("TaskTeksti", malli.gameObject, 0, 1.5f);
+		Ihmishahmo("TaskMalli", kameraGui, 0, 0.5f);
 		
 		GameObject mittari = O("TaskMittariObj", kameraGui, 1.6f, 3.4f);
 		GameObject palkki = O("TaskMittari", mittari);

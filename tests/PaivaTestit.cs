@@ -1,0 +1,189 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The day: the time away, a new day and its streak, the daily rewards and the quests.</summary>
+public class PaivaTestit : PeliPohja
+{
+	/// <summary>A saved game after the tutorial, last played the given days (and years) ago.</summary>
+	private void Kaynnista(int paiviaSitten, int putki = 0, int vuosiaSitten = 0)
+	{
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", 5);
+		DateTime paiva = DateTime.Now.AddDays(-paiviaSitten).AddYears(-vuosiaSitten);
+		PlayerPrefs.SetInt("edellinenPaiva", paiva.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", paiva.Year);
+		PlayerPrefs.SetInt("paivatPutkeen", putki);
+		Kaynnista();
+		Aja("wait 1");
+	}
+
+	/// <summary>The time kept at pause or quit, as Tallenna64Tietoa writes it.</summary>
+	private static void Aika(int sekunnitSitten) =>
+		PlayerPrefs.SetString("UNBAika", Convert.ToBase64String(BitConverter.GetBytes(DateTime.Now.AddSeconds(-sekunnitSitten).Ticks)));
+
+	private static bool Uusi() => Host.Output.Exists(r => r.StartsWith("jatketaankopelia"));
+
+	[Fact]
+	public void Poissaolo_lasketaan_kaynnistyksessa_ja_jatkaessa()
+	{
+		PlayerPrefs.SetInt("TuplapalkkaJaljella", 7200);
+		PlayerPrefs.SetInt("AutoaikaJaljella", 3000);
+		Aika(1000);
+		Kaynnista(0);
+		Assert.Equal(1000, Pc.HaeAikaEro());
+		Assert.False(Pc.JatketaankoPelia());
+		Assert.InRange(Pc.sarasvuoScript.jaljella, 6198, 6200);
+		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
+		Assert.Equal(2000, Pc.varasto.HaeAutoaikaJaljella());
+
+		Aja("pause");
+		Assert.InRange(new DateTime(Pc.Hae64Tietoa("UNBAika")), DateTime.Now.AddSeconds(-2), DateTime.Now.AddSeconds(2));
+		Aika(500);
+		Aja("resume", "wait 0.1");
+		Assert.Equal(500, Pc.HaeAikaEro());
+		Assert.True(Pc.JatketaankoPelia());
+		Assert.InRange(Pc.sarasvuoScript.jaljella, 5697, 5700);
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Uusi_paiva_nostaa_putken_ja_nollaa_paivan_asiat()
+	{
+		PlayerPrefs.SetInt("PongKerrat", 3);
+		PlayerPrefs.SetInt("PaivanTaskit", 2);
+		PlayerPrefs.SetInt("Minorvoitot0", 1);
+		PlayerPrefs.SetInt("Koulutettu1", 1);
+		Kaynnista(1, 6);
+		Assert.Equal(7, PlayerPrefs.GetInt("paivatPutkeen"));
+		Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("edellinenPaiva"));
+		Assert.Equal("There are new workers\nlooking for a job!", Teksti("tausta_teksti"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PongKerrat") + PlayerPrefs.GetInt("PaivanTaskit") + PlayerPrefs.GetInt("Koulutettu1"));
+		Assert.False(PlayerPrefs.HasKey("Minorvoitot0"));
+		Assert.True(PlayerPrefs.HasKey("rLista0"));
+		Aja("wait 11");
+		Assert.Contains(Host.Output, r => r.Contains("Achievement"));
+
+		KaynnistaUudelleen();
+		Aja("wait 1");
+		Assert.False(Uusi());
+		Assert.Equal(7, PlayerPrefs.GetInt("paivatPutkeen"));
+		PlayerPrefs.SetInt("PongKerrat", 2);
+		Aja("send PeliController UusiPaivaDM", "wait 1");
+		Assert.Equal(8, PlayerPrefs.GetInt("paivatPutkeen"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PongKerrat"));
+	}
+
+	[Fact]
+	public void Paivan_palkinto_laatikosta_kerran()
+	{
+		Kaynnista(1, 2);
+		Aja("click ContinueNappi", "wait 1");
+		Assert.Equal("Day 4", Teksti("RewardsNPaiva"));
+		int kortit = Pc.setelit;
+		Aja("click DailyRewards", "wait 0.2", "click DailyRewards", "wait 2");
+		Assert.InRange(Pc.setelit - kortit, 1, 2);
+		Assert.StartsWith("Congratulations,\nyou received", Teksti("tausta_teksti"));
+		Assert.Null(GameObject.Find("DailyRewards"));
+		KaynnistaUudelleen();
+		Aja("wait 2");
+		Assert.Null(GameObject.Find("DailyRewards"));
+	}
+
+	[Fact]
+	public void Tehtava_tulee_hyvaksytaan_suoritetaan_palkitaan_ja_luovutetaan()
+	{
+		UnityEngine.Random.InitState(5);
+		Kaynnista(0);
+		Aja("wait 750");
+		Aja("click Taskvalo", "wait 0.2");
+		int laji = Kentta<int>(Pc, "arvottuTask");
+		TextMesh puhe = (TextMesh)GameObject.Find("TaskMalli").transform.Find("Puhe").GetComponent(typeof(TextMesh));
+		Assert.Equal(Pc.task[laji].kysymys, puhe.text);
+		Aja("click TaskKylla", "wait 0.2");
+		Assert.Equal(laji, Pc.nTask);
+		Assert.Contains(laji, new[] { 0, 5 });
+		if (laji == 5)
+			Pc.slices += Pc.task[5].paaty;
+		else
+			for (int i = 0; i < Pc.task[0].paaty; i++)
+				Aja("send PeliController KolikkoPerilla");
+		Aja("wait 1");
+		Assert.Equal(-1, Pc.nTask);
+		Assert.NotNull(GameObject.Find("TaskPalkintoUI"));
+		int kortit = Pc.setelit, kolikot = Pc.slices;
+		Aja("click TaskPalkintoNappi", "wait 3");
+		Assert.True(Pc.setelit > kortit || Pc.slices >= kolikot + 15000);
+		Assert.Equal(1, PlayerPrefs.GetInt("Taskeja"));
+
+		Aja("send PeliController ArvoTask", "click Taskvalo", "wait 0.2", "click TaskEi", "wait 0.2");
+		Assert.Null(GameObject.Find("Taskvalo"));
+		Aja("send PeliController ArvoTask", "click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
+		Assert.NotNull(GameObject.Find("TaskMittariObj"));
+		Aja("click Taskvalo", "wait 0.2", "click TaskEi", "wait 0.2");
+		Assert.Equal(-1, Pc.nTask);
+		Assert.Null(GameObject.Find("TaskMittariObj"));
+	}
+
+	[Theory]
+	[InlineData(0, 0, 4, 4, false)]
+	[InlineData(1, 0, 4, 5, true)]
+	[InlineData(2, 0, 4, 0, true)]
+	[InlineData(0, 1, 4, 0, true)]
+	public void Putki_jatkuu_kasvaa_tai_nollautuu(int paiviaSitten, int vuosiaSitten, int putki, int odotettu, bool uusi)
+	{
+		Kaynnista(paiviaSitten, putki, vuosiaSitten);
+		Assert.Equal(odotettu, PlayerPrefs.GetInt("paivatPutkeen"));
+		Assert.Equal(uusi, Uusi());
+	}
+
+	[Fact]
+	public void Ensimmainen_kaynnistys_aloittaa_putken_nollasta()
+	{
+		Kaynnista();
+		Aja("wait 1");
+		Assert.True(Uusi());
+		Assert.Equal(0, PlayerPrefs.GetInt("paivatPutkeen"));
+		Assert.Equal(DateTime.Now.Year, PlayerPrefs.GetInt("edellinenVuosi"));
+	}
+
+	[Theory]
+	[InlineData(1, 0, "Day 1", "7,000 coins!")]
+	[InlineData(0, 0, "Day 2", "a free Scratch Card!")]
+	[InlineData(0, 2, "Day 4", "Virtual Cards!")]
+	[InlineData(0, 3, "Day 5", "Virtual Cards!")]
+	[InlineData(0, 6, "Day 3", " coins!")]
+	public void Paivan_palkinto_putken_mukaan(int lisaPaivia, int putkiEnnen, string paiva, string palkinto)
+	{
+		UnityEngine.Random.InitState(1);
+		Kaynnista(1 + lisaPaivia, putkiEnnen);
+		Aja("click ContinueNappi", "wait 1");
+		Assert.Equal(paiva, Teksti("RewardsNPaiva"));
+		Aja("click DailyRewards", "wait 2");
+		Assert.EndsWith(palkinto, Teksti("tausta_teksti"));
+	}
+
+	[Theory]
+	[InlineData(0, 1)]
+	[InlineData(1, 40)]
+	[InlineData(2, 1)]
+	[InlineData(3, 1)]
+	[InlineData(4, 1)]
+	[InlineData(5, 41)]
+	public void Tehtavan_laji_laskee_vain_omat_pisteensa(int laji, int pisteet)
+	{
+		Kaynnista(0);
+		typeof(PeliController).GetField("arvottuTask", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, laji);
+		typeof(PeliController).GetField("tyoTaskAmmatti", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 2);
+		typeof(PeliController).GetField("tyoTaskTehtava", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 1);
+		Aja("send PeliController TaskObjPainettu", "wait 0.2", "click TaskKylla", "wait 0.2");
+		Aja("send PeliController KolikkoPerilla");
+		Pc.LisaaSiivu(40, Vector3.zero, 3);
+		Aja("send PeliController ArpaValmis 3 true", "send PeliController LopetaPong true");
+		foreach (int tehtava in new[] { 0, 1 })
+			if (Pc.nTask == 4 && Pc.OnkoTyoTaskSuoritettu(2, tehtava))
+				Pc.TaskPiste();
+		Aja("wait 6");
+		Assert.Equal(pisteet, Kentta<int>(Pc, "nTaskPisteet"));
+	}
+}
