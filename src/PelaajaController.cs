@@ -88,6 +88,7 @@ public class PelaajaController : MonoBehaviour {
 	
 	// ---- The clothes store ----
 	
+	private PeliController pc;
 	private Ihminen malli;
 	private Ihminen kerjalainen;
 	private TextMesh nimiTeksti;
@@ -98,6 +99,7 @@ public class PelaajaController : MonoBehaviour {
 	
 	/// <summary>The store's model, texts and buy button, and the beggar, found while all are active.</summary>
 	public virtual void Awake() {
+		pc = (PeliController)GetComponent(typeof(PeliController));
 		malli = (Ihminen)GameObject.Find("VaateMalli").GetComponent(typeof(Ihminen));
 		kerjalainen = (Ihminen)GameObject.Find("Kerjalainen").GetComponent(typeof(Ihminen));
 		nimiTeksti = (TextMesh)GameObject.Find("VaateNimi").GetComponent(typeof(TextMesh));
@@ -133,7 +135,7 @@ public class PelaajaController : MonoBehaviour {
 			kerjalainen.VaihdaVaatteetKoodilla(koodi);
 		bool myytava = !avattu && !tyypit[t].kappaleet[nro].erikois;
 		nimiTeksti.text = nro < 0 ? "None" : HaeNVaateNimi();
-		hintaTeksti.text = avattu ? "Owned" : myytava ? HaeNVaateHinta() + " coins" : "Not for sale";
+		hintaTeksti.text = avattu ? "Owned" : myytava ? pc.MuotoileRaha(HaeNVaateHinta()) + " coins" : "Not for sale";
 		ostaNappi.SetActive(myytava);
 	}
 	
@@ -149,7 +151,6 @@ public class PelaajaController : MonoBehaviour {
 	public virtual void OstaVaate() {
 		AvaaVaate(tyypit[nTyyppi].nimi, nVaate);
 		NaytaVaate(nTyyppi, nVaate);
-		PeliController pc = (PeliController)GetComponent(typeof(PeliController));
 		if (pc.tutorial == 13)
 			pc.SeuraavaVaihde();
 	}

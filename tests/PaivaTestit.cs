@@ -45,6 +45,11 @@ public class PaivaTestit : PeliPohja
 		Assert.True(Pc.JatketaankoPelia());
 		Assert.InRange(Pc.sarasvuoScript.jaljella, 5697, 5700);
 		Assert.Empty(Virheet());
+
+		Aja("wait 100");
+		Application.LoadLevel(0);
+		Aja("wait 1");
+		Assert.InRange(((UNBAika)Pc.GetComponent(typeof(UNBAika))).HaeAika(), DateTime.Now.AddSeconds(-2), DateTime.Now.AddSeconds(2));
 	}
 
 	[Fact]

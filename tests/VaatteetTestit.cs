@@ -36,7 +36,7 @@ public class VaatteetTestit : PeliPohja
 		Assert.Equal("Owned", Teksti("VaateHinta"));
 
 		Aja("click VaateSeuraava0", "click VaateSeuraava0", "wait 0.2");
-		Assert.Equal("5900 coins", Teksti("VaateHinta"));
+		Assert.Equal("5,900 coins", Teksti("VaateHinta"));
 		Assert.Equal("paita59", Osa("VaateMalli", "paita"));
 		Assert.Equal("paita57", Osa("Kerjalainen", "paita"));
 		Aja("click OstaVaateNappi", "wait 0.2", "click YNappi", "wait 0.2");
