@@ -104,13 +104,12 @@ public partial class PeliController : MonoBehaviour {
 		AvaaVaate(tyyppi, nro, false);
 	}
 	
-	/// <summary>Unlocks an item that is still locked, with the window "You unlocked ...!" unless the
-	/// caller tells of it itself (hiljaa: the holidays' own windows, a repeated donation).</summary>
+	/// <summary>Unlocks the item; one that was locked is told of with the window "You unlocked ...!"
+	/// unless the caller tells of it itself (hiljaa: the holidays' own windows, a repeated donation).</summary>
 	public virtual void AvaaVaate(string tyyppi, int nro, bool hiljaa) {
-		if (pec.OnkoVaatettaAvattu(tyyppi, nro))
-			return;
+		bool avattu = pec.OnkoVaatettaAvattu(tyyppi, nro);
 		pec.AvaaVaate(tyyppi, nro);
-		if (!hiljaa)
+		if (!avattu && !hiljaa)
 			AvaaIkkuna("You unlocked\n" + pec.HaeVaatteenNimi(tyyppi, nro) + "!", pec.HaeVaatteenSprite(tyyppi, nro));
 	}
 	

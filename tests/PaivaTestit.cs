@@ -22,6 +22,14 @@ public class PaivaTestit : PeliPohja
 	private static void Aika(int sekunnitSitten) =>
 		PlayerPrefs.SetString("UNBAika", Convert.ToBase64String(BitConverter.GetBytes(DateTime.Now.AddSeconds(-sekunnitSitten).Ticks)));
 
+	/// <summary>The quest of that kind is drawn, shown and accepted.</summary>
+	private static void Hyvaksy(int laji)
+	{
+		Aja("send PeliController ArvoTask");
+		typeof(PeliController).GetField("arvottuTask", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, laji);
+		Aja("click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
+	}
+
 	private static bool Uusi() => Host.Output.Exists(r => r.StartsWith("jatketaankopelia"));
 
 	[Fact]
@@ -100,7 +108,8 @@ public class PaivaTestit : PeliPohja
 	{
 		UnityEngine.Random.InitState(5);
 		Kaynnista(0);
-		Aja("wait 750");
+		for (int s = 0; s < 76 && GameObject.Find("Taskvalo") == null; s++)
+			Aja("wait 10");
 		Aja("click Taskvalo", "wait 0.2");
 		int laji = Kentta<int>(Pc, "arvottuTask");
 		TextMesh puhe = (TextMesh)GameObject.Find("TaskMalli").transform.Find("Puhe").GetComponent(typeof(TextMesh));
@@ -173,22 +182,42 @@ public class PaivaTestit : PeliPohja
 	[InlineData(1, 40)]
 	[InlineData(2, 1)]
 	[InlineData(3, 1)]
-	[InlineData(4, 1)]
+	[InlineData(4, 0)]
 	[InlineData(5, 41)]
 	public void Tehtavan_laji_laskee_vain_omat_pisteensa(int laji, int pisteet)
 	{
 		Kaynnista(0);
-		typeof(PeliController).GetField("arvottuTask", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, laji);
-		typeof(PeliController).GetField("tyoTaskAmmatti", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 2);
-		typeof(PeliController).GetField("tyoTaskTehtava", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 1);
-		Aja("send PeliController TaskObjPainettu", "wait 0.2", "click TaskKylla", "wait 0.2");
+		Hyvaksy(laji);
 		Aja("send PeliController KolikkoPerilla");
 		Pc.LisaaSiivu(40, Vector3.zero, 3);
 		Aja("send PeliController ArpaValmis 3 true", "send PeliController LopetaPong true");
-		foreach (int tehtava in new[] { 0, 1 })
-			if (Pc.nTask == 4 && Pc.OnkoTyoTaskSuoritettu(2, tehtava))
-				Pc.TaskPiste();
 		Aja("wait 6");
 		Assert.Equal(pisteet, Kentta<int>(Pc, "nTaskPisteet"));
+	}
+
+	[Fact]
+	public void Palvelutehtavaan_lasketaan_vain_pyydetyn_ammatin_pyydetty_tyo()
+	{
+		PlayerPrefs.SetInt("OmatTyontekijat", 2);
+		for (int i = 0; i < 2; i++) {
+			PlayerPrefs.SetInt("Palkattu" + i, i + 1);
+			PlayerPrefs.SetString("Nimi" + i, "Tyo" + i);
+			PlayerPrefs.SetInt("AmmattiNro" + i, 2 + i);
+			PlayerPrefs.SetInt("TyontekijaLevel" + i, 1);
+			PlayerPrefs.SetInt("Huonetila" + (i + 1), 2);
+			PlayerPrefs.SetInt("HuoneenTyontekija" + (i + 1), i);
+		}
+		Kaynnista(0);
+		Hyvaksy(4);
+		Assert.Contains(Kentta<int>(Pc, "tyoTaskAmmatti"), new[] { 2, 3 });
+		Assert.Contains(Pc.task[4].nimi, Pc.task[4].kysymys);
+		// The company asks for the police officer's first task.
+		typeof(PeliController).GetField("tyoTaskAmmatti", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 2);
+		typeof(PeliController).GetField("tyoTaskTehtava", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 0);
+		Aja("send PeliController SiirraKamera Tyot", "wait 1");
+		foreach (int huone in new[] { 1, 2 })
+			Aja("click Huone" + huone, "wait 1", "click Tehtava0", "wait 1", "key escape", "wait 1");
+		Aja("wait 125");
+		Assert.Equal(1, Kentta<int>(Pc, "nTaskPisteet"));
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -65,11 +66,17 @@ public class VaatteetTestit : PeliPohja
 	public void Taso_palkkaus_joulu_ja_lahjoitus_avaavat_vaatteensa()
 	{
 		PlayerPrefs.SetInt("Prestige0", 1);
-		Kaynnista(0, 2, 1200);
+		PlayerPrefs.SetInt("MyytavaAmmatti0", 1);
+		PlayerPrefs.SetString("MyytavaNimi0", "Ann");
+		PlayerPrefs.SetInt("MyytavaEtuliite0", 1);
+		Kaynnista(100000, 2, 1200);
 		Assert.Equal(3, Pc.level);
 		Assert.Equal(1, PlayerPrefs.GetInt("lasit1"));
 		Assert.Equal("You unlocked\nGlasses 2!", Teksti("tausta_teksti"));
-		Aja("click ContinueNappi", "wait 0.5", "send PeliController PrestigeOtettu", "wait 0.5");
+		Aja("click ContinueNappi", "wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Aja("click TyoNappi", "wait 1", "click Myytava0", "wait 1", "click YNappi", "wait 1");
+		Assert.Equal("You unlocked\nHat 19!", Teksti("tausta_teksti"));
+		Aja("click ContinueNappi", "wait 1", "send PeliController PrestigeOtettu", "wait 0.5");
 		Assert.Equal("You unlocked\nShirt 96!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 0.5");
 		Aja("send PeliController HyvaaJoulua", "wait 0.5");
@@ -90,15 +97,22 @@ public class VaatteetTestit : PeliPohja
 		int tehtava = Kentta<int>(Pc, "arvottuTask");
 		Assert.Equal(Pc.task[tehtava].vKoodi, Hahmo("TaskMalli").HaeVaateKoodi());
 
-		Aja("send Ihminen0 VaihdaVaateKokonaisuus Mechanic");
-		Assert.Equal("36,8,8,-1,-1,-1,1", Hahmo("Ihminen0").HaeVaateKoodi());
 		UnityEngine.Random.InitState(3);
-		for (int i = 0; i < 20; i++) {
-			Aja("send Ihminen1 ArvoVaatteet");
-			int[] koodi = Hahmo("Ihminen1").HaeVaateKoodiInt();
-			int[] maarat = { 97, 20, 30, 48, 10, 6, 8 };
+		SpawnIhmiset spawner = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
+		HashSet<string> asut = new HashSet<string>();
+		for (int s = 0; s < 60; s++) {
+			Aja("wait 1");
+			foreach (GameObject ihminen in spawner.ihmiset)
+				asut.Add(((Ihminen)ihminen.GetComponent(typeof(Ihminen))).HaeVaateKoodi());
+		}
+		PelaajaController pec = (PelaajaController)Pc.GetComponent(typeof(PelaajaController));
+		Assert.Contains(asut, a => Array.Exists(pec.ammattiAsut, x => x.koodi == a));
+		Assert.Contains(asut, a => a.StartsWith("0,0,0,"));
+		Assert.True(asut.Count > 10);
+		foreach (string a in asut) {
+			int[] koodi = Array.ConvertAll(a.Split(','), int.Parse);
 			for (int t = 0; t < 7; t++)
-				Assert.InRange(koodi[t], t >= 3 && t <= 5 ? -1 : 0, maarat[t] - 1);
+				Assert.InRange(koodi[t], t >= 3 && t <= 5 ? -1 : 0, pec.HaeVaatteidenMaara(t) - 1);
 		}
 		Assert.Empty(Virheet());
 	}
