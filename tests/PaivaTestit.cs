@@ -26,9 +26,12 @@ public class PaivaTestit : PeliPohja
 	private static void Hyvaksy(int laji)
 	{
 		Aja("send PeliController ArvoTask");
-		typeof(PeliController).GetField("arvottuTask", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, laji);
+		Aseta("arvottuTask", laji);
 		Aja("click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
 	}
+
+	private static void Aseta(string kentta, int arvo) =>
+		typeof(PeliController).GetField(kentta, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, arvo);
 
 	private static bool Uusi() => Host.Output.Exists(r => r.StartsWith("jatketaankopelia"));
 
@@ -212,8 +215,8 @@ public class PaivaTestit : PeliPohja
 		Assert.Contains(Kentta<int>(Pc, "tyoTaskAmmatti"), new[] { 2, 3 });
 		Assert.Contains(Pc.task[4].nimi, Pc.task[4].kysymys);
 		// The company asks for the police officer's first task.
-		typeof(PeliController).GetField("tyoTaskAmmatti", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 2);
-		typeof(PeliController).GetField("tyoTaskTehtava", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, 0);
+		Aseta("tyoTaskAmmatti", 2);
+		Aseta("tyoTaskTehtava", 0);
 		Aja("send PeliController SiirraKamera Tyot", "wait 1");
 		foreach (int huone in new[] { 1, 2 })
 			Aja("click Huone" + huone, "wait 1", "click Tehtava0", "wait 1", "key escape", "wait 1");

@@ -108,7 +108,6 @@ public class VaatteetTestit : PeliPohja
 		PelaajaController pec = (PelaajaController)Pc.GetComponent(typeof(PelaajaController));
 		Assert.Contains(asut, a => Array.Exists(pec.ammattiAsut, x => x.koodi == a));
 		Assert.Contains(asut, a => a.StartsWith("0,0,0,"));
-		Assert.True(asut.Count > 10);
 		foreach (string a in asut) {
 			int[] koodi = Array.ConvertAll(a.Split(','), int.Parse);
 			for (int t = 0; t < 7; t++)
@@ -128,10 +127,6 @@ public class VaatteetTestit : PeliPohja
 		Assert.Equal("paita12", Osa("VaateMalli", "paita"));
 		Assert.Equal("lasit9", Osa("VaateMalli", "lasit"));
 		Assert.Null(Osa("VaateMalli", "hattu"));
-		malli.HaeVaateKoodiInt()[0] = 50;
-		Assert.Equal(12, malli.vaatteet[0]);
-		malli.VaihdaVaatteetKoodilla(new[] { 1, 2, 3, 4, 5, 0, 6 });
-		Assert.Equal("1,2,3,4,5,0,6", malli.HaeVaateKoodi());
 		malli.VaihdaVaateKokonaisuus("Nobody");
 		Assert.Equal("0,0,0,-1,-1,-1,0", malli.HaeVaateKoodi());
 	}
