@@ -8,8 +8,8 @@ using System.Collections;
 /// was last kept (AsetaAikaEro) and whether a new day has begun: the same day goes on (PaivaJatkuu),
 /// the next day raises the streak of days in a row and a longer gap sets it to 0 (UusiPaiva). The
 /// time is kept under "UNBAika" when the game pauses or quits. Game time runs from the program's
-/// start and stops while the game is paused, so the clock is set by the device on each start of the
-/// scene and on resume.
+/// start and stops while the game is paused, so the clock is set by the device when the scene starts
+/// and catches up with the device on resume.
 /// </summary>
 [System.Serializable]
 public class UNBAika : MonoBehaviour {
@@ -73,7 +73,9 @@ public class UNBAika : MonoBehaviour {
 		if (pause)
 			TallennaAika();
 		else {
-			alku = DateTime.Now.AddSeconds(-Time.time);
+			DateTime laite = DateTime.Now.AddSeconds(-Time.time);
+			if (laite > alku)
+				alku = laite;
 			LaskePoissaolo(true);
 		}
 	}
