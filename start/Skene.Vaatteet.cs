@@ -9,10 +9,11 @@ public static partial class Skene {
 	public static readonly string[] ammatit = { "Chef", "Doctor", "Police officer", "Firefighter", "Builder", "Artist", "Pilot",
 		"Mechanic", "Businessman", "Farmer", "Scientist", "Musician", "Sailor", "Astronaut" };
 	
-	/// <summary>The outfit of each profession, with the item that hiring one unlocks.</summary>
+	/// <summary>The outfit of each profession (worn by men and women: no beard), with the item that hiring
+	/// one unlocks.</summary>
 	private static readonly string[] ammattiAsut = { "1,1,1,0,-1,-1,2", "2,2,2,10,-1,-1,3", "3,3,3,9,-1,-1,1", "4,4,4,40,-1,-1,4",
-		"5,5,5,36,-1,-1,2", "6,6,6,-1,-1,2,6", "7,7,7,19,2,-1,3", "36,8,8,-1,-1,-1,1", "9,9,9,2,-1,-1,0", "10,10,10,43,-1,3,4",
-		"66,11,11,-1,1,-1,7", "30,12,12,-1,3,-1,5", "11,13,13,44,-1,4,2", "12,14,14,46,-1,-1,0" };
+		"5,5,5,36,-1,-1,2", "6,6,6,-1,6,-1,6", "7,7,7,19,2,-1,3", "36,8,8,-1,-1,-1,1", "9,9,9,2,-1,-1,0", "10,10,10,43,-1,-1,4",
+		"66,11,11,-1,1,-1,7", "30,12,12,-1,3,-1,5", "11,13,13,44,-1,-1,2", "12,14,14,46,-1,-1,0" };
 	
 	private static readonly string[] vaatetyypit = { "paita", "housut", "kengat", "hattu", "lasit", "parta", "hiukset" };
 	private static readonly string[] vaatteidenNimet = { "Shirt", "Trousers", "Shoes", "Hat", "Glasses", "Beard", "Hair" };
