@@ -71,14 +71,6 @@ public static partial class Skene {
 		pc.lvlUnlock = new LevelUnlock[56];
 		for (int i = 0; i < pc.lvlUnlock.Length; i++)
 			pc.lvlUnlock[i] = new LevelUnlock();
-		// The clothes that levels unlock: level, type, item.
-		foreach (string rivi in new string[] { "3 lasit 1", "5 hattu 5", "8 paita 10", "10 parta 2", "12 kengat 5", "15 hattu 12",
-			"18 housut 6", "20 paita 20", "22 lasit 4", "25 hattu 15", "28 kengat 12", "30 paita 40", "33 parta 4", "35 hattu 25",
-			"38 housut 12", "40 paita 50", "43 lasit 7", "45 hattu 32", "48 kengat 20", "50 paita 80", "53 hattu 38", "55 paita 90" }) {
-			string[] osat = rivi.Split(' ');
-			pc.lvlUnlock[int.Parse(osat[0])].vaatekappale = osat[1];
-			pc.lvlUnlock[int.Parse(osat[0])].vaateInd = int.Parse(osat[2]);
-		}
 		
 		Tehtavat(katu);
 		Palkinnot();

@@ -69,10 +69,10 @@ public class VaatteetTestit : PeliPohja
 		PlayerPrefs.SetInt("MyytavaAmmatti0", 1);
 		PlayerPrefs.SetString("MyytavaNimi0", "Ann");
 		PlayerPrefs.SetInt("MyytavaEtuliite0", 1);
-		Kaynnista(100000, 2, 1200);
-		Assert.Equal(3, Pc.level);
-		Assert.Equal(1, PlayerPrefs.GetInt("lasit1"));
-		Assert.Equal("You unlocked\nGlasses 2!", Teksti("tausta_teksti"));
+		Kaynnista(100000, 1, 400);
+		Assert.Equal(2, Pc.level);
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu40"));
+		Assert.Equal("You unlocked\nHat 41!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
 		Aja("click TyoNappi", "wait 1", "click Myytava0", "wait 1", "click YNappi", "wait 1");
 		Assert.Equal("You unlocked\nHat 19!", Teksti("tausta_teksti"));
