@@ -44,7 +44,12 @@ public static partial class Skene {
 		pc.pongline = Pongline();
 		Biljardi();
 		
-		// The "new" marker of a minigame is shown until it is first played.
+		// The library's minigame buttons, each under the "new" marker that is shown until the game
+		// is first played (the fourth marker is the studies').
+		GameObject kirjasto = GameObject.Find("Kirjasto");
+		string[] viestit = { "LataaPong", "AvaaPonglineIkkuna", "AloitaStacker" };
+		for (int i = 0; i < viestit.Length; i++)
+			Nappi(new string[] { "PongNappi", "BegChatNappi", "StackerNappi" }[i], kirjasto, -1.5f + i, 0.8f, viestit[i]);
 		for (int i = 0; i < 4; i++)
 			if (PlayerPrefs.HasKey("MinipeliPelattu" + i))
 				GameObject.Find("pongmerkki" + i).SetActive(false);
@@ -98,7 +103,7 @@ public static partial class Skene {
 	
 	/// <summary>The billiards table of the library: five balls, a cue shown while the table waits.</summary>
 	private static void Biljardi() {
-		GameObject poyta = O("Biljardi", null, -80, -2.2f);
+		GameObject poyta = O("Biljardi", null, -80, -2.8f);
 		poyta.AddComponent<SpriteRenderer>().sprite = S("biljardipoyta");
 		poyta.AddComponent<BoxCollider2D>();
 		BilisMaster bm = poyta.AddComponent<BilisMaster>();

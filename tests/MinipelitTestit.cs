@@ -7,7 +7,7 @@ using Xunit;
 public class MinipelitTestit : PeliPohja
 {
 	/// <summary>A game past the tutorial saved today (so no daily rewards), with a million coins and
-	/// 100 cards; the output is cleared once it has started.</summary>
+	/// 100 cards, started and taken to the library; the output is cleared then.</summary>
 	private void Tallennettu(int level = 25)
 	{
 		PlayerPrefs.SetInt("Level", level);
@@ -19,7 +19,7 @@ public class MinipelitTestit : PeliPohja
 		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
 		Kaynnista();
-		Aja("wait 3");
+		Aja("wait 3", "send PeliController SiirraKamera Kirjasto", "wait 0.5");
 		Host.Output.Clear();
 	}
 
@@ -107,7 +107,7 @@ public class MinipelitTestit : PeliPohja
 	{
 		Tallennettu();
 		Pc.nTask = 3;
-		Aja("send PeliController LataaPong", "wait 0.5");
+		Aja("click PongNappi", "wait 0.5");
 		Assert.Equal("Challenge stranger\nin pong for\n24,300 coins?", Teksti("tausta_teksti"));
 		Aja("click YNappi");
 		Assert.Equal(-120, KameraX);
@@ -136,13 +136,13 @@ public class MinipelitTestit : PeliPohja
 	{
 		PlayerPrefs.SetInt("PongKerrat", 2);
 		Tallennettu(2);
-		Aja("send PeliController LataaPong", "wait 0.5");
+		Aja("click PongNappi", "wait 0.5");
 		Assert.Equal("Challenge stranger\nin pong for\n500 coins?", Teksti("tausta_teksti"));
 		Aja("click NNappi");
 		Assert.Equal(2, PlayerPrefs.GetInt("PongKerrat"));
 		PlayerPrefs.SetInt("PongKerrat", 3);
 		int slices = Pc.slices;
-		Aja("send PeliController LataaPong", "wait 0.5");
+		Aja("click PongNappi", "wait 0.5");
 		Assert.Equal("Come back tomorrow\nfor more challenges!", Teksti("tausta_teksti"));
 		Assert.Equal(slices, Pc.slices);
 		Assert.Null(GameObject.Find("PongPeli"));
@@ -166,7 +166,7 @@ public class MinipelitTestit : PeliPohja
 	public void Stacker_huipulle_pinottu_voittaa_paapalkinnon_ja_seuraava_maksaa_viisi_korttia()
 	{
 		Tallennettu(20);
-		Aja("send PeliController AloitaStacker", "wait 0.5");
+		Aja("click StackerNappi", "wait 0.5");
 		Assert.Equal("Play Virtual-Stack\nfor FREE?", Teksti("tausta_teksti"));
 		Aja("click YNappi", "wait 3.5");
 		StackerManager sm = Hae<StackerManager>("StackerManager");
@@ -183,7 +183,7 @@ public class MinipelitTestit : PeliPohja
 		Assert.Equal(20000, PlayerPrefs.GetInt("Majorvoitot0"));
 		Assert.False(PlayerPrefs.HasKey("Minorvoitot0"));
 		Assert.Null(GameObject.Find("StackerPeli"));
-		Aja("click ContinueNappi", "send PeliController AloitaStacker", "wait 0.5", "click YNappi", "wait 3.5");
+		Aja("click ContinueNappi", "click StackerNappi", "wait 0.5", "click YNappi", "wait 3.5");
 		Assert.Equal(95, Pc.setelit);
 		Assert.Equal("Major prize: 50,000 coins", Teksti("StackerMajor"));
 		Assert.Empty(Virheet());
@@ -193,17 +193,17 @@ public class MinipelitTestit : PeliPohja
 	public void Stacker_tasoraja_pikkupalkinto_ohilyonti_ja_paivan_raja()
 	{
 		Tallennettu(19);
-		Aja("send PeliController AloitaStacker", "wait 0.5");
+		Aja("click StackerNappi", "wait 0.5");
 		Assert.Equal("Stacker is unlocked\nat level 20", Teksti("tausta_teksti"));
 		Pc.level = 25;
-		Aja("click ContinueNappi", "send PeliController AloitaStacker", "wait 0.5", "click YNappi", "wait 3.5");
+		Aja("click ContinueNappi", "click StackerNappi", "wait 0.5", "click YNappi", "wait 3.5");
 		Pinoa(Hae<StackerManager>("StackerManager"), 6);
 		Aja("click StackerOta", "wait 2");
 		Assert.Equal("Congratulations,\nyou won\n3 Virtual Cards!", Teksti("tausta_teksti"));
 		Assert.Equal(103, Pc.setelit);
 		Assert.Equal(3, PlayerPrefs.GetInt("Minorvoitot0"));
 
-		Aja("click ContinueNappi", "send PeliController AloitaStacker", "wait 0.5", "click YNappi", "wait 3.5");
+		Aja("click ContinueNappi", "click StackerNappi", "wait 0.5", "click YNappi", "wait 3.5");
 		StackerManager sm = Hae<StackerManager>("StackerManager");
 		Assert.Equal("Minor prize: 5 VC", Teksti("StackerMinor"));
 		TapKun(sm, (s, p, es, ep) => s == 0);
@@ -214,7 +214,7 @@ public class MinipelitTestit : PeliPohja
 
 		for (int i = 0; i < 3; i++)
 			PlayerPrefs.SetInt("Majorvoitot" + i, 1);
-		Aja("send PeliController AloitaStacker", "wait 0.5");
+		Aja("click StackerNappi", "wait 0.5");
 		Assert.Equal("Come back tomorrow\nfor more challenges!", Teksti("tausta_teksti"));
 		Assert.Equal(98, Pc.setelit);
 	}
@@ -279,13 +279,13 @@ public class MinipelitTestit : PeliPohja
 	}
 
 	private static void AvaaBegChat() =>
-		Aja("send PeliController AvaaPonglineIkkuna", "wait 0.5", "click YNappi", "wait 2");
+		Aja("click BegChatNappi", "wait 0.5", "click YNappi", "wait 2");
 
 	[Fact]
 	public void BegChat_varoitus_yhteys_lahja_seuraava_ja_lopetus()
 	{
 		Tallennettu();
-		Aja("send PeliController AvaaPonglineIkkuna", "wait 0.5");
+		Aja("click BegChatNappi", "wait 0.5");
 		Assert.StartsWith("In BegChat, you're talking", Teksti("tausta_teksti"));
 		Aja("click YNappi", "wait 0.5");
 		Assert.Equal("Chat with\nstrangers?", Teksti("tausta_teksti"));
@@ -309,7 +309,7 @@ public class MinipelitTestit : PeliPohja
 		Aja("click VRLopeta", "wait 0.5");
 		Assert.Null(GameObject.Find("Pongline"));
 		Assert.Equal(-80, KameraX);
-		Aja("click NNappi", "send PeliController AvaaPonglineIkkuna", "wait 0.5");
+		Aja("click NNappi", "click BegChatNappi", "wait 0.5");
 		Assert.Equal("Chat with\nstrangers?", Teksti("tausta_teksti"));
 		Assert.Empty(Virheet());
 	}
