@@ -47,9 +47,11 @@ public static partial class Skene {
 		// The library's minigame buttons, each under the "new" marker that is shown until the game
 		// is first played (the fourth marker is the studies').
 		GameObject kirjasto = GameObject.Find("Kirjasto");
+		string[] napit = { "PongNappi", "BegChatNappi", "StackerNappi" };
 		string[] viestit = { "LataaPong", "AvaaPonglineIkkuna", "AloitaStacker" };
-		for (int i = 0; i < viestit.Length; i++)
-			Nappi(new string[] { "PongNappi", "BegChatNappi", "StackerNappi" }[i], kirjasto, -1.5f + i, 0.8f, viestit[i]);
+		string[] nimet = { "Pong", "BegChat", "Virtual-Stack" };
+		for (int i = 0; i < napit.Length; i++)
+			T(napit[i] + "_teksti", Nappi(napit[i], kirjasto, -1.5f + i, 0.8f, viestit[i]).gameObject, 0, 0, nimet[i]);
 		for (int i = 0; i < 4; i++)
 			if (PlayerPrefs.HasKey("MinipeliPelattu" + i))
 				GameObject.Find("pongmerkki" + i).SetActive(false);
