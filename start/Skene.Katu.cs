@@ -96,8 +96,7 @@ public static partial class Skene {
 		GameObject grafiikat = O("TaskGrafiikat", kameraGui, 0, 0);
 		Nappi("TaskKylla", grafiikat, -0.7f, -1.9f, "AsetaTaskVastaus", "2");
 		Nappi("TaskEi", grafiikat, 0.7f, -1.9f, "AsetaTaskVastaus", "1");
-		Ihminen malli = Ihmishahmo("TaskMalli", kameraGui, 0, 0.5f);
-		T("TaskTeksti", malli.gameObject, 0, 1.5f);
+		Ihmishahmo("TaskMalli", kameraGui, 0, 0.5f);
 		
 		GameObject mittari = O("TaskMittariObj", kameraGui, 1.6f, 3.4f);
 		GameObject palkki = O("TaskMittari", mittari);
@@ -109,10 +108,19 @@ public static partial class Skene {
 		K("TaskValuuttaKuva", pc.taskPalkintoUI, 0.8f, 0.3f);
 		Nappi("TaskPalkintoNappi", pc.taskPalkintoUI, 0, -1, "OtaTaskPalkinto");
 		
+		// The quests by kind: 0 throws, 1 coins collected, 2 a scratch-card win, 3 a pong win, 4 the
+		// worker's task that AlustaTaskit draws (and names), 5 coins made. AlustaTaskit sets the goals of
+		// 0, 1 and 5 and every question; the model of each wears its outfit.
+		string[] nimet = { "Throw coins", "Collect coins", "Win at the scratch card", "Beat the boy at pong", "Services", "Make coins" };
+		int[] paadyt = { 300, 900, 1, 1, 3, 3200 };
+		string[] asut = { "80,4,4,33,-1,4,3", "20,2,5,-1,0,-1,2", "40,7,9,-1,-1,-1,6", "50,10,12,28,-1,-1,7", "9,9,9,-1,2,-1,0",
+			"60,15,20,22,5,3,1" };
 		pc.task = new Taskit[6];
 		for (int i = 0; i < pc.task.Length; i++) {
 			pc.task[i] = new Taskit();
-			pc.task[i].vKoodi = "" + (10 + i) + "," + i + "," + i + "," + (i % 3 - 1) + ",-1,-1," + i;
+			pc.task[i].nimi = nimet[i];
+			pc.task[i].paaty = paadyt[i];
+			pc.task[i].vKoodi = asut[i];
 		}
 	}
 	
