@@ -78,14 +78,16 @@ public class KauppaTestit : TallennettuPeli
 		Osta(1, 0);
 		Assert.Equal("Buy Recycling\nfor 15 coins?", Kentta<TextMesh>(Pc, "ikTeksti").text);
 		Osta(0, 0);
+		Osta(9, 0);
 		Assert.Equal(3, Pc.maxKolikkoKerroin);
 		Assert.Equal(10f, Pc.slicesMin);
+		Assert.Equal(1, Kentta<int>(GameObject.Find("Bansku").GetComponent<CoinDetector>(), "comboLevel"));
 		Aja("click KauppaKategoria1", "wait 0.2");
 		Osta(1, 1);
 		Aja("click KauppaKategoria2", "wait 0.2");
 		Osta(0, 2);
 		Assert.Equal(1, Pc.elainlevel);
-		Assert.Equal(1000000 - 15 - 150 - 2000 - 500, Pc.slices);
+		Assert.Equal(1000000 - 15 - 150 - 2000 - 2000 - 500, Pc.slices);
 		Aja("click KauppaKategoria3", "wait 0.2");
 		Osta(0, 3);
 		Assert.Equal(8, Pc.setelit);
@@ -93,7 +95,7 @@ public class KauppaTestit : TallennettuPeli
 
 		KaynnistaUudelleen();
 		Aja("wait 1.5");
-		Assert.Equal(new[] { 1, 1 }, Pc.cpmUpgrades.Take(2).Select(k => k.level));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { 0, 1, 9 }.Select(i => Pc.cpmUpgrades[i].level));
 		Assert.Equal(1, Pc.powerupUpgrades[1].level);
 		Assert.Equal(1, Pc.ymparistoUpgrades[0].level);
 		Assert.Equal(3, Pc.maxKolikkoKerroin);
@@ -133,10 +135,11 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Equal(0, Skene.kamera.transform.position.x);
 		Assert.Equal("You gained\n1,000 xp!", Ikkuna);
 		Assert.Equal(1000, Kentta<int>(Pc, "exp"));
-		Assert.Contains("Google Play: achievement 5 unlocked", Host.Output);
+		Assert.Contains("Google Play: Achievement unlocked: 5", Host.Output);
 		Aja("click ContinueNappi", "click ShopNappi", "click KauppaKategoria2", "wait 0.2");
 		Assert.True(GameObject.Find("matkamerkki1").GetComponent<SpriteRenderer>().enabled);
 		Assert.False(GameObject.Find("matkamerkki0").GetComponent<SpriteRenderer>().enabled);
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]
@@ -173,6 +176,7 @@ public class KauppaTestit : TallennettuPeli
 		Aja("click YNappi", "wait 5");
 		Assert.Equal(5, Pc.setelit);
 		Assert.Equal(108000, Pc.slices);
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]
@@ -227,18 +231,18 @@ public class KauppaTestit : TallennettuPeli
 	}
 
 	[Fact]
-	public void Kertoimen_katto_on_viimeksi_ostetun_tason_arvo()
+	public void Kertoimen_katto_on_viimeksi_ostetun_tason_arvo_ja_viimeisen_jalkeen_ei_myyda()
 	{
-		Tallennettu(12, 100000, 0);
+		Tallennettu(30, 1000000, 0, "KauppaCPM0=5", "Ymparistolevel=3", "KauppaYmparisto1=3");
+		Assert.Equal(8, Pc.maxKolikkoKerroin);
 		Aja("click ShopNappi", "wait 0.2");
 		Osta(0, 0);
-		Osta(0, 0);
-		Assert.Equal(4, Pc.maxKolikkoKerroin);
+		Assert.Equal(10, Pc.maxKolikkoKerroin);
+		Assert.Equal(400000, Pc.slices);
+		Paina(0, 0);
+		Assert.False(Pc.ikkuna.activeSelf);
 		KaynnistaUudelleen();
 		Aja("wait 1.5");
-		Assert.Equal(4, Pc.maxKolikkoKerroin);
-		for (int i = 0; i < 100; i++)
-			Aja("send PeliController KolikkoPerilla");
-		Assert.Equal(4, Pc.HaeKolikkoKerroin());
+		Assert.Equal(10, Pc.maxKolikkoKerroin);
 	}
 }

@@ -38,6 +38,7 @@ public class PalvelutTestit : TallennettuPeli
 		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
 		Assert.Equal(7200, PlayerPrefs.GetInt("TuplapalkkaJaljella"));
 		Assert.Contains("Video ad: watched to the end", Host.Output);
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]
@@ -60,7 +61,7 @@ public class PalvelutTestit : TallennettuPeli
 		Assert.Equal(0, Palvelu<Mainokset>("Mainokset").naytetyt);
 		Aja("wait 12");
 		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
-		Assert.True(Host.Output.IndexOf("Interstitial ad shown") > Host.Output.IndexOf("Google Play: achievement 5 unlocked"));
+		Assert.True(Host.Output.IndexOf("Interstitial ad shown") > Host.Output.IndexOf("Google Play: Achievement unlocked: 5"));
 		Aja("send Mainokset AsetaAdFree", "wait 700");
 		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
 	}
@@ -80,6 +81,7 @@ public class PalvelutTestit : TallennettuPeli
 		Assert.Equal("Thanks for your support!\n\nHere's\n500 Virtual Cards!", Ikkuna);
 		Assert.True(PlayerPrefs.HasKey("AdFree"));
 		Assert.False(PlayerPrefs.HasKey("TehtyInAppOsto"));
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]

@@ -18,7 +18,7 @@ public class GooglePlay : MonoBehaviour {
 		if (saavutukset.Contains(nro))
 			return;
 		saavutukset.Add(nro);
-		print("Google Play: achievement " + nro + " unlocked");
+		print("Google Play: Achievement unlocked: " + nro);
 	}
 	
 	void AsetaNLeaderboard(int nro) {
