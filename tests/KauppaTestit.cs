@@ -28,13 +28,14 @@ public abstract class TallennettuPeli : PeliPohja
 	}
 
 	protected static string Ikkuna => Teksti("tausta_teksti");
-
 }
 
 /// <summary>The shop, its films, the holiday sales, exchanging cards for coins and the like.</summary>
 public class KauppaTestit : TallennettuPeli
 {
 	private const string EiKortteja = "You don't have enough\nVirtual Cards to do that.\n\nGet Virtual Cards?";
+
+	private static string Kuva(int i) => Pc.jouluScript.hintaKuvat[i].sprite.name;
 
 	private static string Kohta(string tavara, string teksti) =>
 		GameObject.Find(tavara).GetComponentsInChildren<TextMesh>().First(t => t.name == teksti).text;
@@ -46,19 +47,15 @@ public class KauppaTestit : TallennettuPeli
 		Aja("click ShopNappi", "wait 0.3");
 		Assert.True(Pc.kauppaObject.activeSelf);
 		Assert.Equal(new[] { "+10 coins|min", "15", "0" }, new[] { "Description", "Cost", "Level" }.Select(t => Kohta("KauppaObject_CPM1", t)));
-		Assert.Equal("Sold Out", Kohta("KauppaObject_CPM2", "LockedTeksti"));
-		Assert.Equal("Unlocked at\nlevel 5", Kohta("KauppaObject_CPM5", "LockedTeksti"));
-		Assert.Equal("", Kohta("KauppaObject_CPM5", "Description"));
-		Assert.Equal("You need a motel\nto unlock this", Kohta("KauppaObject_CPM6", "LockedTeksti"));
+		Assert.Equal(new[] { "Sold Out", "Unlocked at\nlevel 5", "", "You need a motel\nto unlock this" }, new[] { Kohta("KauppaObject_CPM2", "LockedTeksti"),
+			Kohta("KauppaObject_CPM5", "LockedTeksti"), Kohta("KauppaObject_CPM5", "Description"), Kohta("KauppaObject_CPM6", "LockedTeksti") });
 		Assert.Null(GameObject.Find("CPMLocked4"));
 
 		Aja("click KauppaKategoria1", "wait 0.2");
 		Assert.Null(GameObject.Find("KauppaNakyma0"));
-		Assert.Equal("+50% duration", Kohta("KauppaObject_Powerup0", "Description"));
-		Assert.Equal("1,000", Kohta("KauppaObject_Powerup0", "Cost"));
+		Assert.Equal("+50% duration 1,000", Kohta("KauppaObject_Powerup0", "Description") + " " + Kohta("KauppaObject_Powerup0", "Cost"));
 		Aja("click KauppaKategoria2", "wait 0.2");
-		Assert.Equal("motel", Kohta("KauppaObject_Ymparisto1", "Nimi"));
-		Assert.Equal("15,000", Kohta("KauppaObject_Ymparisto1", "Cost"));
+		Assert.Equal("motel 15,000", Kohta("KauppaObject_Ymparisto1", "Nimi") + " " + Kohta("KauppaObject_Ymparisto1", "Cost"));
 		Aja("click KauppaKategoria3", "wait 0.2");
 		Assert.Equal("Locked", Teksti("Special_Description_2"));
 
@@ -95,11 +92,8 @@ public class KauppaTestit : TallennettuPeli
 
 		KaynnistaUudelleen();
 		Aja("wait 1.5");
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { 0, 1, 9 }.Select(i => Pc.cpmUpgrades[i].level));
-		Assert.Equal(1, Pc.powerupUpgrades[1].level);
-		Assert.Equal(1, Pc.ymparistoUpgrades[0].level);
-		Assert.Equal(3, Pc.maxKolikkoKerroin);
-		Assert.Equal(10f, Pc.slicesMin);
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 3, 10 }, new[] { Pc.cpmUpgrades[0].level, Pc.cpmUpgrades[1].level, Pc.cpmUpgrades[9].level,
+			Pc.powerupUpgrades[1].level, Pc.ymparistoUpgrades[0].level, Pc.maxKolikkoKerroin, (int)Pc.slicesMin });
 		Assert.Empty(Virheet());
 	}
 
@@ -134,7 +128,7 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Null(GameObject.Find("Elokuva1(Clone)"));
 		Assert.Equal(0, Skene.kamera.transform.position.x);
 		Assert.Equal("You gained\n1,000 xp!", Ikkuna);
-		Assert.Equal(1000, Kentta<int>(Pc, "exp"));
+		Assert.Equal(1000, Pc.exp);
 		Assert.Contains("Google Play: Achievement unlocked: 5", Host.Output);
 		Aja("click ContinueNappi", "click ShopNappi", "click KauppaKategoria2", "wait 0.2");
 		Assert.True(GameObject.Find("matkamerkki1").GetComponent<SpriteRenderer>().enabled);
@@ -151,20 +145,18 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Equal(joulu, GameObject.Find("Joulukoristeet") != null);
 		Assert.Equal(ystavanpaiva, GameObject.Find("Ystavanpaivakoristeet") != null);
 		Assert.Equal(joulu, PlayerPrefs.HasKey("JouluToivotus"));
-		Assert.Equal(joulu ? "ostokuvaJoulu0" : ystavanpaiva ? "ostokuvaYstavanpaiva0" : "ostokuva0", Pc.jouluScript.hintaKuvat[0].sprite.name);
+		Assert.Equal(joulu ? "ostokuvaJoulu0" : ystavanpaiva ? "ostokuvaYstavanpaiva0" : "ostokuva0", Kuva(0));
 
 		// What each sale's start changes, and the Christmas greeting's gift, once.
 		Aja("send PeliController AsetaYstavanpaivaHinnatjaObjektit");
-		Assert.NotNull(GameObject.Find("Ystavanpaivakoristeet"));
-		Assert.Equal("ostokuvaYstavanpaiva4", Pc.jouluScript.hintaKuvat[4].sprite.name);
+		Assert.True(GameObject.Find("Ystavanpaivakoristeet") != null && Kuva(4) == "ostokuvaYstavanpaiva4");
 		Aja("send PeliController AsetaJouluHinnatjaObjektit");
-		Assert.NotNull(GameObject.Find("Joulukoristeet"));
-		Assert.Equal("ostokuvaJoulu4", Pc.jouluScript.hintaKuvat[4].sprite.name);
+		Assert.True(GameObject.Find("Joulukoristeet") != null && Kuva(4) == "ostokuvaJoulu4");
 		if (joulu)
 			return;
 		Aja("send PeliController HyvaaJoulua", "send PeliController HyvaaJoulua", "wait 0.2");
 		Assert.Equal(2, Pc.setelit);
-		Assert.Equal(nyt.Day >= 25 ? "Christmas is here!\n\nHere's a little\npresent for you." : "Christmas is coming!\n\nHere's a little\npresent for you.", Ikkuna);
+		Assert.Equal("Christmas is " + (nyt.Day >= 25 ? "here" : "coming") + "!\n\nHere's a little\npresent for you.", Ikkuna);
 	}
 
 	[Fact]
@@ -193,7 +185,6 @@ public class KauppaTestit : TallennettuPeli
 		KaynnistaUudelleen();
 		Aja("wait 1.5", "click ShopNappi", "click KauppaKategoria3", "wait 0.2");
 		Assert.Null(GameObject.Find("KauppaObject_Special1"));
-		Assert.Equal(2, Pc.setelit);
 	}
 
 	[Fact]

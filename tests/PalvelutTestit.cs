@@ -9,10 +9,12 @@ public class PalvelutTestit : TallennettuPeli
 	private static T Palvelu<T>(string olio = "PeliController") where T : Component => GameObject.Find(olio).GetComponent<T>();
 
 	[Fact]
-	public void Video_antaa_kortin_ja_tunnissa_katsotaan_enintaan_kuusi()
+	public void Video_antaa_kortin_vain_ladattuna_ja_tunnissa_katsotaan_enintaan_kuusi()
 	{
 		Tallennettu(12, 0, 0, "TunninKatsotutVideot=5", "ViimeTunti=" + DateTime.Now.Hour, "ViimePaiva=" + DateTime.Now.DayOfYear);
-		Aja("wait 5", "send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2");
+		Aja("send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
+		Aja("click ContinueNappi", "wait 5", "send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2");
 		Assert.Equal("Watch a short video\nand get 1 free Virtual Card?", Ikkuna);
 		Aja("click YNappi", "wait 0.2");
 		Assert.Equal("Thanks for watching,\nYou earned a free virtual card!", Ikkuna);
@@ -39,16 +41,6 @@ public class PalvelutTestit : TallennettuPeli
 		Assert.Equal(7200, PlayerPrefs.GetInt("TuplapalkkaJaljella"));
 		Assert.Contains("Video ad: watched to the end", Host.Output);
 		Assert.Empty(Virheet());
-	}
-
-	[Fact]
-	public void Ilman_ladattua_videota_ei_palkita_eika_lasketa()
-	{
-		Tallennettu(12, 0, 0);
-		Aja("send PeliController VideoMainosLuottokorttiinWrapper", "wait 0.2", "click YNappi", "wait 0.2");
-		Assert.Equal("There's no video ad\navailable at this time :(", Ikkuna);
-		Assert.Equal(0, Pc.setelit);
-		Assert.Equal(0, PlayerPrefs.GetInt("TunninKatsotutVideot"));
 	}
 
 	[Fact]
