@@ -6,6 +6,15 @@ using static Rakentaja;
 public static partial class Skene {
 	
 	private static readonly string[] paikkojenNimet = { "street corner", "motel", "bungalow", "mansion", "yacht", "private jet" };
+	private static readonly float[] kaistojenAlku = { -1.0f, -0.9f, -1.1f, -1.0f, -0.8f, -0.9f };
+	private static readonly Vector3[] kerjalaistenPaikat = { new Vector3(-1.08f, -2.2f, 0), new Vector3(-0.9f, -2.0f, 0),
+		new Vector3(-1.2f, -2.1f, 0), new Vector3(-0.8f, -2.3f, 0), new Vector3(-1.0f, -1.8f, 0), new Vector3(-0.6f, -2.0f, 0) };
+	
+	/// <summary>The clothes items that the levels unlock: level, type, number.</summary>
+	private static readonly object[,] tasoVaatteet = { { 2, "hattu", 40 }, { 4, "paita", 90 }, { 6, "lasit", 8 }, { 8, "kengat", 28 },
+		{ 10, "hattu", 41 }, { 13, "paita", 91 }, { 15, "parta", 5 }, { 18, "housut", 19 }, { 20, "hattu", 42 }, { 23, "paita", 92 },
+		{ 25, "lasit", 9 }, { 28, "kengat", 29 }, { 30, "hattu", 43 }, { 33, "paita", 93 }, { 35, "hattu", 44 }, { 40, "paita", 94 },
+		{ 45, "hattu", 45 }, { 50, "paita", 95 }, { 55, "hattu", 46 } };
 	
 	private static void Katu() {
 		GameObject katu = O("Katu");
@@ -16,16 +25,19 @@ public static partial class Skene {
 			p.nimi = paikkojenNimet[i];
 			p.paikkaObj = O("Paikka" + i, katu, 0, 0, i == 0);
 			K("PaikkaTausta" + i, p.paikkaObj, 0, 0, "paikka" + i);
-			p.kavelevienY = new float[] { -1.0f, -1.3f, -1.6f, -1.9f, -2.2f, -2.5f, -2.8f };
-			p.kerjalaisenPaikka = new Vector3(-1.08f + 0.1f * i, -2.2f, 0);
+			// Seven lanes in each place: rush hour has up to seven walkers, one to a lane.
+			p.kavelevienY = new float[7];
+			for (int l = 0; l < 7; l++)
+				p.kavelevienY[l] = kaistojenAlku[i] - 0.3f * l;
+			p.kerjalaisenPaikka = kerjalaistenPaikat[i];
 			p.pikkuKuva = S("paikkaPieni" + i);
-			p.scKameraPaikka = new Vector2(-1f + 0.1f * i, -2f);
+			p.scKameraPaikka = new Vector2(p.kerjalaisenPaikka.x + 0.1f, p.kerjalaisenPaikka.y + 0.2f);
 			p.scKameraSize = 1.5f;
 			pc.paikka[i] = p;
 		}
 		
 		Ihminen kerjalainen = Ihmishahmo("Kerjalainen", katu, pc.paikka[0].kerjalaisenPaikka.x, pc.paikka[0].kerjalaisenPaikka.y);
-		O("Bansku", kerjalainen.gameObject, 0, 0.3f).AddComponent<CoinDetector>();
+		O("Bansku", kerjalainen.gameObject, 0, 0.3f).AddComponent<CoinDetector>().kolikko = Prefab(K("HeitettyKolikko", null, 0, 0, "kolikko").gameObject);
 		SpriteRenderer elain = K("elainpaa", kerjalainen.gameObject, 0.6f, -0.3f);
 		Lemmikki lemmikki = elain.gameObject.AddComponent<Lemmikki>();
 		lemmikki.elainSpritet = Sarja("elain", 12);
@@ -46,7 +58,9 @@ public static partial class Skene {
 		si.positionsY = pc.paikka[0].kavelevienY;
 		pc.heittoKolikko = Prefab(Heitettava("HeittoKolikko"));
 		
-		K("Rahakiesi", katu, -5, -2.5f, "rahakiesi").gameObject.AddComponent<Rahakiesi>();
+		SpriteRenderer kiesi = K("Rahakiesi", katu, -5, -2.5f, "rahakiesi");
+		kiesi.gameObject.AddComponent<BoxCollider2D>();
+		kiesi.gameObject.AddComponent<Rahakiesi>();
 		
 		SpriteRenderer pallo = K("powerup", katu, 0, 6, "powerup");
 		pallo.gameObject.AddComponent<BoxCollider2D>();
@@ -60,7 +74,7 @@ public static partial class Skene {
 		
 		pc.rahapinot = new FaderV2[5];
 		for (int i = 0; i < pc.rahapinot.Length; i++) {
-			SpriteRenderer pino = K("Rahapino" + i, katu, -1.5f + 0.1f * i, -2.4f, "rahapino" + i);
+			SpriteRenderer pino = K("Rahapino" + i, kerjalainen.gameObject, -0.4f + 0.1f * i, -0.2f, "rahapino" + i);
 			pino.color = new Color(1, 1, 1, 0);
 			pc.rahapinot[i] = pino.gameObject.AddComponent<FaderV2>();
 		}
@@ -71,6 +85,24 @@ public static partial class Skene {
 		pc.lvlUnlock = new LevelUnlock[56];
 		for (int i = 0; i < pc.lvlUnlock.Length; i++)
 			pc.lvlUnlock[i] = new LevelUnlock();
+		for (int i = 0; i < tasoVaatteet.GetLength(0); i++) {
+			LevelUnlock u = pc.lvlUnlock[(int)tasoVaatteet[i, 0]];
+			u.vaatekappale = (string)tasoVaatteet[i, 1];
+			u.vaateInd = (int)tasoVaatteet[i, 2];
+		}
+		
+		// The floating texts: 0 coins ("+N"), 1 big ("x2"), 2 a prize, 3 a countdown. Each rises, fades
+		// and is gone.
+		pc.spawnTekstit = new GameObject[4];
+		for (int i = 0; i < pc.spawnTekstit.Length; i++) {
+			LoopClamp nousu = T("SpawnTeksti" + i, null).gameObject.AddComponent<LoopClamp>();
+			nousu.siirto = new Vector3(0, i == 3 ? 0 : 0.8f, 0);
+			nousu.aika = i == 0 ? 1f : 1.5f;
+			nousu.alfa2 = 0;
+			nousu.kaynnistaHeti = true;
+			nousu.tuhoaLopussa = true;
+			pc.spawnTekstit[i] = Prefab(nousu.gameObject);
+		}
 		
 		Tehtavat(katu);
 		Palkinnot();
