@@ -3,10 +3,10 @@ using System.Collections;
 
 /// <summary>
 /// The beggar ("Bansku"): a tap on the street throws a coin to him, and he counts it on arrival
-/// (KolikkoPerilla). A tap throws only on the street with no window open, off the GUI bars at the
-/// top and bottom of the screen and off the arrows at its sides. The Mighty Toss (coin-toss level)
-/// now and then tosses several coins into the air from the Spawner's pool; while the coin cannon
-/// runs, holding the screen shoots coins rapidly.
+/// (KolikkoPerilla). A tap throws only on the street with no window (nor the daily rewards' box)
+/// open, off the GUI bars at the top and bottom of the screen and off the arrows at its sides. The
+/// Mighty Toss (coin-toss level) now and then tosses several coins into the air from the Spawner's
+/// pool; while the coin cannon runs, holding the screen shoots coins rapidly.
 /// </summary>
 [System.Serializable]
 public class CoinDetector : MonoBehaviour {
@@ -41,7 +41,8 @@ public class CoinDetector : MonoBehaviour {
 	
 	/// <summary>Whether the finger is on the street, begging, with no window or block in the way.</summary>
 	public virtual bool SaaHeittaa() {
-		if (pc.paikkatila != PaikkaTilat.Kerjays || pc.ikkunatila != IkkunaTilat.eiMikaan || pc.OnkoIkkunaAuki() || pc.isoCollider.activeInHierarchy)
+		if (pc.paikkatila != PaikkaTilat.Kerjays || pc.ikkunatila != IkkunaTilat.eiMikaan || pc.OnkoIkkunaAuki() || pc.isoCollider.activeInHierarchy
+			|| GameObject.Find("DailyRewards") != null)
 			return false;
 		Camera kamera = Camera.main;
 		Vector3 p = kamera.ScreenToWorldPoint(Input.mousePosition) - kamera.transform.position;

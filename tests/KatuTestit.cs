@@ -95,7 +95,7 @@ public class KatuTestit : PeliPohja
 		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
 		Assert.InRange(si.liikkuvatIhmiset, 0, 5);
 		Assert.Equal(si.liikkuvatIhmiset, si.varatutLinjat.Sum());
-		Assert.Empty(Virheet().Where(v => !v.Contains(": G")));
+		Assert.DoesNotContain(Virheet(), v => !v.Contains(": G"));
 	}
 
 	[Fact]
