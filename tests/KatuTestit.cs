@@ -6,12 +6,15 @@ using Xunit;
 /// places and the pet; then the rules of the multiplier, the money piles, the last level and the cap.</summary>
 public class KatuTestit : PeliPohja
 {
-	/// <summary>A saved game past the tutorial, with the given keys on top.</summary>
+	/// <summary>A game saved earlier today past the tutorial, at a level that the throws do not pass
+	/// (a level-up window stops throwing), with the given keys on top.</summary>
 	private void Aloita(params (string avain, int arvo)[] avaimet)
 	{
 		Random.InitState(5);
 		PlayerPrefs.SetInt("Tutorial", 50);
-		PlayerPrefs.SetInt("Level", 1);
+		PlayerPrefs.SetInt("Level", 3);
+		PlayerPrefs.SetInt("edellinenPaiva", System.DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", System.DateTime.Now.Year);
 		foreach (var a in avaimet)
 			PlayerPrefs.SetInt(a.avain, a.arvo);
 		PlayerPrefs.Save();
@@ -95,7 +98,7 @@ public class KatuTestit : PeliPohja
 		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
 		Assert.InRange(si.liikkuvatIhmiset, 0, 5);
 		Assert.Equal(si.liikkuvatIhmiset, si.varatutLinjat.Sum());
-		Assert.DoesNotContain(Virheet(), v => !v.Contains(": G"));
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]
@@ -111,7 +114,7 @@ public class KatuTestit : PeliPohja
 	[Fact]
 	public void Taso_nousee_kokemuksesta_antaa_kortin_ja_avaa_vaatteen()
 	{
-		Aloita(("Exp", 300));
+		Aloita(("Level", 1), ("Exp", 300));
 		Heita(1);
 		Assert.Equal(2, Pc.level);
 		Assert.Equal("2", Teksti("LevelTeksti"));
