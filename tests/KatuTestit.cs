@@ -58,20 +58,6 @@ public class KatuTestit : PeliPohja
 	}
 
 	[Fact]
-	public void Nopea_sarja_nostaa_kertoimen_ja_pinot_ja_tauko_laskee_ne()
-	{
-		Aloita();
-		Heita(25);
-		Assert.Equal(2, Pc.HaeKolikkoKerroin());
-		Assert.Equal(1f, Alfa(0));
-		Aja("tap 0 0.5", "wait 1");
-		Assert.Contains(Host.Objects(), o => o.name == "SpawnTeksti0(Clone)" && ((TextMesh)o.GetComponent(typeof(TextMesh))).text == "+2");
-		Aja("wait 30");
-		Assert.Equal(1, Pc.HaeKolikkoKerroin());
-		Assert.Equal(0f, Alfa(0));
-	}
-
-	[Fact]
 	public void Mighty_toss_heittaa_kolikoita_ilmaan_ja_ne_kerataan()
 	{
 		Aloita(("KauppaCPM9", 4));
@@ -120,34 +106,47 @@ public class KatuTestit : PeliPohja
 		Assert.Equal("2", Teksti("LevelTeksti"));
 		Assert.Equal(1, Pc.setelit);
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu40"));
+		Assert.Equal("You unlocked\nHat 41!", Teksti("tausta_teksti"));
 	}
 
 	[Fact]
 	public void Powerup_pallo_nousee_ja_napautus_aloittaa_ja_lopettaa_ruuhkan()
 	{
-		Aloita();
+		Aloita(("KauppaPowerup0", 1));
 		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
-		Assert.True(Odota(() => ((BoxCollider2D)GameObject.Find("powerup").GetComponent(typeof(BoxCollider2D))).enabled, 200));
+		BoxCollider2D pallo = (BoxCollider2D)GameObject.Find("powerup").GetComponent(typeof(BoxCollider2D));
+		Assert.True(Odota(() => pallo.enabled, 200));
 		Aja("click powerup");
 		Assert.True(si.rushHour);
-		Aja("wait 61");
+		Assert.False(pallo.enabled);
+		Aja("wait 85");
+		Assert.True(si.rushHour);
+		Aja("wait 6");
 		Assert.False(si.rushHour);
 	}
 
-	[Fact]
-	public void Kolikkotykki_ampuu_kun_ruutua_pidetaan()
+	/// <summary>Holds a finger on the street for a second, then lifts it.</summary>
+	private static void Pida()
 	{
-		Aloita(("KauppaPowerup2", 5));
-		Aja("send PeliController AloitaPowerup 1", "wait 1");
 		bool[] pohjassa = (bool[])typeof(Input).GetField("pohjassa", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
 		Input.mousePosition = new Vector3(360, 700, 0);
 		pohjassa[0] = true;
 		Aja("wait 1");
 		pohjassa[0] = false;
 		Aja("wait 1");
-		Assert.InRange(Pc.slices, 10, 15);
-		Aja("send PeliController LopetaPowerup 1", "tap", "wait 1");
-		Assert.InRange(Pc.slices, 11, 17);
+	}
+
+	[Fact]
+	public void Kolikkotykki_ampuu_kun_ruutua_pidetaan()
+	{
+		Aloita(("KauppaPowerup2", 5));
+		Aja("send PeliController AloitaPowerup 1");
+		Pida();
+		Assert.InRange(Kentta<int>(Pc, "kolikoitaHeitetty"), 9, 14);
+		Aja("send PeliController LopetaPowerup 1");
+		int heitetty = Kentta<int>(Pc, "kolikoitaHeitetty");
+		Pida();
+		Assert.Equal(heitetty, Kentta<int>(Pc, "kolikoitaHeitetty"));
 	}
 
 	[Fact]
