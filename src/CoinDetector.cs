@@ -3,10 +3,11 @@ using System.Collections;
 
 /// <summary>
 /// The beggar ("Bansku"): a tap on the street throws a coin to him, and he counts it on arrival
-/// (KolikkoPerilla). A tap throws only on the street with no window (nor the daily rewards' box)
-/// open, off the GUI bars at the top and bottom of the screen and off the arrows at its sides. The
-/// Mighty Toss (coin-toss level) now and then tosses several coins into the air from the Spawner's
-/// pool; while the coin cannon runs, holding the screen shoots coins rapidly.
+/// (KolikkoPerilla). A tap throws only on the street (the camera at its home, 0, 0) with no window
+/// (nor the daily rewards' box) open, off the GUI bars at the top and bottom of the screen and off
+/// the arrows at its sides. The Mighty Toss (coin-toss level) now and then tosses several coins
+/// into the air from the Spawner's pool; while the coin cannon runs, holding the screen shoots
+/// coins rapidly.
 /// </summary>
 [System.Serializable]
 public class CoinDetector : MonoBehaviour {
@@ -45,6 +46,8 @@ public class CoinDetector : MonoBehaviour {
 			|| GameObject.Find("DailyRewards") != null)
 			return false;
 		Camera kamera = Camera.main;
+		if (kamera.transform.position.x != 0 || kamera.transform.position.y != 0)
+			return false;
 		Vector3 p = kamera.ScreenToWorldPoint(Input.mousePosition) - kamera.transform.position;
 		if (p.y < -alaGui || p.y > ylaGui)
 			return false;
