@@ -51,6 +51,7 @@ public class KatuTestit : PeliPohja
 		Assert.Equal(3, Kentta<int>(Pc, "kolikoitaHeitetty"));
 		Assert.Contains(Host.Objects(), o => o.name == "SpawnTeksti0(Clone)" && ((TextMesh)o.GetComponent(typeof(TextMesh))).text == "+1");
 		Aja("tap 1.6 -4.3", "tap -2.4 0", "tap 0 4.2", "wait 1");
+		Aja("send PeliController SiirraKamera Imperium", "wait 1", "tap", "wait 1", "send PeliController SiirraKamera Home");
 		Aja("click MenuNappi", "wait 1", "tap 0 0.5", "wait 1");
 		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
 		Assert.Equal(3, Pc.slices);
