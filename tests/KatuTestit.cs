@@ -102,7 +102,12 @@ public class KatuTestit : PeliPohja
 	public void Taso_nousee_kokemuksesta_antaa_kortin_ja_avaa_vaatteen()
 	{
 		Aloita(("Level", 1), ("Exp", 300));
+		StatsBar palkki = (StatsBar)GameObject.Find("LevelBar").GetComponent(typeof(StatsBar));
+		Assert.Equal("299", Teksti("ExpMaarat"));
+		Assert.Equal(299f / 300, palkki.pituus, 3);
 		Heita(1);
+		Assert.Equal("0", Teksti("ExpMaarat"));
+		Assert.Equal(0f, palkki.pituus);
 		Assert.Equal(2, Pc.level);
 		Assert.Equal("2", Teksti("LevelTeksti"));
 		Assert.Equal(1, Pc.setelit);
