@@ -20,9 +20,11 @@ public class IkkunaScript : MonoBehaviour {
 	}
 	
 	public virtual void MuutaLayer(int uusiLayer) {
+		bool eteen = nappienLisa > 0;
 		for (int i = 0; i < renderit.Count; i++)
 			renderit[i].sortingOrder = alkuperaiset[i] + uusiLayer;
-		AsetaNapitEteen(nappienLisa > 0);
+		nappienLisa = 0;
+		AsetaNapitEteen(eteen);
 	}
 	
 	public virtual void MuutaLayeritAlkuun() {

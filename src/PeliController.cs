@@ -359,6 +359,7 @@ public partial class PeliController : MonoBehaviour {
         seteliTeksti = GameObject.Find("seteliText").GetComponent(typeof(SeteliTeksti)) as SeteliTeksti;
         slicesMinText = GameObject.Find("sMinText").GetComponent(typeof(TextMesh)) as TextMesh;
         expMaaraText = GameObject.Find("ExpMaarat").GetComponent(typeof(TextMesh)) as TextMesh;
+        cTeksti = GameObject.Find("CenterText").GetComponent(typeof(GUIText)) as GUIText;
 
         isoCollider.SetActive(false);
         ikkunaLC = ikkuna.GetComponent(typeof(LoopClamp)) as LoopClamp;

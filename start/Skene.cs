@@ -103,6 +103,7 @@ public static partial class Skene {
 		
 		GameObject center = O("CenterText", kameraGui, 0, 1);
 		center.AddComponent<GUIText>();
+		center.AddComponent<TekstiFader>();
 		
 		GameObject gi = O("GeneerinenIkkuna", kameraGui, 0, 3);
 		GeneerinenIkkuna g = gi.AddComponent<GeneerinenIkkuna>();

@@ -1,0 +1,133 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A saved game past the tutorial, and what the user interface shows.</summary>
+public abstract class KayttoliittymaPohja : PeliPohja
+{
+	/// <summary>Starts a saved game of level 12, played today already, with 50,000 coins and 7 cards.</summary>
+	protected void KaynnistaTallennettu(int ymparistolevel = 0)
+	{
+		PlayerPrefs.SetInt("Level", 12);
+		PlayerPrefs.SetInt("Slices", 50000);
+		PlayerPrefs.SetInt("Setelit", 7);
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Ymparistolevel", ymparistolevel);
+		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		PlayerPrefs.Save();
+		Kaynnista();
+		Aja("wait 2");
+	}
+
+	protected static bool Auki(string nimi) => GameObject.Find(nimi) != null;
+
+	protected static string IkkunanTeksti() => Auki("Ikkuna") ? Teksti("tausta_teksti") : null;
+
+	protected static Vector3 Kamera() => GameObject.Find("Main Camera").transform.position;
+}
+
+/// <summary>The message window, the back key and the notice.</summary>
+public class IkkunaTestit : KayttoliittymaPohja
+{
+	[Fact]
+	public void Ikkunat_tulevat_jonossa_ja_Continue_sulkee_yhden()
+	{
+		KaynnistaTallennettu();
+		Aja("send PeliController AvaaIkkuna First", "send PeliController AvaaIkkuna Second", "send PeliController AvaaIkkuna Third", "wait 1");
+		Assert.Equal("First", IkkunanTeksti());
+		Assert.Equal("Continue", Teksti("Continue_teksti"));
+		Assert.False(Auki("YNNapit"));
+		Assert.Equal(IkkunaTilat.ModalWindow, Pc.ikkunatila);
+		Aja("click ContinueNappi", "wait 0.1");
+		Assert.Equal("Second", IkkunanTeksti());
+		Aja("click ContinueNappi", "wait 0.1", "click ContinueNappi", "wait 0.1");
+		Assert.Null(IkkunanTeksti());
+		Assert.False(Auki("IsoCollider"));
+		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Kylla_ei_ikkuna_odottaa_vastausta_ja_kysyja_jatkaa_sen_mukaan()
+	{
+		KaynnistaTallennettu();
+		Aja("send PeliController VaihtorahaWrapper 1", "wait 3");
+		Assert.StartsWith("Change 1 Virtual Cards", IkkunanTeksti());
+		Assert.True(Auki("YNNapit"));
+		Assert.False(Auki("ContinueNappi"));
+		Aja("click NNappi", "wait 1");
+		Assert.Null(IkkunanTeksti());
+		Assert.Equal(7, Pc.setelit);
+
+		Aja("send PeliController VaihtorahaWrapper 1", "wait 1", "click YNappi", "wait 1");
+		Assert.Null(IkkunanTeksti());
+		Assert.Equal(6, Pc.setelit);
+	}
+
+	[Fact]
+	public void Suljettu_ikkuna_palauttaa_aiemman_tilan_myos_jonon_jalkeen()
+	{
+		KaynnistaTallennettu();
+		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaMenuNakyma 1", "wait 0.2",
+			"send PeliController AvaaIkkuna One", "send PeliController AvaaIkkuna Two", "wait 0.2", "click ContinueNappi", "wait 0.2");
+		Assert.Equal("Two", IkkunanTeksti());
+		Assert.Equal(IkkunaTilat.ModalWindow, Pc.ikkunatila);
+		Aja("click ContinueNappi", "wait 0.2");
+		Assert.Equal(IkkunaTilat.MenuNakyma, Pc.ikkunatila);
+
+		Aja("send PeliController MenuBack", "send PeliController AvaaIkkunaYN Sure?", "wait 0.2", "click YNappi", "wait 0.2");
+		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
+	}
+
+	[Fact]
+	public void Takaisin_sulkee_ylimman_kerroksen_jarjestyksessa()
+	{
+		KaynnistaTallennettu();
+		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaMenuNakyma 2", "send PeliController AvaaIkkuna Hello", "wait 0.5");
+		Aja("key escape", "wait 0.2");
+		Assert.Null(IkkunanTeksti());
+		Assert.True(Auki("MenuSivu2"));
+		Aja("key escape", "wait 0.2");
+		Assert.True(Auki("MenuSivu0"));
+		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
+		Aja("key escape", "wait 0.5");
+		Assert.False(Auki("ScrollMenu"));
+		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+		Aja("key escape", "wait 0.2");
+		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+		Assert.Empty(Virheet());
+	}
+
+	[Theory]
+	[InlineData("AvaaKauppa", "Kauppa")]
+	[InlineData("AvaaTopWorkers", "TopWorkers")]
+	[InlineData("AvaaSarasvuoIkkuna true", "SarasvuoIkkuna")]
+	[InlineData("AvaaKerrosNakyma", "KerrosNakyma")]
+	[InlineData("AvaaKirjastoObjektit true", "KirjastoIkkuna")]
+	[InlineData("AvaaTarkasteluIkkuna true", "TarkasteluIkkuna")]
+	public void Takaisin_sulkee_tilan_ikkunan(string avaus, string ikkuna)
+	{
+		KaynnistaTallennettu(1);
+		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController " + avaus, "wait 0.5");
+		Assert.True(Auki(ikkuna), string.Join("|", Virheet()));
+		Assert.NotEqual(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+		Aja("key escape", "wait 0.5");
+		Assert.False(Auki(ikkuna));
+		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Ilmoitukset_naytetaan_annetun_ajan_perakkain()
+	{
+		KaynnistaTallennettu();
+		Aja("send GeneerinenIkkuna Viesti Coins \"Plenty of coins\" 2", "send GeneerinenIkkuna Viesti PayDay \"Workers work harder\" 1", "wait 1.8");
+		Assert.Equal("Coins", Teksti("GeneerinenOtsikko"));
+		Assert.Equal("Plenty of coins", Teksti("GeneerinenTeksti"));
+		Aja("wait 0.5");
+		Assert.Equal("PayDay", Teksti("GeneerinenOtsikko"));
+		Aja("wait 1");
+		Assert.False(Auki("GeneerinenPaneeli"));
+	}
+}
