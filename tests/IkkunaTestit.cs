@@ -5,7 +5,8 @@ using Xunit;
 /// <summary>A saved game past the tutorial, and what the user interface shows.</summary>
 public abstract class KayttoliittymaPohja : PeliPohja
 {
-	/// <summary>Starts a saved game of level 12, played today already, with 50,000 coins and 7 cards.</summary>
+	/// <summary>Starts a saved game of level 12, played today already, garage tutorial done, with 50,000
+	/// coins and 7 cards.</summary>
 	protected void KaynnistaTallennettu(int ymparistolevel = 0)
 	{
 		PlayerPrefs.SetInt("Level", 12);
@@ -15,6 +16,7 @@ public abstract class KayttoliittymaPohja : PeliPohja
 		PlayerPrefs.SetInt("Ymparistolevel", ymparistolevel);
 		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		PlayerPrefs.SetInt("VarastoTutorial", 50);
 		PlayerPrefs.Save();
 		Kaynnista();
 		Aja("wait 2");
@@ -108,7 +110,7 @@ public class IkkunaTestit : KayttoliittymaPohja
 	[InlineData("AvaaTarkasteluIkkuna true", "TarkasteluIkkuna")]
 	public void Takaisin_sulkee_tilan_ikkunan(string avaus, string ikkuna)
 	{
-		KaynnistaTallennettu(1);
+		KaynnistaTallennettu();
 		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController " + avaus, "wait 0.5");
 		Assert.True(Auki(ikkuna), string.Join("|", Virheet()));
 		Assert.NotEqual(IkkunaTilat.eiMikaan, Pc.ikkunatila);

@@ -118,7 +118,6 @@ public class ValikkoTestit : KayttoliittymaPohja
 	public void Maiseman_ja_lemmikin_valinta_rajoittuu_avattuihin_ja_tallentuu()
 	{
 		PlayerPrefs.SetInt("ElainLevel", 1);
-		PlayerPrefs.SetInt("VarastoTutorial", 50);
 		KaynnistaTallennettu(2);
 		Aja("send PeliController AvaaKokonaanNakyma 7", "wait 0.5");
 		SpriteRenderer Kuva(string nimi) => (SpriteRenderer)GameObject.Find(nimi).GetComponent(typeof(SpriteRenderer));
@@ -177,7 +176,6 @@ public class ValikkoTestit : KayttoliittymaPohja
 	[Fact]
 	public void Tuplanapautus_oikealle_avaa_varaston_kun_se_on_avattu()
 	{
-		PlayerPrefs.SetInt("VarastoTutorial", 50);
 		KaynnistaTallennettu(1);
 		Aja("click NuoliOikea", "wait 0.5", "click NuoliOikea", "wait 0.5");
 		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
