@@ -141,6 +141,7 @@ public static partial class Skene {
 		LoopClamp lc = menu.AddComponent<LoopClamp>();
 		lc.siirto = new Vector3(0, -1, 0);
 		lc.aika = 0.05f;
+		Nappi("MenuSuljeNappi", menu, 2, 4, "AvaaMenu");
 		pc.alaMenut = new GameObject[9];
 		for (int i = 0; i < 9; i++)
 			pc.alaMenut[i] = O("MenuSivu" + i, menu, 0, 0, false);

@@ -11,7 +11,7 @@ public class ValikkoTestit : KayttoliittymaPohja
 	public void Valikko_aukeaa_ja_sulkeutuu_ja_sivut_vaihtuvat()
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AvaaMenu", "wait 0.5");
+		Aja("click MenuNappi", "wait 0.5");
 		Assert.Equal(0, AvoinSivu());
 		Assert.False(Auki("SubGUI1"));
 		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
@@ -25,7 +25,7 @@ public class ValikkoTestit : KayttoliittymaPohja
 		Assert.Equal(5, AvoinSivu());
 		Aja("send PeliController MenuBack");
 		Assert.Equal(0, AvoinSivu());
-		Aja("send PeliController AvaaMenu", "wait 0.5");
+		Aja("click MenuSuljeNappi", "wait 0.5");
 		Assert.False(Auki("ScrollMenu"));
 		Assert.True(Auki("SubGUI1"));
 		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
