@@ -103,6 +103,8 @@ public class IkkunaTestit : KayttoliittymaPohja
 
 	[Theory]
 	[InlineData("AvaaKauppa", "Kauppa")]
+	[InlineData("AvaaTyo true", "TyoIkkuna")]
+	[InlineData("AvaaHuoneObjektit true", "HuoneIkkuna")]
 	[InlineData("AvaaTopWorkers", "TopWorkers")]
 	[InlineData("AvaaSarasvuoIkkuna true", "SarasvuoIkkuna")]
 	[InlineData("AvaaKerrosNakyma", "KerrosNakyma")]
