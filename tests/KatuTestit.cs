@@ -143,6 +143,32 @@ public class KatuTestit : PeliPohja
 	}
 
 	[Fact]
+	public void Tutoriaalin_pallo_tulee_heti_ja_antaa_ruuhkan_jonka_loppu_vie_eteenpain()
+	{
+		Random.InitState(5);
+		Kaynnista();
+		Aja("wait 2");
+		Heita(10);
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.True(Odota(() => GameObject.Find("HeittoKolikko(Clone)") != null, 60));
+			Aja("click HeittoKolikko(Clone)");
+		}
+		Aja("wait 1", "click ShopNappi", "wait 1");
+		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara 1 0", "wait 0.5", "click YNappi", "wait 1", "tap", "wait 1", "key escape", "wait 1");
+		Assert.Equal((5, 0), (Pc.tutorial, Pc.subTutorial));
+		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
+		Assert.True(Odota(() => ((BoxCollider2D)GameObject.Find("powerup").GetComponent(typeof(BoxCollider2D))).enabled, 4));
+		Aja("click powerup");
+		Assert.Equal((5, 1), (Pc.tutorial, Pc.subTutorial));
+		Assert.True(si.rushHour);
+		Aja("wait 61");
+		Assert.False(si.rushHour);
+		Assert.Equal(6, Pc.tutorial);
+		Assert.DoesNotContain(Virheet(), v => v.Contains("at PowerupControl") || v.Contains("at CoinDetector"));
+	}
+
+	[Fact]
 	public void Kolikkotykki_ampuu_kun_ruutua_pidetaan()
 	{
 		Aloita(("KauppaPowerup2", 5));
