@@ -2,11 +2,12 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// The powerup balloon. Now and then (and promptly in tutorial step 5) it rises across the street;
-/// a tap on it starts one of the powerups that are open (0 rush hour, always; 1 coin cannon, 2 payday,
-/// 3 xp-boost once bought) for pc.powerUpAika seconds, lengthened by the duration level (+50%, then
-/// +25% a level), and then ends it. In the tutorial it gives rush hour and moves the tutorial on when
-/// the rush hour begins and when it ends. The duration level is kept under "KauppaPowerup0".
+/// The powerup balloon. Now and then (and promptly in tutorial step 5) it rises across the street
+/// from below the screen to above it; a tap on it starts one of the powerups that are open (0 rush
+/// hour, always; 1 coin cannon, 2 payday, 3 xp-boost once bought) for pc.powerUpAika seconds,
+/// lengthened by the duration level (+50%, then +25% a level), and then ends it. In the tutorial it
+/// gives rush hour and moves the tutorial on when the rush hour begins and when it ends. The
+/// duration level is kept under "KauppaPowerup0".
 /// </summary>
 [System.Serializable]
 public class PowerupControl : MonoBehaviour {
@@ -45,10 +46,10 @@ public class PowerupControl : MonoBehaviour {
 		if (kaynnissa)
 			return;
 		if (nakyvissa) {
-			Vector3 p = transform.position;
+			Vector3 p = transform.localPosition;
 			p.y += nousuNopeus * Time.deltaTime;
-			transform.position = p;
-			if (p.y > Camera.main.transform.position.y + 6f) {
+			transform.localPosition = p;
+			if (p.y > 6f) {
 				Nayta(false);
 				ajastin = Random.Range(minVali, maxVali);
 			}
@@ -58,7 +59,7 @@ public class PowerupControl : MonoBehaviour {
 		if (OnkoTutorialPallo())
 			ajastin = Mathf.Min(ajastin, tutorialViive);
 		if (ajastin <= 0 && (pc.tutorial >= 50 || OnkoTutorialPallo()) && pc.paikkatila == PaikkaTilat.Kerjays && pc.ikkunatila == IkkunaTilat.eiMikaan) {
-			transform.position = new Vector3(Random.Range(-1.8f, 1.8f), Camera.main.transform.position.y - 6f, transform.position.z);
+			transform.localPosition = new Vector3(Random.Range(-1.8f, 1.8f), -6f, transform.localPosition.z);
 			Nayta(true);
 		}
 	}
