@@ -72,9 +72,9 @@ public partial class PeliController : MonoBehaviour
                     cpmUpgradeSpm += cpmUpgrades[i2].HaeLisienSumma();
                 }
             }
-            // Powerup slot 0 is skipped entirely, and slot i maps to powerup index i-1 in both
-            // setters. Since the loop starts at 1, the i2 > 0 check always holds.
-            i2 = 1;
+            // Slot 0 (the general duration) only gets its shop level back; slot i from 1 on maps to
+            // powerup index i-1 in both setters.
+            i2 = 0;
             for(;i2<powerupUpgrades.Length;i2 = i2 + 1){
                 powerupUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup" + i2));
                 if (i2 > 0) {
