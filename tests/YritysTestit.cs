@@ -18,6 +18,7 @@ public class YritysTestit : PeliPohja
 		PlayerPrefs.SetInt("Setelit", setelit);
 		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		PlayerPrefs.SetInt("PeliRatettu", 2);
 		int[] ammatit = { 0, 8, 1 };
 		for (int i = 0; i < 3; i++) {
 			PlayerPrefs.SetInt("MyytavaAmmatti" + i, ammatit[i]);
