@@ -95,7 +95,7 @@ public static partial class Skene {
 	
 	/// <summary>A shop item's texts (Description, Cost, Level), its picture (kuva) and its lock.</summary>
 	private static GameObject Tavara(GameObject nakyma, string nimi, string lukko, int i) {
-		GameObject t = O(nimi, nakyma, 0, 2.5f - i * 1.2f);
+		GameObject t = O(nimi, nakyma, 0, 0.25f - i * 1.2f);
 		T("Description", t, 0, 0.2f);
 		T("Cost", t, 1.2f, -0.2f);
 		T("Level", t, -1.2f, -0.2f);

@@ -53,10 +53,11 @@ public static partial class Skene {
 			pc.tyoNakymat[i] = O("TyoNakyma" + i, pc.tyoObject, 0, 0, i == 0);
 		pc.tyonapit = new GameObject[3];
 		for (int i = 0; i < 3; i++) {
-			OnMouse myytava = Nappi("Myytava" + i, pc.tyoNakymat[0], -1.2f + 1.2f * i, 0.5f, "PalkkaaTyontekija", "" + i);
+			// A row a candidate, its hire button at the right, where the tutorial's arrow points at the first.
+			OnMouse myytava = Nappi("Myytava" + i, pc.tyoNakymat[0], 2.21f, -0.369f - 0.8f * i, "PalkkaaTyontekija", "" + i);
 			myytava.painettuViesti = "AloitaLiikutaankoTarkistus";
-			T("MyytavaTeksti" + i, myytava.gameObject, 0, -0.8f);
-			Ihmishahmo("MyytavaHahmo" + i, myytava.gameObject, 0, 0.3f);
+			T("MyytavaTeksti" + i, myytava.gameObject, -1.8f, 0);
+			Ihmishahmo("MyytavaHahmo" + i, myytava.gameObject, -3.6f, 0);
 			pc.tyonapit[i] = myytava.gameObject;
 		}
 		Nappi("RefreshNappi", pc.tyoNakymat[0], 0, -2, "EvalRefreshTyontekijat");

@@ -88,7 +88,8 @@ public static partial class Skene {
 		}
 		
 		GameObject sub = O("SubGUI1", kameraGui, 0, -4.3f);
-		pc.kauppaIkkunaNappi = Nappi("ShopNappi", sub, 1.6f, 0, "AvaaKauppa").gameObject;
+		// The shop's button also closes the shop, which hides SubGUI1: it stays outside it, in SubGUI1's place.
+		pc.kauppaIkkunaNappi = Nappi("ShopNappi", kameraGui, 1.6f, -4.3f, "AvaaKauppa").gameObject;
 		pc.tyoIkkunaNappi = Nappi("TyoNappi", sub, 1.6f, 0, "AvaaTyo", "true").gameObject;
 		pc.imperiumIkkunaNappi = Nappi("ImperiumNappi", sub, 1.6f, 0, "AvaaImperiumKartta", "true").gameObject;
 		pc.tyoIkkunaNappi.SetActive(false);
@@ -146,6 +147,7 @@ public static partial class Skene {
 		for (int i = 0; i < 9; i++)
 			pc.alaMenut[i] = O("MenuSivu" + i, menu, 0, 0, false);
 		K("Menu_OnkoVideoita0", pc.alaMenut[0], 1, 1);
+		Nappi("VaatteetNappi", pc.alaMenut[0], -1, 1, "SiirraKamera", "Vaatevaihto");
 		
 		string[] tilastot = { "ennatysCPM", "KolikoitaHeitetty", "ennatysHuoneet", "ennatysRahaaTienattu", "ennatysRahaaKaytetty",
 			"ennatysVCKaytetty", "ennatysTasks", "ennatysPong", "ennatysBussimatka", "ennatysPrestige" };
