@@ -134,4 +134,11 @@ public partial class PeliController : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>Invoked just after the menu has closed (which turns the bottom bar back on): the bar stays
+	/// hidden where it does not belong, in the shop and in the garage.</summary>
+	public virtual void VarmistaNapit() {
+		if (kauppaObject.activeInHierarchy || paikkatila == PaikkaTilat.Varasto)
+			subGUI1.SetActive(false);
+	}
+	
 }

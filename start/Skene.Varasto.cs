@@ -98,6 +98,9 @@ public static partial class Skene {
 		asm.tie = O("AjeluTie", ajelu, 0, -2).transform;
 		asm.auto = K("AjeluAuto", ajelu, 0, -1.5f);
 		pc.ajeluPrefab = Prefab(ajelu);
+		
+		// The reset's receiver of PoistaKaikkiTiedot sits on PeliController's object.
+		pcObj.AddComponent<TietojenNollaus>();
 	}
 	
 }

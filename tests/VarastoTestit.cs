@@ -1,0 +1,169 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The garage: unlocking, entering and leaving, decorating, the car ride, a stranger's garage.</summary>
+public class VarastoTestit : PeliPohja
+{
+	/// <summary>A saved game past the tutorial, on the same day, at the given place.</summary>
+	private void Tallennettu(int paikka, int slices = 0, int setelit = 0, int varastoTutorial = 50)
+	{
+		PlayerPrefs.SetInt("Level", 20);
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Ymparistolevel", paikka);
+		PlayerPrefs.SetInt("Slices", slices);
+		PlayerPrefs.SetInt("Setelit", setelit);
+		if (varastoTutorial >= 0)
+			PlayerPrefs.SetInt("VarastoTutorial", varastoTutorial);
+		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
+		PlayerPrefs.Save();
+		Kaynnista();
+		Aja("wait 2");
+	}
+
+	private static VarastoControl V => Pc.varasto;
+
+	private static Vector3 Kamera => GameObject.Find("Main Camera").transform.position;
+
+	/// <summary>The open message window's text, or null.</summary>
+	private static string Ikkuna => GameObject.Find("tausta_teksti") == null ? null : Teksti("tausta_teksti");
+
+	[Fact]
+	public void Motellin_osto_avaa_varaston_ikkunalla_tutoriaalilla_ja_menunapilla()
+	{
+		Tallennettu(0, slices: 20000, varastoTutorial: -1);
+		Assert.False(Pc.varastomenuBc.enabled);
+		Aja("send PeliController AvaaKauppa", "wait 1", "send PeliController AloitaLiikutaankoTarkistus",
+			"send PeliController OstaTavara 1 2", "wait 1", "send PeliController AsetaYNVastaus true", "wait 1");
+		Assert.Equal(1, Pc.ymparistolevel);
+		Assert.True(Pc.varastomenuBc.enabled);
+		Assert.True(V.HaeSisustus(4, 0).avattu);
+		Assert.StartsWith("You bought the motel!", Ikkuna);
+		Aja("send PeliController SuljeIkkuna", "wait 1");
+		Assert.Equal("Garage unlocked!", Ikkuna);
+		Aja("send PeliController SuljeIkkuna", "wait 1");
+		Assert.StartsWith("Go to your garage", Teksti("tutTekstia2"));
+		Assert.NotNull(GameObject.Find("Tuplaklikki"));
+		Assert.Equal(1, PlayerPrefs.GetInt("VarastoTutorial"));
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Varastoon_tuplanapautuksella_ja_menusta_ja_takaisin()
+	{
+		Tallennettu(1, varastoTutorial: 1);
+		Aja("click NuoliOikea", "wait 0.1", "click NuoliOikea", "wait 1");
+		Assert.Equal(new Vector3(40, -40, -10), Kamera);
+		Assert.Equal(PaikkaTilat.Varasto, Pc.paikkatila);
+		Assert.Equal("Welcome to your garage!", Teksti("GeneerinenOtsikko"));
+		Assert.Null(GameObject.Find("Tuplaklikki"));
+		Aja("click VarastoPoistu", "wait 1");
+		Assert.Equal(new Vector3(0, 0, -10), Kamera);
+		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
+		Assert.Equal(50, PlayerPrefs.GetInt("VarastoTutorial"));
+
+		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaVarastoMenusta", "wait 1");
+		Assert.Equal(new Vector3(40, -40, -10), Kamera);
+		Assert.Null(GameObject.Find("SubGUI1"));
+		Assert.Null(GameObject.Find("ScrollMenu"));
+		Aja("click VarastoPoistu", "wait 1");
+		Assert.NotNull(GameObject.Find("SubGUI1"));
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Sisustus_selataan_ostetaan_vaihdetaan_ja_se_sailyy()
+	{
+		Tallennettu(1, slices: 50000, setelit: 30);
+		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoTarkastele", "wait 0.5");
+		Assert.Equal("Rusty Hatchback", Teksti("DecorateNimi"));
+		Assert.Null(GameObject.Find("DecorateOsta"));
+		Aja("click DecorateKategoria1", "click DecorateSeuraava", "wait 0.5");
+		Assert.Equal("Wooden floor", Teksti("DecorateNimi"));
+		Assert.Equal("5,000", Teksti("DecorateHinta"));
+		Assert.Equal("sisustus1_1", V.kategoriat[1].kohde.sprite.name);
+		Aja("click DecorateOsta", "wait 0.5");
+		Assert.Equal("Buy Wooden floor\nfor 5,000 coins?", Ikkuna);
+		Aja("click YNappi", "wait 0.5");
+		Assert.Equal(45000, Pc.slices);
+		Assert.Equal(1, V.HaeNykyisetSisustukset()[1]);
+		Assert.Null(GameObject.Find("DecorateOsta"));
+
+		// A card-priced one: bought, then the first is equipped back.
+		Aja("click DecorateSeuraava", "wait 0.5", "click DecorateOsta", "wait 0.5");
+		Assert.Equal("Buy Checkered tiles\nfor 10 Virtual Cards?", Ikkuna);
+		Aja("click YNappi", "wait 0.5", "click DecorateEdellinen", "wait 0.5");
+		Assert.NotNull(GameObject.Find("DecorateVaihda"));
+		Aja("click DecorateVaihda", "wait 0.5", "click DecorateSulje", "wait 0.5");
+		Assert.Equal(20, Pc.setelit);
+		Assert.Equal(1, V.HaeNykyisetSisustukset()[1]);
+		Assert.Equal("sisustus1_1", V.kategoriat[1].kohde.sprite.name);
+
+		KaynnistaUudelleen();
+		Aja("wait 2");
+		Assert.True(V.HaeSisustus(1, 2).avattu);
+		Assert.False(V.HaeSisustus(1, 3).avattu);
+		Assert.Equal("sisustus1_1", V.kategoriat[1].kohde.sprite.name);
+		Assert.Empty(Virheet());
+	}
+
+	/// <summary>Quits with the clock as it is, then starts again as if the given hours had gone by.</summary>
+	private void KaynnistaTuntienPaasta(double tunnit)
+	{
+		Host.Quit();
+		long aika = Pc.Hae64Tietoa("UNBAika");
+		Pc.Tallenna64Tietoa("UNBAika", aika - TimeSpan.FromHours(tunnit).Ticks);
+		PlayerPrefs.Save();
+		Host.Reset();
+		Kaynnista();
+		Aja("wait 2");
+	}
+
+	[Fact]
+	public void Autoajelu_antaa_expaa_autosta_ja_sitten_odotetaan_kuusi_tuntia()
+	{
+		Tallennettu(1);
+		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoAuto", "wait 0.5");
+		Assert.Equal("Rusty Hatchback", Teksti("AutoNimi"));
+		Assert.Equal("top speed: 80 mph", Teksti("AutoHuippunopeus"));
+		Assert.Equal("Ready!", Teksti("AutoAika"));
+		int exp = Pc.exp;
+		Aja("click AutoGo", "wait 1");
+		Assert.Equal(-200, Kamera.x);
+		Assert.NotNull(GameObject.Find("Ajelu(Clone)"));
+		Aja("wait 5");
+		Assert.Null(GameObject.Find("Ajelu(Clone)"));
+		Assert.Equal(new Vector3(40, -40, -10), Kamera);
+		Assert.Equal(exp + 1000, Pc.exp);
+		Assert.Equal("You received 1,000 exp!", Ikkuna);
+		Aja("send PeliController SuljeIkkuna", "click VarastoAuto", "wait 0.5");
+		Assert.Contains("5</color>h", Teksti("AutoAika"));
+		Aja("click AutoGo", "wait 1");
+		Assert.Null(GameObject.Find("Ajelu(Clone)"));
+		Assert.Equal(exp + 1000, Pc.exp);
+
+		KaynnistaTuntienPaasta(2);
+		Assert.InRange(V.HaeAutoaikaJaljella(), 4 * 3600 - 60, 4 * 3600 + 60);
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Vieraan_varasto_rakennetaan_koodista_ja_oma_palaa()
+	{
+		Tallennettu(1, setelit: 3);
+		Aja("send PeliController BegchatInviteHyvaksytty 3,1,2,0,5", "wait 1");
+		Assert.Equal(new Vector3(40, -40, -10), Kamera);
+		Assert.Equal("sisustus0_3", V.kategoriat[0].kohde.sprite.name);
+		Assert.Equal("sisustus4_5", V.kategoriat[4].kohde.sprite.name);
+		Assert.NotNull(GameObject.Find("StrangerMalli"));
+		Aja("click VRGiftVarasto", "click VRGiftVarasto", "wait 0.5");
+		Assert.Equal(2, Pc.setelit);
+
+		Aja("send PeliController LopetaPongline true", "wait 1");
+		Assert.Null(GameObject.Find("StrangerMalli"));
+		Assert.Equal("sisustus0_0", V.kategoriat[0].kohde.sprite.name);
+		Assert.Equal("sisustus4_0", V.kategoriat[4].kohde.sprite.name);
+		Assert.Empty(Virheet());
+	}
+}
