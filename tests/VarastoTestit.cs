@@ -166,4 +166,95 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal("sisustus4_0", V.kategoriat[4].kohde.sprite.name);
 		Assert.Empty(Virheet());
 	}
+
+	/// <summary>Previews the choice in the open garage and presses buy, then Yes.</summary>
+	private static void Osta(int kategoria, int nro)
+	{
+		Aja("click VarastoTarkastele", "click DecorateKategoria" + kategoria, "wait 0.2");
+		for (int i = 0; i < nro; i++)
+			Aja("click DecorateSeuraava");
+		Aja("click DecorateOsta", "wait 0.5", "click YNappi", "wait 0.5");
+	}
+
+	[Fact]
+	public void Hinta_2000_maksetaan_korteilla_2001_kolikoilla_eika_vajaalla_rahalla_osteta()
+	{
+		Tallennettu(1, slices: 3000, setelit: 2000);
+		V.HaeSisustus(3, 1).hinta = 2000;
+		V.HaeSisustus(3, 2).hinta = 2001;
+		Aja("send PeliController AvaaVarastoMenusta", "wait 1");
+		Osta(3, 1);
+		Assert.Equal(0, Pc.setelit);
+		Assert.Equal(3000, Pc.slices);
+		Assert.True(V.HaeSisustus(3, 1).avattu);
+		Aja("click DecorateSeuraava", "click DecorateOsta", "wait 0.5");
+		Assert.Equal("Buy Sofa\nfor 2,001 coins?", Ikkuna);
+		Aja("click YNappi", "wait 0.5");
+		Assert.Equal(999, Pc.slices);
+		Assert.True(V.HaeSisustus(3, 2).avattu);
+
+		// Short of coins or of cards: nothing is charged or bought.
+		Aja("click DecorateSulje");
+		Osta(1, 1);
+		Assert.Equal("You don't have\nenough coins\nto buy that.", Ikkuna);
+		Aja("click ContinueNappi", "click DecorateSeuraava", "click DecorateOsta", "wait 0.5", "click YNappi", "wait 0.5");
+		Assert.StartsWith("You don't have enough\nVirtual Cards", Ikkuna);
+		Aja("click NNappi", "wait 0.5");
+		Assert.False(V.HaeSisustus(1, 1).avattu);
+		Assert.False(V.HaeSisustus(1, 2).avattu);
+		Assert.Equal(999, Pc.slices);
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Paikan_taso_lukitsee_vasta_tasosta_2_ja_aukeaa_paikan_myota()
+	{
+		Tallennettu(2, slices: 10000000, setelit: 100);
+		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoTarkastele");
+		for (int i = 0; i < 4; i++)
+			Aja("click DecorateSeuraava");
+		Assert.Equal("Sports Coupe", Teksti("DecorateNimi"));
+		Assert.NotNull(GameObject.Find("DecorateOsta"));
+		Assert.Null(GameObject.Find("DecorateLukko"));
+		Aja("click DecorateSeuraava");
+		Assert.Equal("Limousine", Teksti("DecorateNimi"));
+		Assert.Equal("You need a mansion to\nunlock this", Teksti("DecorateDescription"));
+		Assert.NotNull(GameObject.Find("DecorateLukko"));
+		Assert.Null(GameObject.Find("DecorateOsta"));
+		Assert.Equal("", Teksti("DecorateHinta"));
+
+		// Level 1 never locks, even below it; a bought one shows though its place is not reached.
+		Assert.Equal(1, V.HaeSisustus(3, 1).ymparistolevel);
+		V.AvaaSisustus(3, 5);
+		Aja("click DecorateKategoria3", "click DecorateEdellinen");
+		Assert.Equal("Bar counter", Teksti("DecorateNimi"));
+		Assert.Null(GameObject.Find("DecorateLukko"));
+		Assert.NotNull(GameObject.Find("DecorateVaihda"));
+		Assert.Empty(Virheet());
+	}
+
+	[Fact]
+	public void Odotus_kuluu_pelatessa_ja_poissa_ei_mene_alle_nollan_ja_vain_jatkettaessa()
+	{
+		PlayerPrefs.SetInt("AutoaikaJaljella", 30);
+		Tallennettu(1);
+		Assert.False(V.VoidaankoAloittaaAutomatka());
+		Aja("wait 20");
+		Assert.InRange(V.HaeAutoaikaJaljella(), 9, 11);
+		Aja("wait 12");
+		Assert.Equal(0, V.HaeAutoaikaJaljella());
+		Assert.True(V.VoidaankoAloittaaAutomatka());
+
+		// A pause of an hour counts; a new day's start (not going on with the game) does not.
+		V.AutomatkaValmis();
+		V.PaivitaAikaEro(3600, false);
+		Assert.Equal(21600, V.HaeAutoaikaJaljella());
+		V.PaivitaAikaEro(3600, true);
+		Assert.Equal(18000, V.HaeAutoaikaJaljella());
+		KaynnistaTuntienPaasta(7);
+		Assert.Equal(0, V.HaeAutoaikaJaljella());
+		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoAuto", "wait 0.5");
+		Assert.Equal("Ready!", Teksti("AutoAika"));
+		Assert.Empty(Virheet());
+	}
 }
