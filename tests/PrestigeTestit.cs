@@ -17,7 +17,9 @@ public class PrestigeTestit : PeliPohja
 			new[] { "paita3", "1" }, new[] { "edellinenPaiva", DateTime.Now.DayOfYear.ToString() },
 			new[] { "edellinenVuosi", DateTime.Now.Year.ToString() } })
 			PlayerPrefs.SetInt(a[0], int.Parse(a[1]));
-		PlayerPrefs.Save();
+		// A worker and a businessman of level 7 in rooms 1 and 2.
+		YritysTestit.Tyontekija(0, 1, 1);
+		YritysTestit.Tyontekija(1, 2, 8, level: 7);
 		Kaynnista();
 		Aja("wait 2");
 	}
@@ -127,6 +129,9 @@ public class PrestigeTestit : PeliPohja
 		foreach (string avain in new[] { "Ymparistolevel", "ElainLevel", "KauppaCPM1", "KauppaYmparisto0" })
 			Assert.Equal(avain + " 0", avain + " " + PlayerPrefs.GetInt(avain, 0));
 		Assert.Equal(0, Pc.slices);
+		TyontekijaController tc = Kentta<TyontekijaController>(Pc, "tc");
+		Assert.Equal("Tyo1", tc.HaeHuoneenTyontekijanNimi(1));
+		Assert.Equal(new[] { 1, 8, 7, 2 }, Array.ConvertAll(new[] { "OmatTyontekijat", "AmmattiNro0", "TyontekijaLevel0", "Huonetila1" }, a => PlayerPrefs.GetInt(a)));
 
 		// Animals bought back up to gold level: the levels owned before the donation are free.
 		Host.Quit();
