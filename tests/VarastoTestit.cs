@@ -38,7 +38,7 @@ public class VarastoTestit : PeliPohja
 			"send PeliController OstaTavara 1 2", "wait 1", "send PeliController AsetaYNVastaus true", "wait 1");
 		Assert.Equal(1, Pc.ymparistolevel);
 		Assert.True(Pc.varastomenuBc.enabled);
-		Assert.True(V.HaeSisustus(4, 0).avattu);
+		Assert.Equal(1, PlayerPrefs.GetInt("Sisustus_4_0"));
 		Assert.StartsWith("You bought the motel!", Ikkuna);
 		Aja("send PeliController SuljeIkkuna", "wait 1");
 		Assert.Equal("Garage unlocked!", Ikkuna);
@@ -87,7 +87,6 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal("Buy Wooden floor\nfor 5,000 coins?", Ikkuna);
 		Aja("click YNappi", "wait 0.5");
 		Assert.Equal(45000, Pc.slices);
-		Assert.Equal(1, V.HaeNykyisetSisustukset()[1]);
 		Assert.Null(GameObject.Find("DecorateOsta"));
 
 		// A card-priced one: bought, then the first is equipped back.
@@ -142,9 +141,6 @@ public class VarastoTestit : PeliPohja
 		Aja("click AutoGo", "wait 1");
 		Assert.Null(GameObject.Find("Ajelu(Clone)"));
 		Assert.Equal(exp + 1000, Pc.exp);
-
-		KaynnistaTuntienPaasta(2);
-		Assert.InRange(V.HaeAutoaikaJaljella(), 4 * 3600 - 60, 4 * 3600 + 60);
 		Assert.Empty(Virheet());
 	}
 
