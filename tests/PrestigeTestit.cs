@@ -17,7 +17,11 @@ public class PrestigeTestit : PeliPohja
 			new[] { "paita3", "1" }, new[] { "edellinenPaiva", DateTime.Now.DayOfYear.ToString() },
 			new[] { "edellinenVuosi", DateTime.Now.Year.ToString() } })
 			PlayerPrefs.SetInt(a[0], int.Parse(a[1]));
-		// A worker and a businessman of level 7 in rooms 1 and 2.
+		// The tour with two beggars, a worker and a businessman of level 7 in rooms 1 and 2.
+		PlayerPrefs.SetInt("ImperiumOstettu", 1);
+		PlayerPrefs.SetInt("ImperiumTutorial", 50);
+		PlayerPrefs.SetInt("ImperiumUpgrade1", 1);
+		PlayerPrefs.SetString("ImperiumVKoodi1", "3,4,5,0,-1,1,2");
 		YritysTestit.Tyontekija(0, 1, 1);
 		YritysTestit.Tyontekija(1, 2, 8, level: 7);
 		Kaynnista();
@@ -117,7 +121,7 @@ public class PrestigeTestit : PeliPohja
 	}
 
 	[Fact]
-	public void Lahjoitus_sailyttaa_vain_tallennettavat_tiedot_ja_kultaiset_elaimet_ovat_ilmaisia()
+	public void Lahjoitus_sailyttaa_vain_tallennettavan_kultaiset_elaimet_ja_kiertueen_kerjalaiset()
 	{
 		Tallennettu();
 		Lahjoita(0);
@@ -133,8 +137,12 @@ public class PrestigeTestit : PeliPohja
 		Assert.Equal("Tyo1", tc.HaeHuoneenTyontekijanNimi(1));
 		Assert.Equal(new[] { 1, 8, 7, 2 }, Array.ConvertAll(new[] { "OmatTyontekijat", "AmmattiNro0", "TyontekijaLevel0", "Huonetila1" }, a => PlayerPrefs.GetInt(a)));
 
-		// Animals bought back up to gold level: the levels owned before the donation are free.
+		Assert.Equal(new[] { 1, 2, 0 }, Array.ConvertAll(new[] { "ImperiumOstettuEnnenPrestigea", "KerjalaistenMaaraEnnenPrestigea", "ImperiumOstettu" }, a => PlayerPrefs.GetInt(a)));
+
+		// Animals bought back up to gold level: the levels owned before the donation are free; the
+		// tour bought again at level 25 comes with its two beggars.
 		Host.Quit();
+		PlayerPrefs.SetInt("Level", 25);
 		PlayerPrefs.SetInt("ElainLevel", 6);
 		PlayerPrefs.SetInt("KauppaYmparisto0", 6);
 		PlayerPrefs.Save();
@@ -143,6 +151,10 @@ public class PrestigeTestit : PeliPohja
 		Aja("wait 2", "send PeliController AvaaKauppa", "wait 0.5", "send PeliController AvaaKauppaNakyma 2", "wait 0.5");
 		TextMesh hinta = Array.Find(GameObject.Find("KauppaObject_Ymparisto0").GetComponentsInChildren<TextMesh>(), t => t.name == "Cost");
 		Assert.Equal("FREE", hinta.text);
+		Aja("send PeliController AvaaKauppa", "send PeliController SiirraKamera Imperium", "wait 0.5", "click ImperiumOstettava", "wait 0.5",
+			"click OstaImperiumVC", "wait 0.5", "click YNappi", "wait 0.5");
+		Assert.Equal(50, Pc.HaeImperiumTutorial());
+		Assert.Equal("3,4,5,0,-1,1,2", GameObject.Find("ImperiumKerjalainen1").GetComponent<Ihminen>().HaeVaateKoodi());
 
 		// A second donation at animal level 6: no gold level is carried over, and the counts add up.
 		Lahjoita(0);
