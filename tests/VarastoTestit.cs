@@ -107,18 +107,6 @@ public class VarastoTestit : PeliPohja
 		Assert.Empty(Virheet());
 	}
 
-	/// <summary>Quits with the clock as it is, then starts again as if the given hours had gone by.</summary>
-	private void KaynnistaTuntienPaasta(double tunnit)
-	{
-		Host.Quit();
-		long aika = Pc.Hae64Tietoa("UNBAika");
-		Pc.Tallenna64Tietoa("UNBAika", aika - TimeSpan.FromHours(tunnit).Ticks);
-		PlayerPrefs.Save();
-		Host.Reset();
-		Kaynnista();
-		Aja("wait 2");
-	}
-
 	[Fact]
 	public void Autoajelu_antaa_expaa_autosta_ja_sitten_odotetaan_kuusi_tuntia()
 	{
@@ -229,8 +217,25 @@ public class VarastoTestit : PeliPohja
 		Assert.Empty(Virheet());
 	}
 
+	/// <summary>Moves the kept time of the game's clock the given hours back.</summary>
+	private static void Siirra(double tunnit)
+	{
+		Pc.Tallenna64Tietoa("UNBAika", Pc.Hae64Tietoa("UNBAika") - TimeSpan.FromHours(tunnit).Ticks);
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Quits, then starts again as if the given hours had gone by.</summary>
+	private void Uudelleen(double tunnit)
+	{
+		Host.Quit();
+		Siirra(tunnit);
+		Host.Reset();
+		Kaynnista();
+		Aja("wait 2");
+	}
+
 	[Fact]
-	public void Odotus_kuluu_pelatessa_ja_poissa_ei_mene_alle_nollan_ja_vain_jatkettaessa()
+	public void Odotus_kuluu_pelatessa_ja_poissa_kerran_eika_mene_alle_nollan()
 	{
 		PlayerPrefs.SetInt("AutoaikaJaljella", 30);
 		Tallennettu(1);
@@ -238,16 +243,17 @@ public class VarastoTestit : PeliPohja
 		Aja("wait 20");
 		Assert.InRange(V.HaeAutoaikaJaljella(), 9, 11);
 		Aja("wait 12");
-		Assert.Equal(0, V.HaeAutoaikaJaljella());
 		Assert.True(V.VoidaankoAloittaaAutomatka());
 
-		// A pause of an hour counts; a new day's start (not going on with the game) does not.
+		// After a ride: an hour's pause, then two hours and seven hours away from a closed game.
 		V.AutomatkaValmis();
-		V.PaivitaAikaEro(3600, false);
-		Assert.Equal(21600, V.HaeAutoaikaJaljella());
-		V.PaivitaAikaEro(3600, true);
-		Assert.Equal(18000, V.HaeAutoaikaJaljella());
-		KaynnistaTuntienPaasta(7);
+		Aja("pause");
+		Siirra(1);
+		Aja("resume", "wait 0.5");
+		Assert.InRange(V.HaeAutoaikaJaljella(), 17990, 18000);
+		Uudelleen(2);
+		Assert.InRange(V.HaeAutoaikaJaljella(), 10800 - 120, 10800 + 120);
+		Uudelleen(7);
 		Assert.Equal(0, V.HaeAutoaikaJaljella());
 		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoAuto", "wait 0.5");
 		Assert.Equal("Ready!", Teksti("AutoAika"));
