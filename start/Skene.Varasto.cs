@@ -63,7 +63,7 @@ public static partial class Skene {
 		lahja.color = new Color(0.6f, 0.6f, 0.6f, 1);
 		lahja.gameObject.AddComponent<BoxCollider2D>();
 		lahja.gameObject.AddComponent<OnMouseGift>();
-		Nappi("VRLopeta", v.begChatObjt, -2, 4, "LopetaPongLineVarmistus");
+		Nappi("VarastoBegChatLopeta", v.begChatObjt, -2, 4, "LopetaPongLineVarmistus");
 		v.tuplaklikkiObj = O("Tuplaklikki", kameraGui, 2.4f, 0.6f, false);
 		pc.varastoPoistuObj = Nappi("VarastoPoistu", alue, -2, 4, "PoistuVarastosta").gameObject;
 		pc.varastoAloitaTarkasteluObj = Nappi("VarastoTarkastele", alue, 2, 4, "AvaaTarkasteluIkkuna", "true").gameObject;

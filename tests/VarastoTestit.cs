@@ -133,21 +133,25 @@ public class VarastoTestit : PeliPohja
 	}
 
 	[Fact]
-	public void Vieraan_varasto_rakennetaan_koodista_ja_oma_palaa()
+	public void Vieraan_varasto_rakennetaan_koodista_lahja_annetaan_ja_oma_palaa()
 	{
+		PlayerPrefs.SetInt("BegChatVaroitus", 1);
+		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
 		Tallennettu(1, setelit: 3);
-		Aja("send PeliController BegchatInviteHyvaksytty 3,1,2,0,5", "wait 1");
+		Aja("send PeliController SiirraKamera Kirjasto", "wait 0.5", "click BegChatNappi", "wait 0.5", "click YNappi", "wait 15",
+			"click VRHyvaksy", "wait 1");
 		Assert.Equal(new Vector3(40, -40, -10), Kamera);
-		Assert.Equal("sisustus0_3", V.kategoriat[0].kohde.sprite.name);
-		Assert.Equal("sisustus4_5", V.kategoriat[4].kohde.sprite.name);
-		Assert.NotNull(GameObject.Find("StrangerMalli"));
-		Aja("click VRGiftVarasto", "click VRGiftVarasto", "wait 0.5");
+		string koodi = Host.Output.Find(r => r.StartsWith("BegChat server: the stranger's garage ")).Substring(38);
+		Assert.Equal(koodi, string.Join(",", Array.ConvertAll(V.kategoriat, k => k.kohde.sprite.name.Substring(10))));
+		Assert.Equal(GameObject.Find("VRStranger").GetComponent<Ihminen>().HaeVaateKoodi(),
+			GameObject.Find("StrangerMalli").GetComponent<Ihminen>().HaeVaateKoodi());
+		Aja("click VRGiftVarasto", "click VRGiftVarasto");
 		Assert.Equal(2, Pc.setelit);
 
-		Aja("send PeliController LopetaPongline true", "wait 1");
+		Aja("click VarastoBegChatLopeta", "wait 0.5", "click YNappi", "wait 1");
+		Assert.Equal(-80, Kamera.x);
 		Assert.Null(GameObject.Find("StrangerMalli"));
-		Assert.Equal("sisustus0_0", V.kategoriat[0].kohde.sprite.name);
-		Assert.Equal("sisustus4_0", V.kategoriat[4].kohde.sprite.name);
+		Assert.Equal("0,0,0,0,0", string.Join(",", Array.ConvertAll(V.kategoriat, k => k.kohde.sprite.name.Substring(10))));
 		Assert.Empty(Virheet());
 	}
 
