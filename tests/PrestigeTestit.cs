@@ -40,8 +40,7 @@ public class PrestigeTestit : PeliPohja
 	public void Lahjoitus_kaupasta_kysyy_kahdesti_aloittaa_alusta_ja_antaa_valitun_edun()
 	{
 		Tallennettu();
-		Aja("send PeliController AvaaKauppa", "wait 1", "send PeliController AvaaKauppaNakyma 3", "wait 0.5",
-			"send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara 4 3", "wait 0.5",
+		Aja("click ShopNappi", "click KauppaKategoria3", "wait 0.2", "send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara 4 3", "wait 0.5",
 			"send PeliController AvaaPrestigeSivu 1");
 		Assert.Equal("x5 money from pets", Teksti("PrestigeTeksti0"));
 		Assert.Equal("Workers will make 10% more profit", Teksti("PrestigeTeksti1"));
@@ -148,7 +147,7 @@ public class PrestigeTestit : PeliPohja
 		PlayerPrefs.Save();
 		Host.Reset();
 		Kaynnista();
-		Aja("wait 2", "send PeliController AvaaKauppa", "wait 0.5", "send PeliController AvaaKauppaNakyma 2", "wait 0.5");
+		Aja("wait 2", "click ShopNappi", "click KauppaKategoria2", "wait 0.2");
 		TextMesh hinta = Array.Find(GameObject.Find("KauppaObject_Ymparisto0").GetComponentsInChildren<TextMesh>(), t => t.name == "Cost");
 		Assert.Equal("FREE", hinta.text);
 		Aja("send PeliController AvaaKauppa", "send PeliController SiirraKamera Imperium", "wait 0.5", "click ImperiumOstettava", "wait 0.5",

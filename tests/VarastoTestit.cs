@@ -34,15 +34,15 @@ public class VarastoTestit : PeliPohja
 	{
 		Tallennettu(0, slices: 20000, varastoTutorial: -1);
 		Assert.False(Pc.varastomenuBc.enabled);
-		Aja("send PeliController AvaaKauppa", "wait 1", "send PeliController AloitaLiikutaankoTarkistus",
-			"send PeliController OstaTavara 1 2", "wait 1", "send PeliController AsetaYNVastaus true", "wait 1");
+		Aja("click ShopNappi", "click KauppaKategoria2", "wait 0.2", "send PeliController AloitaLiikutaankoTarkistus",
+			"send PeliController OstaTavara 1 2", "wait 0.5", "click YNappi", "wait 1");
 		Assert.Equal(1, Pc.ymparistolevel);
 		Assert.True(Pc.varastomenuBc.enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sisustus_4_0"));
 		Assert.StartsWith("You bought the motel!", Ikkuna);
-		Aja("send PeliController SuljeIkkuna", "wait 1");
+		Aja("click ContinueNappi", "wait 1");
 		Assert.Equal("Garage unlocked!", Ikkuna);
-		Aja("send PeliController SuljeIkkuna", "wait 1");
+		Aja("click ContinueNappi", "wait 1");
 		Assert.StartsWith("Go to your garage", Teksti("tutTekstia2"));
 		Assert.NotNull(GameObject.Find("Tuplaklikki"));
 		Assert.Equal(1, PlayerPrefs.GetInt("VarastoTutorial"));
