@@ -20,8 +20,7 @@ public class Sisustukset {
 	
 	public virtual void VaihdaSisustus(int nro) {
 		nykyinen = nro;
-		if (kohde != null)
-			kohde.sprite = valinnat[nro].kuva;
+		kohde.sprite = valinnat[nro].kuva;
 	}
 	
 }

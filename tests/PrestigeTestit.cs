@@ -9,14 +9,10 @@ public class PrestigeTestit : PeliPohja
 	/// <summary>A saved game at the private jet, far in, on the same day.</summary>
 	private void Tallennettu(int prestige0 = 1)
 	{
-		foreach (string[] a in new[] {
-			new[] { "Level", "30" }, new[] { "Tutorial", "50" }, new[] { "Ymparistolevel", "5" }, new[] { "Slices", "1000000" },
-			new[] { "Setelit", "44" }, new[] { "ElainLevel", "9" }, new[] { "KauppaYmparisto0", "9" }, new[] { "KauppaCPM1", "3" },
-			new[] { "Prestige0", prestige0.ToString() }, new[] { "VarastoTutorial", "50" }, new[] { "Sisustus_0_3", "1" },
-			new[] { "NykyinenSisustus_0", "3" }, new[] { "paivatPutkeen", "4" }, new[] { "KolikoitaHeitetty", "777" },
-			new[] { "paita3", "1" }, new[] { "edellinenPaiva", DateTime.Now.DayOfYear.ToString() },
-			new[] { "edellinenVuosi", DateTime.Now.Year.ToString() } })
-			PlayerPrefs.SetInt(a[0], int.Parse(a[1]));
+		foreach (string a in new[] { "Level=30", "Tutorial=50", "Ymparistolevel=5", "Slices=1000000", "Setelit=44", "ElainLevel=9",
+			"KauppaYmparisto0=9", "KauppaCPM1=3", "Prestige0=" + prestige0, "VarastoTutorial=50", "Sisustus_0_3=1", "NykyinenSisustus_0=3",
+			"paivatPutkeen=4", "KolikoitaHeitetty=777", "paita3=1", "edellinenPaiva=" + DateTime.Now.DayOfYear, "edellinenVuosi=" + DateTime.Now.Year })
+			PlayerPrefs.SetInt(a.Split('=')[0], int.Parse(a.Split('=')[1]));
 		// The tour with two beggars, a worker and a businessman of level 7 in rooms 1 and 2.
 		PlayerPrefs.SetInt("ImperiumOstettu", 1);
 		PlayerPrefs.SetInt("ImperiumTutorial", 50);
