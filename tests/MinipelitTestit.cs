@@ -360,7 +360,7 @@ public class MinipelitTestit : PeliPohja
 
 		Aja("wait 10", "click VRHyvaksy", "wait 0.5");
 		Assert.Equal(40, KameraX);
-		Aja("send PeliController LopetaPongLineVarmistus", "wait 0.5");
+		Aja("send PeliController LopetaPongLineVarmistus", "wait 0.5", "click YNappi", "wait 0.5");
 		Assert.Null(GameObject.Find("Pongline"));
 		Assert.Null(GameObject.Find("StrangerMalli"));
 		Assert.Equal(-80, KameraX);

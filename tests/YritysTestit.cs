@@ -75,6 +75,9 @@ public class YritysTestit : PeliPohja
 		Napit("TyoNappi", "Myytava0", "YNappi");
 		Assert.Equal(10, Pc.tutorial);
 		Assert.Equal(2, Tc.HaeHuoneenTila(1));
+		// A hire may unlock the profession's hat, and its window is closed first.
+		if (GameObject.Find("ContinueNappi") != null)
+			Napit("ContinueNappi");
 
 		Napit("Huone1", "Tehtava0");
 		Assert.Equal(11, Pc.tutorial);
