@@ -16,6 +16,14 @@ public class TutoriaaliTestit : PeliPohja
 		return ehto();
 	}
 
+	/// <summary>Sets the device's clock, which the game's clock starts from, to eight in the morning, so
+	/// that no new day comes in the middle of a long play.</summary>
+	internal static void Aamulla()
+	{
+		typeof(UNBAika).GetField("alku", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Pc.GetComponent(typeof(UNBAika)), DateTime.Today.AddHours(8));
+	}
+
 	/// <summary>Closes the message window if one is open (a level up, an unlocked hat).</summary>
 	internal static void Jatka()
 	{
@@ -129,6 +137,7 @@ public class TutoriaaliTestit : PeliPohja
 	{
 		UnityEngine.Random.InitState(3);
 		Kaynnista();
+		Aamulla();
 		int kolikot = PelaaTutoriaali();
 		Aja("wait 3");
 		Assert.InRange(Pc.slices - kolikot, 2500, 3500);
@@ -147,6 +156,7 @@ public class TutoriaaliTestit : PeliPohja
 	{
 		UnityEngine.Random.InitState(3);
 		Kaynnista();
+		Aamulla();
 		Aja("wait 2");
 		// Step 12 now ends the tutorial at once, so no play leads to its clothes part: the game is put
 		// where that part begins (12/1, the menu opened), with the coins of a shirt.
@@ -173,6 +183,7 @@ public class TutoriaaliTestit : PeliPohja
 	public void Kesken_tutoriaalia_muut_paikat_ovat_kiinni_ja_uusi_kaynnistys_alkaa_alusta()
 	{
 		Kaynnista();
+		Aamulla();
 		Aja("wait 2", "tap 0 0.5", "tap 0 0.5", "wait 1");
 		foreach (string nappi in new[] { "ShopNappi", "NuoliVasen", "MenuNappi", "VaatteetNappi" }) {
 			Aja("click " + nappi, "wait 1");
@@ -185,6 +196,7 @@ public class TutoriaaliTestit : PeliPohja
 		Assert.False(Pc.kauppaObject.activeSelf);
 		Assert.Equal(1, Pc.tutorial);
 		KaynnistaUudelleen();
+		Aamulla();
 		Aja("wait 2");
 		Vaihe(1, "Tap the screen to throw some coins");
 		Assert.Equal(0, Pc.slices);
