@@ -5,8 +5,8 @@ using static TutoriaaliTestit;
 /// <summary>The whole game once, from a new game to the ultimate donation, as a player plays it.</summary>
 public class KokoPeliTestit : PeliPohja
 {
-	/// <summary>Closes one thing that the game shows on its own: a message window, a new day's rewards
-	/// box or the free scratch card it gives, a quest's reward; false when there is none.</summary>
+	/// <summary>Closes one thing that the game shows on its own (a message, a new day's rewards box or its
+	/// scratch card, a quest's reward); false when there is none.</summary>
 	private static bool Sulje()
 	{
 		if (GameObject.Find("ContinueNappi") != null)
@@ -30,8 +30,7 @@ public class KokoPeliTestit : PeliPohja
 		for (int i = 0; i < 20 && Sulje(); i++) { }
 	}
 
-	/// <summary>Taps the buttons (or carries out the commands) and answers Yes to the question they
-	/// lead to, once it shows.</summary>
+	/// <summary>Taps the buttons (or runs the commands) and answers Yes once the question shows.</summary>
 	private static void Kylla(params string[] napit)
 	{
 		Hoida();
@@ -44,7 +43,7 @@ public class KokoPeliTestit : PeliPohja
 		Hoida();
 	}
 
-	/// <summary>A purchase in the shop's view; the shop is opened if it is not open.</summary>
+	/// <summary>Buys in the shop's view, opening the shop if need be.</summary>
 	private static void Osta(int nro, int nakyma)
 	{
 		Hoida();
@@ -79,7 +78,7 @@ public class KokoPeliTestit : PeliPohja
 		Hoida();
 	}
 
-	/// <summary>In the garage, buys the car that many steps on from the one in use.</summary>
+	/// <summary>Buys the car that many steps on from the one in use.</summary>
 	private static void Auto(int askeleet)
 	{
 		Varastoon();
@@ -137,9 +136,8 @@ public class KokoPeliTestit : PeliPohja
 		Mene("Tyot");
 		for (int i = 0; i < 4; i++)
 			Kylla("upgradeTyopaikkaa", "KerrosVCNappi");
-		Assert.Equal(4, Skene.tc.kerrokset);
 		Kylla("TyoNappi", "Myytava1");
-		Assert.Equal(2, Skene.tc.iOmat.Count);
+		Assert.Equal((4, 2), (Skene.tc.kerrokset, Skene.tc.iOmat.Count));
 		Aja("click Huone2", "wait 1", "click Tehtava0", "wait 4");
 		Kylla("Huone2", "SkipTyoNappi");
 		Kylla("SkipLepoNappi");
@@ -241,7 +239,7 @@ public class KokoPeliTestit : PeliPohja
 		Assert.Equal((1, 0, 1), (Pc.level, Pc.ymparistolevel, Pc.prestiget[0]));
 		Assert.True(Pc.setelit >= kortit);
 		Assert.Equal(7, Pc.varasto.HaeNykyisetSisustukset()[0]);
-		Assert.True(((PelaajaController)Pc.GetComponent(typeof(PelaajaController))).OnkoVaatettaAvattu("paita", 58));
+		Assert.Equal(1, PlayerPrefs.GetInt("paita58"));
 		Assert.Empty(Virheet());
 	}
 

@@ -24,7 +24,7 @@ public class TutoriaaliTestit : PeliPohja
 			.SetValue(Pc.GetComponent(typeof(UNBAika)), DateTime.Today.AddHours(8));
 	}
 
-	/// <summary>Closes the message window if one is open (a level up, an unlocked hat).</summary>
+	/// <summary>Closes a message window (a level up, an unlocked hat) if one is open.</summary>
 	internal static void Jatka()
 	{
 		if (GameObject.Find("ContinueNappi") != null)
@@ -118,6 +118,7 @@ public class TutoriaaliTestit : PeliPohja
 		Osoittaa("Tehtava1");
 		Aja("click Tehtava1", "wait 1");
 		Vaihe(11, "Wait for " + Kentta<string>(Pc, "tutorialNimi") + " to arrive");
+		Assert.Equal("Layer1", Nuoli.sortingLayerName);
 		Assert.True(Odota(() => Pc.subTutorial == 1, 60));
 		Jatka();
 		Vaihe(11, "work for one virtual card");
@@ -126,8 +127,7 @@ public class TutoriaaliTestit : PeliPohja
 		Osoittaa("SkipTyoNappi");
 		int kolikot = Pc.slices;
 		Kylla("SkipTyoNappi");
-		Assert.Equal(50, Pc.tutorial);
-		Assert.False(Pc.tutBoksiObj.activeSelf);
+		Assert.Equal((50, false), (Pc.tutorial, Pc.tutBoksiObj.activeSelf));
 		Assert.Null(GameObject.Find("TutorialSormi"));
 		return kolikot;
 	}
@@ -158,20 +158,16 @@ public class TutoriaaliTestit : PeliPohja
 		Kaynnista();
 		Aamulla();
 		Aja("wait 2");
-		// Step 12 now ends the tutorial at once, so no play leads to its clothes part: the game is put
-		// where that part begins (12/1, the menu opened), with the coins of a shirt.
-		Pc.tutorial = 12;
-		Pc.subTutorial = 1;
-		Pc.slices = 6000;
+		// Step 12 ends the tutorial at once, so no play reaches its clothes part: the game is put at 12/1
+		// with the coins of a shirt.
+		(Pc.tutorial, Pc.subTutorial, Pc.slices) = (12, 1, 6000);
 		Aja("click MenuNappi", "wait 1", "click VaatteetNappi", "wait 1");
 		Assert.Equal(PaikkaTilat.Vaatevaihto, Pc.paikkatila);
 		Vaihe(13, "Buy something new.");
 		Aja("click VaateSeuraava0", "click OstaVaateNappi", "wait 0.5", "click YNappi", "wait 1");
 		Vaihe(14, "Now tap the back-button.");
 		Aja("click VaateTakaisin", "wait 3");
-		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
-		Assert.Equal(50, PlayerPrefs.GetInt("Tutorial"));
-		Assert.Equal(200 + 2500, Pc.slices);
+		Assert.Equal((PaikkaTilat.Kerjays, 50, 200 + 2500), (Pc.paikkatila, PlayerPrefs.GetInt("Tutorial"), Pc.slices));
 		Assert.Null(GameObject.Find("TutorialTausta"));
 		Assert.Equal("You have completed\nthe tutorial!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 1");
@@ -192,9 +188,7 @@ public class TutoriaaliTestit : PeliPohja
 				Aja("click ContinueNappi", "wait 1");
 			}
 		}
-		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
-		Assert.False(Pc.kauppaObject.activeSelf);
-		Assert.Equal(1, Pc.tutorial);
+		Assert.Equal((PaikkaTilat.Kerjays, false, 1), (Pc.paikkatila, Pc.kauppaObject.activeSelf, Pc.tutorial));
 		KaynnistaUudelleen();
 		Aamulla();
 		Aja("wait 2");
