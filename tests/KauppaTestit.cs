@@ -139,6 +139,7 @@ public class KauppaTestit : TallennettuPeli
 	[Fact]
 	public void Joulun_ja_ystavanpaivan_muutokset_tulevat_vain_omina_paivinaan()
 	{
+		juhlatTervehditty = false;
 		DateTime nyt = DateTime.Now;
 		bool joulu = nyt.Month == 12 && nyt.Day >= 18, ystavanpaiva = nyt.Month == 2 && nyt.Day >= 13 && nyt.Day <= 19;
 		Tallennettu(12, 0, 0);
@@ -152,7 +153,7 @@ public class KauppaTestit : TallennettuPeli
 		Assert.True(GameObject.Find("Ystavanpaivakoristeet") != null && Kuva(4) == "ostokuvaYstavanpaiva4");
 		Aja("send PeliController AsetaJouluHinnatjaObjektit");
 		Assert.True(GameObject.Find("Joulukoristeet") != null && Kuva(4) == "ostokuvaJoulu4");
-		if (joulu)
+		if (joulu || ystavanpaiva)
 			return;
 		Aja("send PeliController HyvaaJoulua", "send PeliController HyvaaJoulua", "wait 0.2");
 		Assert.Equal(2, Pc.setelit);

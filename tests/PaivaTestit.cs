@@ -214,7 +214,9 @@ public class PaivaTestit : PeliPohja
 		Hyvaksy(4);
 		Assert.Contains(Kentta<int>(Pc, "tyoTaskAmmatti"), new[] { 2, 3 });
 		Assert.Contains(Pc.task[4].nimi, Pc.task[4].kysymys);
-		// The company asks for the police officer's first task.
+		// The company asks for the police officer's first task; the start's own draw of the next
+		// quest, which would draw the asked task again, is put off.
+		Pc.CancelInvoke("ArvoTask");
 		Aseta("tyoTaskAmmatti", 2);
 		Aseta("tyoTaskTehtava", 0);
 		Aja("send PeliController SiirraKamera Tyot", "wait 1");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -5,9 +6,22 @@ using UnityEngine;
 /// <summary>Tests of the game: scene 0 is built by the start's own code, and driven with the host's commands.</summary>
 public abstract class PeliPohja : Pohja
 {
+	/// <summary>Whether the saved games of the test have already had this year's holiday greetings
+	/// (their gifts and windows), so that a test run on a holiday sees the game of any other day.</summary>
+	protected bool juhlatTervehditty = true;
+
 	protected PeliPohja()
 	{
 		Skene.Rekisteroi();
+		Action rakenna = Host.Scenes[0];
+		Host.Scenes[0] = () =>
+		{
+			rakenna();
+			if (juhlatTervehditty && Skene.pc.OnkoJouluAika())
+				PlayerPrefs.SetInt("JouluToivotus", 1);
+			if (juhlatTervehditty && Skene.pc.OnkoYstavanpaivanAika())
+				PlayerPrefs.SetInt("YstavanpaivaToivotus", 1);
+		};
 	}
 
 	/// <summary>Starts the program: builds scene 0, as a player's start does.</summary>

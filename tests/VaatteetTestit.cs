@@ -79,6 +79,7 @@ public class VaatteetTestit : PeliPohja
 		Aja("click ContinueNappi", "wait 1", "send PeliController PrestigeOtettu", "wait 0.5");
 		Assert.Equal("You unlocked\nShirt 96!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 0.5");
+		PlayerPrefs.DeleteKey("JouluToivotus");
 		Aja("send PeliController HyvaaJoulua", "wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu35"));
 		Assert.DoesNotContain("Hat 36", Teksti("tausta_teksti"));
