@@ -25,6 +25,8 @@ public static partial class Skene {
 					kategoriat[i].muut[m++] = kategoriat[j];
 		}
 		pc.kauppaKategoriaObj0 = kategoriat[0];
+		// The items are UI buttons: the press starts the check that the view stays still, the release buys.
+		Host.Button(pcObj, "AloitaLiikutaankoTarkistus", "OstaTavara");
 		
 		pc.cpmUpgrades = new KauppaTavara[10];
 		for (int i = 0; i < 10; i++) {

@@ -99,7 +99,10 @@ public static partial class Skene {
 		T("VRHyvaksy_teksti", hyvaksy.gameObject, 0, 0, "Visit their garage");
 		hyvaksy.gameObject.SetActive(false);
 		palvelin.kutsuNappi = hyvaksy.gameObject;
-		T("VRLopeta_teksti", Nappi("VRLopeta", p, 1.6f, -3.5f, "LopetaPongLineVarmistus").gameObject, 0, 0, "Quit");
+		// Quitting the chat tells the server to end it; the garage's quit asks first (Skene.Varasto).
+		OnMouse lopeta = Nappi("VRLopeta", p, 1.6f, -3.5f, "AloitaLopetaPeli");
+		lopeta.kohde = network;
+		T("VRLopeta_teksti", lopeta.gameObject, 0, 0, "Quit");
 		return Prefab(p);
 	}
 	

@@ -72,6 +72,8 @@ public static partial class Skene {
 		}
 		tc.tyontekijaTeksti = T("TyontekijaTeksti", pc.tyoNakymat[2], 0, 1);
 		Nappi("ErotaNappi", pc.tyoNakymat[2], -1, -1.5f, "EvalFireTyontekija");
+		// The worker's name field and the library's trainings for coins are UI controls.
+		Host.Button(pcObj, "EvalNimeaTyontekija", "EvalKoulutustehtavaRaha");
 		
 		// The room's views by its state (a studying worker's room shows only its text).
 		pc.huoneObject = O("HuoneIkkuna", tyopaikka, 0, 0, false);

@@ -98,9 +98,6 @@ public static partial class Skene {
 		Nappi("NuoliVasen", kameraGui, -2.4f, 0, "MuutaKuvakulma", "false");
 		OnMouse oikea = Nappi("NuoliOikea", kameraGui, 2.4f, 0, "MuutaKuvakulma", "true");
 		pc.nuoliOikeaSr = (SpriteRenderer)oikea.GetComponent(typeof(SpriteRenderer));
-		pc.varastomenuBc = Nappi("VarastoMenuNappi", sub, 0, 0, "AvaaVarastoMenusta").GetComponent<BoxCollider2D>();
-		pc.varastomenuBc.enabled = false;
-		pc.varastomenuSprite = S("varastomenu");
 		
 		GameObject center = O("CenterText", kameraGui, 0, 1);
 		center.AddComponent<GUIText>();
@@ -115,7 +112,9 @@ public static partial class Skene {
 	}
 	
 	private static void Ikkuna() {
+		// The window lies in front of IsoCollider, which covers the screen and catches the taps on what is behind.
 		GameObject ik = O("Ikkuna", kameraGui, 0, 0);
+		ik.transform.localPosition = new Vector3(0, 0, -2);
 		LoopClamp lc = ik.AddComponent<LoopClamp>();
 		lc.alfa1 = 0.5f;
 		pc.ikkunaScript = ik.AddComponent<IkkunaScript>();
@@ -132,8 +131,10 @@ public static partial class Skene {
 		T("N_teksti", n, 0, 0, "No");
 		pc.ikkuna = ik;
 		pc.isoCollider = O("IsoCollider", kameraGui);
-		pc.isoCollider.AddComponent<BoxCollider2D>();
+		pc.isoCollider.transform.localPosition = new Vector3(0, 0, -1);
+		pc.isoCollider.AddComponent<BoxCollider2D>().size = new Vector2(100, 100);
 		pc.uiBlockPanel = O("UIBlockPanel", kameraGui, 0, 0, false);
+		pc.uiBlockPanel.AddComponent<Image>();
 	}
 	
 	private static void Menu() {
@@ -148,6 +149,16 @@ public static partial class Skene {
 			pc.alaMenut[i] = O("MenuSivu" + i, menu, 0, 0, false);
 		K("Menu_OnkoVideoita0", pc.alaMenut[0], 1, 1);
 		Nappi("VaatteetNappi", pc.alaMenut[0], -1, 1, "SiirraKamera", "Vaatevaihto");
+		pc.varastomenuBc = Nappi("VarastoMenuNappi", pc.alaMenut[0], 0, 1, "AvaaVarastoMenusta").GetComponent<BoxCollider2D>();
+		pc.varastomenuBc.enabled = false;
+		pc.varastomenuSprite = S("varastomenu");
+		// The menu's UI buttons: its pages, the places and animals, Google Play, the beggar's picture,
+		// the settings, the help, the breakfast menu, the card offers, the shop and the donation.
+		Host.Button(pcObj, "AvaaMenuNakyma", "AvaaKokonaanNakyma", "MenuBack", "MenuSubBack", "SwVaihdaYmparistoa", "SwVaihdaElainta",
+			"SwHyvaksyValinta", "AvaaLeaderboardit", "AvaaAchievementit", "AloitaBeggarScreenshot", "JaaBeggar", "TallennaBeggarKuva",
+			"AsetaMusiikki", "AsetaSfx", "AsetaNotification1", "AsetaNotification2", "ResetGame", "InfoIkkuna", "AvaaHelp",
+			"AvaaRuokalista", "VaihtorahaWrapper", "OstoPyyntoWrapper", "VideoMainosLuottokorttiinWrapper", "AvaaKauppaMenusta",
+			"AvaaPrestigeSivu", "OtaPrestige");
 		
 		string[] tilastot = { "ennatysCPM", "KolikoitaHeitetty", "ennatysHuoneet", "ennatysRahaaTienattu", "ennatysRahaaKaytetty",
 			"ennatysVCKaytetty", "ennatysTasks", "ennatysPong", "ennatysBussimatka", "ennatysPrestige" };
@@ -156,7 +167,7 @@ public static partial class Skene {
 		
 		for (int i = 1; i < 6; i++)
 			T("OstoTekstia" + i, pc.alaMenut[2], 0, 2 - i * 0.6f).gameObject.AddComponent<TekstiSkaalaaja>();
-		O("Menu_OnkoVideoita2", pc.alaMenut[2], 1, -2).AddComponent<Image>();
+		O("Menu_OnkoVideoita2", pc.alaMenut[2], 1, -2).AddComponent<Image>().raycastTarget = false;
 		
 		for (int i = 1; i < 7; i++)
 			UT("VaihtoCoinsTekstia" + i, pc.alaMenut[4], 0, 2 - i * 0.6f);

@@ -47,6 +47,16 @@ public abstract class PeliPohja : Pohja
 			Host.Command(k);
 	}
 
+	/// <summary>To a view beside the street (Imperium, Kirjasto, Tyot, Home) with the arrows, as a
+	/// player goes there.</summary>
+	protected static void Mene(string paikka)
+	{
+		int kohde = Array.IndexOf(new[] { "Imperium", "Kirjasto", "Tyot", "Home" }, paikka) - 1;
+		SwipeControl sw = (SwipeControl)GameObject.Find("Main Camera").GetComponent(typeof(SwipeControl));
+		for (int i = 0; i < 4 && sw.kuvakulma != kohde; i++)
+			Aja("click " + (sw.kuvakulma < kohde ? "NuoliOikea" : "NuoliVasen"), "wait 1");
+	}
+
 	protected static string Teksti(string nimi) => ((TextMesh)GameObject.Find(nimi).GetComponent(typeof(TextMesh))).text;
 
 	/// <summary>Every exception and "has no receiver" line written so far.</summary>

@@ -44,6 +44,7 @@ namespace UnityEngine
 		private static List<Kutsu> kutsut = new List<Kutsu>();
 		private static List<KeyValuePair<Object, double>> tuhottavat = new List<KeyValuePair<Object, double>>();
 		private static Dictionary<string, MethodInfo> metodit = new Dictionary<string, MethodInfo>();
+		private static Dictionary<GameObject, HashSet<string>> napit = new Dictionary<GameObject, HashSet<string>>();
 		private static int? ladattavaTaso;
 		private static bool ladataan;
 		internal static int nykyinenTaso;
@@ -62,6 +63,7 @@ namespace UnityEngine
 			rutiinit = new List<Coroutine>();
 			kutsut = new List<Kutsu>();
 			tuhottavat = new List<KeyValuePair<Object, double>>();
+			napit = new Dictionary<GameObject, HashSet<string>>();
 			ladattavaTaso = null;
 			ladataan = false;
 			lopetusPyydetty = false;
@@ -646,7 +648,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Taps an active object: OnMouseDown in one frame, OnMouseUp and OnMouseUpAsButton in
-		/// the next, with the mouse flags set, as Unity does for an object with a collider.</summary>
+		/// the next, with the mouse flags set, as Unity does for an object with a collider. An active
+		/// collider that covers the screen in front of it (lower z) catches the tap instead.</summary>
 		public static bool Click(string nimi)
 		{
 			GameObject go = GameObject.Find(nimi);
@@ -654,6 +657,12 @@ namespace UnityEngine
 			{
 				Kirjoita("click: no active object " + nimi);
 				return false;
+			}
+			GameObject kansi = Kansi(go);
+			if (kansi != null)
+			{
+				Kirjoita("click: " + nimi + " is behind " + kansi.name);
+				go = kansi;
 			}
 			Collider2D[] tormaajat = go.GetComponents<Collider2D>();
 			bool kiinni = tormaajat.Length > 0 && Array.TrueForAll(tormaajat, c => !c.enabled);
@@ -680,6 +689,24 @@ namespace UnityEngine
 				}
 			});
 			return !kiinni;
+		}
+
+		private static GameObject Kansi(GameObject go)
+		{
+			Camera kamera = Camera.main;
+			if (kamera == null)
+				return null;
+			float korkeus = 2 * kamera.orthographicSize;
+			float leveys = korkeus * Screen.width / Screen.height;
+			foreach (GameObject o in kohteet)
+			{
+				if (o == go || !o.activeInHierarchy || o.transform.position.z >= go.transform.position.z)
+					continue;
+				foreach (BoxCollider2D b in o.GetComponents<BoxCollider2D>())
+					if (b.enabled && b.size.x >= leveys && b.size.y >= korkeus)
+						return o;
+			}
+			return null;
 		}
 
 		private static void Viesti(GameObject go, string nimi)
@@ -719,9 +746,21 @@ namespace UnityEngine
 			RunFrame(() => Input.painetut.Add(key));
 		}
 
+		/// <summary>Declares UI buttons of the scene that call these methods on a script of the object,
+		/// as Unity's scene holds each button's object and method. Only these can be sent.</summary>
+		public static void Button(GameObject kohde, params string[] metodit)
+		{
+			HashSet<string> m;
+			if (!napit.TryGetValue(kohde, out m))
+				napit[kohde] = m = new HashSet<string>();
+			m.UnionWith(metodit);
+		}
+
 		/// <summary>What a UI button of the scene does: calls the method on a script of the active object
 		/// with the arguments given as text (int, float, true/false or text); an IEnumerator method is
-		/// started as a coroutine. Runs one frame.</summary>
+		/// started as a coroutine. Runs one frame. A method that no button of the scene calls is not
+		/// called, and while an active UI Image that catches rays lies over the buttons (a panel in
+		/// front) no button is pressed.</summary>
 		public static bool Send(string nimi, string metodi, params string[] argumentit)
 		{
 			GameObject go = GameObject.Find(nimi);
@@ -730,6 +769,19 @@ namespace UnityEngine
 				Kirjoita("send: no active object " + nimi);
 				return false;
 			}
+			HashSet<string> sallitut;
+			if (!napit.TryGetValue(go, out sallitut) || !sallitut.Contains(metodi))
+			{
+				Kirjoita("send: no button of the scene calls " + nimi + "." + metodi);
+				return false;
+			}
+			foreach (GameObject o in kohteet)
+				foreach (UI.Image kuva in o.GetComponents<UI.Image>())
+					if (o.activeInHierarchy && kuva.enabled && kuva.raycastTarget)
+					{
+						Kirjoita("send: " + o.name + " lies over the buttons");
+						return false;
+					}
 			foreach (Component c in go.komponentit.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;

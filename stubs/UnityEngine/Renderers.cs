@@ -107,6 +107,7 @@ namespace UnityEngine.UI
 	public class Graphic : Behaviour
 	{
 		public Color color = Color.white;
+		public bool raycastTarget = true;
 	}
 
 	public class Text : Graphic
