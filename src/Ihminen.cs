@@ -168,10 +168,7 @@ public class Ihminen : MonoBehaviour {
 	
 	/// <summary>Shows the text in a speech bubble for the given seconds.</summary>
 	public virtual IEnumerator Puhu(string teksti, float aika) {
-		Transform puhe = transform.Find("Puhe");
-		if (puhe == null)
-			yield break;
-		TextMesh tm = (TextMesh)puhe.GetComponent(typeof(TextMesh));
+		TextMesh tm = (TextMesh)transform.Find("Puhe").GetComponent(typeof(TextMesh));
 		tm.text = teksti;
 		yield return new WaitForSeconds(aika);
 		if (tm.text == teksti)

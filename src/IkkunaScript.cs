@@ -34,8 +34,6 @@ public class IkkunaScript : MonoBehaviour {
 	}
 	
 	public virtual void AsetaNapitEteen(bool eteen) {
-		if (napit == null)
-			return;
 		int lisa = eteen ? 10 : 0;
 		foreach (Renderer r in napit.GetComponentsInChildren<Renderer>(true))
 			r.sortingOrder += lisa - nappienLisa;

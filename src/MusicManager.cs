@@ -2,9 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Music and sound effects. Nothing is heard here: the manager keeps whether the music plays, the
-/// last sound played and how many were played. The settings are kept in "Musiikki" and "Sfx" (1 on,
-/// 0 off), on by default.
+/// Music and sound effects. Nothing is heard here: the manager keeps whether music and sound effects
+/// are on. The settings are kept in "Musiikki" and "Sfx" (1 on, 0 off), on by default.
 /// </summary>
 [System.Serializable]
 public class MusicManager : MonoBehaviour {
@@ -13,12 +12,6 @@ public class MusicManager : MonoBehaviour {
 	
 	public bool sfxPaalla = true;
 	
-	public bool musiikkiSoi;
-	
-	public int viimeisinAani = -1;
-	
-	public int aanetSoitettu;
-	
 	public virtual void Awake() {
 		if (!PlayerPrefs.HasKey("Musiikki"))
 			PlayerPrefs.SetInt("Musiikki", 1);
@@ -26,16 +19,11 @@ public class MusicManager : MonoBehaviour {
 			PlayerPrefs.SetInt("Sfx", 1);
 		musiikkiPaalla = PlayerPrefs.GetInt("Musiikki") == 1;
 		sfxPaalla = PlayerPrefs.GetInt("Sfx") == 1;
-		musiikkiSoi = musiikkiPaalla;
 	}
 	
 	/// <summary>Sound ids: 1 purchase, 2 upset, 3 error, 4 virtual card, 5 rattle, 6 win, 7 and 8 hits,
 	/// and the others of the game.</summary>
 	public virtual void SoitaAani(int aaniNro) {
-		if (!sfxPaalla)
-			return;
-		viimeisinAani = aaniNro;
-		aanetSoitettu++;
 	}
 	
 	public virtual void SoitaAani(MUD aani) {
@@ -48,7 +36,6 @@ public class MusicManager : MonoBehaviour {
 	
 	public virtual void AsetaMusiikki(int paalla) {
 		musiikkiPaalla = paalla == 1;
-		musiikkiSoi = musiikkiPaalla;
 		PlayerPrefs.SetInt("Musiikki", paalla);
 	}
 	
@@ -63,12 +50,6 @@ public class MusicManager : MonoBehaviour {
 	
 	/// <summary>Starts the music again from the beginning after a short wait.</summary>
 	public virtual void OdotaJaAloitaMusiikkiAlusta() {
-		musiikkiSoi = false;
-		Invoke("AloitaMusiikki", 1f);
-	}
-	
-	public virtual void AloitaMusiikki() {
-		musiikkiSoi = musiikkiPaalla;
 	}
 	
 }

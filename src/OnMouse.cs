@@ -47,7 +47,7 @@ public class OnMouse : MonoBehaviour {
 	/// <summary>Blinks the button the given times.</summary>
 	public virtual IEnumerator Vilkuta(int kerrat) {
 		SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
-		for (int i = 0; i < kerrat && sr != null; i++) {
+		for (int i = 0; i < kerrat; i++) {
 			sr.color = new Color(1, 1, 1, 0.5f);
 			yield return new WaitForSeconds(0.3f);
 			sr.color = new Color(1, 1, 1, 1);

@@ -30,9 +30,7 @@ public class OnMouseKategoria : MonoBehaviour {
 	}
 	
 	private void AsetaVari(float kirkkaus) {
-		SpriteRenderer sr = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
-		if (sr != null)
-			sr.color = new Color(kirkkaus, kirkkaus, kirkkaus, 1);
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = new Color(kirkkaus, kirkkaus, kirkkaus, 1);
 	}
 	
 }

@@ -10,11 +10,9 @@ public class StatsBar : MonoBehaviour {
 	
 	public virtual void AsetaPituus(float uusiPituus) {
 		pituus = Mathf.Clamp01(uusiPituus);
-		if (tayte != null) {
-			Vector3 koko = tayte.localScale;
-			koko.x = pituus;
-			tayte.localScale = koko;
-		}
+		Vector3 koko = tayte.localScale;
+		koko.x = pituus;
+		tayte.localScale = koko;
 	}
 	
 }

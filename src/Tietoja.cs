@@ -33,8 +33,6 @@ public static class Tietoja {
 	
 	/// <summary>Seconds as "1h 05m", "4m 09s" or "9s", the numbers in the given colour.</summary>
 	public static string HaeMuotoiltuAikaCustom(int sekunnit, string vari) {
-		if (sekunnit < 0)
-			sekunnit = 0;
 		int h = sekunnit / 3600;
 		int m = (sekunnit % 3600) / 60;
 		int s = sekunnit % 60;

@@ -78,7 +78,8 @@ public static partial class Skene {
 		T("sMinText", main, -1.5f, -0.4f, "0");
 		T("LevelTeksti", main, 0, 0.3f, "1");
 		T("ExpMaarat", main, 0, -0.3f, "0");
-		GameObject bar = O("LevelBar", main, 0, -0.5f);
+		// A tap on the level bar shows the level's progress.
+		GameObject bar = Nappi("LevelBar", main, 0, -0.5f, "LevelTarkastelu").gameObject;
 		bar.AddComponent<StatsBar>().tayte = K("LevelBarTayte", bar, 0, 0, "levelbar").transform;
 		foreach (string nimi in new string[] { "ylakolikkoGUI", "coinsmin", "ylaSeteli" }) {
 			SpriteAnimaatio sa = K(nimi, main, 0, 0, nimi + "0").gameObject.AddComponent<SpriteAnimaatio>();

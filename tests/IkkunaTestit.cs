@@ -36,7 +36,9 @@ public class IkkunaTestit : KayttoliittymaPohja
 	public void Ikkunat_tulevat_jonossa_ja_Continue_sulkee_yhden()
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AvaaIkkuna First", "send PeliController AvaaIkkuna Second", "send PeliController AvaaIkkuna Third", "wait 1");
+		foreach (string t in new[] { "First", "Second", "Third" })
+			Pc.AvaaIkkuna(t);
+		Aja("wait 1");
 		Assert.Equal("First", IkkunanTeksti());
 		Assert.Equal("Continue", Teksti("Continue_teksti"));
 		Assert.False(Auki("YNNapit"));
@@ -68,17 +70,34 @@ public class IkkunaTestit : KayttoliittymaPohja
 	}
 
 	[Fact]
+	public void Avoin_ikkuna_peittaa_muut_napit_ja_vain_sen_oma_nappi_vastaa()
+	{
+		KaynnistaTallennettu();
+		Pc.AvaaIkkuna("Hello");
+		Aja("wait 0.5", "click ShopNappi", "send PeliController AvaaKokonaanNakyma 4", "wait 0.5");
+		Assert.Equal("Hello", IkkunanTeksti());
+		Assert.False(Auki("Kauppa") || Auki("ScrollMenu"));
+		Assert.Equal(new[] { "click: ShopNappi is behind IsoCollider", "send: UIBlockPanel lies over the buttons" }, Virheet());
+		Aja("click ContinueNappi", "wait 0.2");
+		Assert.Null(IkkunanTeksti());
+	}
+
+	[Fact]
 	public void Suljettu_ikkuna_palauttaa_aiemman_tilan_myos_jonon_jalkeen()
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaMenuNakyma 1", "wait 0.2",
-			"send PeliController AvaaIkkuna One", "send PeliController AvaaIkkuna Two", "wait 0.2", "click ContinueNappi", "wait 0.2");
+		Aja("click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 1", "wait 0.2");
+		Pc.AvaaIkkuna("One");
+		Pc.AvaaIkkuna("Two");
+		Aja("wait 0.2", "click ContinueNappi", "wait 0.2");
 		Assert.Equal("Two", IkkunanTeksti());
 		Assert.Equal(IkkunaTilat.ModalWindow, Pc.ikkunatila);
 		Aja("click ContinueNappi", "wait 0.2");
 		Assert.Equal(IkkunaTilat.MenuNakyma, Pc.ikkunatila);
 
-		Aja("send PeliController MenuBack", "send PeliController AvaaIkkunaYN Sure?", "wait 0.2", "click YNappi", "wait 0.2");
+		Aja("send PeliController MenuBack");
+		Pc.AvaaIkkunaYN("Sure?");
+		Aja("wait 0.2", "click YNappi", "wait 0.2");
 		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
 	}
 
@@ -86,8 +105,9 @@ public class IkkunaTestit : KayttoliittymaPohja
 	public void Takaisin_sulkee_ylimman_kerroksen_jarjestyksessa()
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaMenuNakyma 2", "send PeliController AvaaIkkuna Hello", "wait 0.5");
-		Aja("key escape", "wait 0.2");
+		Aja("click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 2");
+		Pc.AvaaIkkuna("Hello");
+		Aja("wait 0.5", "key escape", "wait 0.2");
 		Assert.Null(IkkunanTeksti());
 		Assert.True(Auki("MenuSivu2"));
 		Aja("key escape", "wait 0.2");
@@ -116,7 +136,9 @@ public class IkkunaTestit : KayttoliittymaPohja
 	public void Takaisin_sulkee_tilan_ikkunan(string avaus, string ikkuna)
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController " + avaus, "wait 0.5");
+		Aja("send PeliController AloitaLiikutaankoTarkistus");
+		if (avaus.EndsWith(" true")) Pc.SendMessage(avaus.Split(' ')[0], true); else Pc.SendMessage(avaus);
+		Aja("wait 0.5");
 		Assert.True(Auki(ikkuna), string.Join("|", Virheet()));
 		Assert.NotEqual(IkkunaTilat.eiMikaan, Pc.ikkunatila);
 		Aja("key escape", "wait 0.5");
@@ -129,7 +151,9 @@ public class IkkunaTestit : KayttoliittymaPohja
 	public void Ilmoitukset_naytetaan_annetun_ajan_perakkain()
 	{
 		KaynnistaTallennettu();
-		Aja("send GeneerinenIkkuna Viesti Coins \"Plenty of coins\" 2", "send GeneerinenIkkuna Viesti PayDay \"Workers work harder\" 1", "wait 1.8");
+		Pc.StartCoroutine(Pc.GeneerinenIkkuna.Viesti("Coins", "Plenty of coins", 2));
+		Pc.StartCoroutine(Pc.GeneerinenIkkuna.Viesti("PayDay", "Workers work harder", 1));
+		Aja("wait 1.8");
 		Assert.Equal("Coins", Teksti("GeneerinenOtsikko"));
 		Assert.Equal("Plenty of coins", Teksti("GeneerinenTeksti"));
 		Aja("wait 0.5");

@@ -14,6 +14,7 @@ public class ImperiumTestit : PeliPohja
 	{
 		PlayerPrefs.SetInt("Level", level);
 		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
 		PlayerPrefs.SetInt("Setelit", 100);
 		PlayerPrefs.SetInt("Slices", 5000000);
 		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
@@ -27,7 +28,8 @@ public class ImperiumTestit : PeliPohja
 			PlayerPrefs.SetInt((string)avaimet[i], (int)avaimet[i + 1]);
 		PlayerPrefs.Save();
 		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Imperium", "wait 0.5");
+		Aja("wait 1");
+		Mene("Imperium");
 	}
 
 	/// <summary>The game's time was last kept the given seconds before nyt (the game's clock).</summary>
@@ -44,7 +46,8 @@ public class ImperiumTestit : PeliPohja
 		Poissa(DateTime.Now, poissa);
 		Host.Reset();
 		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Imperium", "wait 0.5");
+		Aja("wait 1");
+		Mene("Imperium");
 	}
 
 	private static bool Nakyy(string nimi) => GameObject.Find(nimi) != null;
@@ -334,7 +337,7 @@ public class ImperiumTestit : PeliPohja
 	public void Palautuminen_alkaa_paikan_oman_parannuksen_tasolta(int paikka, int taso2, int taso3, float alku)
 	{
 		Peli(30, true, "Matkalla", 1, "MatkaaJaljella", 0, "nMatkaPaikka", paikka, "ImperiumUpgrade2", taso2, "ImperiumUpgrade3", taso3);
-		Aja("wait 4");
+		Aja("wait 1");
 		Assert.InRange(Imp.paikka[paikka].palautumisPr, alku - 0.001f, alku + 0.002f);
 		int kokonaan = new[] { 3600, 10800 }[paikka];
 		Assert.InRange(Imp.HaePaikanAikaaJaljella(paikka), (1 - alku) * kokonaan - 4, (1 - alku) * kokonaan);

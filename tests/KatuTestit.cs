@@ -31,6 +31,11 @@ public class KatuTestit : PeliPohja
 
 	private static float Alfa(int pino) => ((SpriteRenderer)Pc.rahapinot[pino].GetComponent(typeof(SpriteRenderer))).color.a;
 
+	private static SpawnIhmiset Si => (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
+
+	/// <summary>Whether the object (the money bag, the powerup balloon) is there to be tapped.</summary>
+	private static bool Auki(string nimi) => ((BoxCollider2D)GameObject.Find(nimi).GetComponent(typeof(BoxCollider2D))).enabled;
+
 	private static int Aktiivisia(string nimi) => Host.Objects().Count(o => o.name == nimi && o.activeInHierarchy);
 
 	/// <summary>Runs the game until the object is there, at most the given seconds.</summary>
@@ -44,14 +49,16 @@ public class KatuTestit : PeliPohja
 	[Fact]
 	public void Napautus_heittaa_kolikon_kerjalaiselle_mutta_ei_GUIsta()
 	{
-		Aloita();
+		Aloita(("KirjastossaVierailtu", 1));
 		Heita(3);
 		Assert.Equal(3, Pc.slices);
 		Assert.Equal("3", Teksti("sText"));
 		Assert.Equal(3, Kentta<int>(Pc, "kolikoitaHeitetty"));
 		Assert.Contains(Host.Objects(), o => o.name == "SpawnTeksti0(Clone)" && ((TextMesh)o.GetComponent(typeof(TextMesh))).text == "+1");
 		Aja("tap 1.6 -4.3", "tap -2.4 0", "tap 0 4.2", "wait 1");
-		Aja("send PeliController SiirraKamera Imperium", "wait 1", "tap", "wait 1", "send PeliController SiirraKamera Home");
+		Mene("Imperium");
+		Aja("tap", "wait 1");
+		Mene("Home");
 		Aja("click MenuNappi", "wait 1", "tap 0 0.5", "wait 1");
 		Assert.Equal(IkkunaTilat.Menu, Pc.ikkunatila);
 		Assert.Equal(3, Pc.slices);
@@ -79,12 +86,13 @@ public class KatuTestit : PeliPohja
 		Aja("click HeittoKolikko(Clone)");
 		Assert.True(Pc.slices >= ennen + arvo);
 
-		Aja("send Spawner LahetaRahakiesi", "wait 2", "click Rahakiesi");
+		// The money bag crosses the street on the game's own timer.
+		Assert.True(Odota(() => Auki("Rahakiesi"), 3000));
+		Aja("wait 1", "click Rahakiesi");
 		Assert.True(Pc.slices >= ennen + arvo + 2000);
 		Aja("wait 300");
-		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
-		Assert.InRange(si.liikkuvatIhmiset, 0, 5);
-		Assert.Equal(si.liikkuvatIhmiset, si.varatutLinjat.Sum());
+		Assert.InRange(Si.liikkuvatIhmiset, 0, 5);
+		Assert.Equal(Si.liikkuvatIhmiset, Si.varatutLinjat.Sum());
 		Assert.Empty(Virheet());
 	}
 
@@ -119,16 +127,14 @@ public class KatuTestit : PeliPohja
 	public void Powerup_pallo_nousee_ja_napautus_aloittaa_ja_lopettaa_ruuhkan()
 	{
 		Aloita(("KauppaPowerup0", 1));
-		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
-		BoxCollider2D pallo = (BoxCollider2D)GameObject.Find("powerup").GetComponent(typeof(BoxCollider2D));
-		Assert.True(Odota(() => pallo.enabled, 200));
+		Assert.True(Odota(() => Auki("powerup"), 200));
 		Aja("click powerup");
-		Assert.True(si.rushHour);
-		Assert.False(pallo.enabled);
+		Assert.True(Si.rushHour);
+		Assert.False(Auki("powerup"));
 		Aja("wait 85");
-		Assert.True(si.rushHour);
+		Assert.True(Si.rushHour);
 		Aja("wait 6");
-		Assert.False(si.rushHour);
+		Assert.False(Si.rushHour);
 	}
 
 	/// <summary>Holds a finger on the street for a second, then lifts it.</summary>
@@ -157,13 +163,12 @@ public class KatuTestit : PeliPohja
 		Aja("wait 1", "click ShopNappi", "wait 1");
 		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara 1 0", "wait 0.5", "click YNappi", "wait 1", "tap", "wait 1", "key escape", "wait 1");
 		Assert.Equal((5, 0), (Pc.tutorial, Pc.subTutorial));
-		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
-		Assert.True(Odota(() => ((BoxCollider2D)GameObject.Find("powerup").GetComponent(typeof(BoxCollider2D))).enabled, 4));
+		Assert.True(Odota(() => Auki("powerup"), 4));
 		Aja("click powerup");
 		Assert.Equal((5, 1), (Pc.tutorial, Pc.subTutorial));
-		Assert.True(si.rushHour);
+		Assert.True(Si.rushHour);
 		Aja("wait 61");
-		Assert.False(si.rushHour);
+		Assert.False(Si.rushHour);
 		Assert.Equal(6, Pc.tutorial);
 		Assert.DoesNotContain(Virheet(), v => v.Contains("at PowerupControl") || v.Contains("at CoinDetector"));
 	}
@@ -172,10 +177,11 @@ public class KatuTestit : PeliPohja
 	public void Kolikkotykki_ampuu_kun_ruutua_pidetaan()
 	{
 		Aloita(("KauppaPowerup2", 5));
-		Aja("send PeliController AloitaPowerup 1");
+		Assert.True(Odota(() => Auki("powerup"), 200));
+		Aja("click powerup");
 		Pida();
 		Assert.InRange(Kentta<int>(Pc, "kolikoitaHeitetty"), 9, 14);
-		Aja("send PeliController LopetaPowerup 1");
+		Aja("wait 60");
 		int heitetty = Kentta<int>(Pc, "kolikoitaHeitetty");
 		Pida();
 		Assert.Equal(heitetty, Kentta<int>(Pc, "kolikoitaHeitetty"));
@@ -184,18 +190,21 @@ public class KatuTestit : PeliPohja
 	[Fact]
 	public void Paikka_ja_lemmikki_vaihtuvat()
 	{
-		Aloita(("Ymparistolevel", 3), ("ElainLevel", 2));
+		Aloita(("Ymparistolevel", 3), ("ElainLevel", 2), ("VarastoTutorial", 50));
 		Assert.True(GameObject.Find("Paikka3") != null);
 		Assert.Null(GameObject.Find("Paikka0"));
 		Assert.Equal(Pc.paikka[3].kerjalaisenPaikka, GameObject.Find("Kerjalainen").transform.localPosition);
-		SpawnIhmiset si = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
-		Assert.Same(Pc.paikka[3].kavelevienY, si.positionsY);
+		Assert.Same(Pc.paikka[3].kavelevienY, Si.positionsY);
 		Assert.Equal("elain1", ((SpriteRenderer)GameObject.Find("elainpaa").GetComponent(typeof(SpriteRenderer))).sprite.name);
 		int tunti = System.DateTime.Now.Hour;
 		Assert.Equal(tunti < 6 || tunti > 18, Pc.yoObjt[0].activeSelf);
-		Aja("send PeliController VaihdaYmparisto 1", "send PeliController VaihdaElain 0");
+		// The menu's page of places and pets: two steps back in each, and the choice taken.
+		Aja("click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 7");
+		for (int i = 0; i < 2; i++)
+			Aja("send PeliController SwVaihdaYmparistoa -1", "send PeliController SwVaihdaElainta -1");
+		Aja("send PeliController SwHyvaksyValinta");
 		Assert.True(GameObject.Find("Paikka1") != null);
-		Assert.Same(Pc.paikka[0].kavelevienY, si.positionsY);
+		Assert.Same(Pc.paikka[0].kavelevienY, Si.positionsY);
 		Assert.False(((SpriteRenderer)GameObject.Find("elainpaa").GetComponent(typeof(SpriteRenderer))).enabled);
 	}
 
@@ -246,7 +255,8 @@ public class KatuTestit : PeliPohja
 		Aloita(("Slices", 1999999999));
 		Heita(3);
 		Assert.Equal(2000000000, Pc.slices);
-		Aja("send Spawner LahetaRahakiesi", "wait 2", "click Rahakiesi");
+		Si.LahetaRahakiesi();
+		Aja("wait 2", "click Rahakiesi");
 		Assert.Equal(2000000000, Pc.slices);
 		Assert.Equal("2000.00m", Teksti("sText"));
 	}

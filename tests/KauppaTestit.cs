@@ -61,7 +61,7 @@ public class KauppaTestit : TallennettuPeli
 
 		Aja("key escape", "wait 0.2");
 		Assert.False(Pc.kauppaObject.activeSelf);
-		Aja("send PeliController AvaaMenu", "wait 0.3", "send PeliController AvaaKauppaMenusta", "wait 0.5");
+		Aja("click MenuNappi", "wait 0.5", "send PeliController AvaaKauppaMenusta", "wait 0.5");
 		Assert.True(Pc.kauppaObject.activeSelf);
 		Assert.False(Pc.scrollMenuObj.activeSelf);
 		Assert.Empty(Virheet());
@@ -109,7 +109,8 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Equal(5, Pc.ymparistolevel);
 		Assert.False(Pc.kauppaObject.activeSelf);
 		Assert.Equal("You bought the Private Jet!\n\nPeople are wealthier here,\nso they'll\nthrow money more often.", Ikkuna);
-		Aja("click ContinueNappi", "wait 0.3", "click ShopNappi", "click KauppaKategoria3", "wait 0.2");
+		// A second window tells of the shop's new items.
+		Aja("click ContinueNappi", "wait 0.3", "click ContinueNappi", "wait 0.3", "click ShopNappi", "click KauppaKategoria3", "wait 0.2");
 		Assert.Equal("Make the ultimate donation!", Teksti("Special_Description_4"));
 		Paina(4, 3);
 		Assert.True(Pc.prestigeUI.activeSelf);
@@ -149,13 +150,15 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Equal(joulu ? "ostokuvaJoulu0" : ystavanpaiva ? "ostokuvaYstavanpaiva0" : "ostokuva0", Kuva(0));
 
 		// What each sale's start changes, and the Christmas greeting's gift, once.
-		Aja("send PeliController AsetaYstavanpaivaHinnatjaObjektit");
+		Pc.AsetaYstavanpaivaHinnatjaObjektit();
 		Assert.True(GameObject.Find("Ystavanpaivakoristeet") != null && Kuva(4) == "ostokuvaYstavanpaiva4");
-		Aja("send PeliController AsetaJouluHinnatjaObjektit");
+		Pc.AsetaJouluHinnatjaObjektit();
 		Assert.True(GameObject.Find("Joulukoristeet") != null && Kuva(4) == "ostokuvaJoulu4");
 		if (joulu || ystavanpaiva)
 			return;
-		Aja("send PeliController HyvaaJoulua", "send PeliController HyvaaJoulua", "wait 0.2");
+		Pc.HyvaaJoulua();
+		Pc.HyvaaJoulua();
+		Aja("wait 0.2");
 		Assert.Equal(2, Pc.setelit);
 		Assert.Equal("Christmas is " + (nyt.Day >= 25 ? "here" : "coming") + "!\n\nHere's a little\npresent for you.", Ikkuna);
 	}
@@ -164,7 +167,7 @@ public class KauppaTestit : TallennettuPeli
 	public void Kortit_vaihdetaan_kolikoiksi_paikan_kertoimella()
 	{
 		Tallennettu(12, 0, 10, "Ymparistolevel=2", "KauppaYmparisto1=2");
-		Aja("send PeliController VaihtorahaWrapper 2", "wait 0.2");
+		Aja("click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 4", "send PeliController VaihtorahaWrapper 2", "wait 0.2");
 		Assert.Equal("Change 5 Virtual Cards\nto 108,000 coins?", Ikkuna);
 		Aja("click YNappi", "wait 5");
 		Assert.Equal(5, Pc.setelit);
@@ -217,7 +220,8 @@ public class KauppaTestit : TallennettuPeli
 		Assert.Equal(6, Pc.elainlevel);
 		Assert.Equal(0, Pc.setelit);
 
-		Aja("key escape", "send PeliController VaihtorahaWrapper 1", "wait 0.2", "click YNappi", "wait 0.2");
+		Aja("key escape", "click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 4");
+		Aja("send PeliController VaihtorahaWrapper 1", "wait 0.2", "click YNappi", "wait 0.2");
 		Assert.Equal(EiKortteja, Ikkuna);
 		Assert.Equal(100, Pc.slices);
 	}

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static YritysTestit;
@@ -14,7 +13,8 @@ public class KirjastoTestit : PeliPohja
 	{
 		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
 		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Kirjasto", "wait 1");
+		Aja("wait 1");
+		Mene("Kirjasto");
 		Napit("KirjastoNappi", "ContinueNappi", "OmaTyontekija" + tyoNro);
 	}
 
@@ -38,7 +38,8 @@ public class KirjastoTestit : PeliPohja
 
 		Napit("KirjastoSulje", "KirjastoNappi", "ContinueNappi", "OmaTyontekija0", "Koulutus1");
 		Assert.Equal("Tyo0 is exhausted\nfrom studying too\nmuch today.", Teksti("tausta_teksti"));
-		Aja("click ContinueNappi", "send PeliController NollaaKirjastoTiedot");
+		Aja("click ContinueNappi");
+		Pc.NollaaKirjastoTiedot(); // the new day's reset
 		Napit("Koulutus2", "YNappi");
 		Assert.Equal(99000 - 5000, Pc.slices);
 		Aja("wait 1800");
@@ -59,7 +60,7 @@ public class KirjastoTestit : PeliPohja
 		Napit("EnduranceNappi", "YNappi");
 		Assert.Equal(40, Pc.setelit);
 		Assert.Equal(2, Tyo(1).kerratLepoon);
-		Aja("send PeliController SiirraKamera Tyot", "wait 1");
+		Mene("Tyot");
 		Napit("Huone2");
 		Aja("click Tehtava0", "wait 4");
 		Napit("Huone2", "SkipTyoNappi", "YNappi");
@@ -76,8 +77,7 @@ public class KirjastoTestit : PeliPohja
 			Tyontekija(i, i + 1, i);
 			PlayerPrefs.SetInt("TopWorker" + i, tyot[i]);
 		}
-		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Tyopaikalla();
 		Napit("TopWorkersNappi");
 		Assert.Equal("1. Tyo1, Doctor\nLevel 1, 9 works done", Teksti("TopWorkerTeksti0"));
 		Assert.StartsWith("3. Tyo2", Teksti("TopWorkerTeksti2"));
@@ -94,7 +94,8 @@ public class KirjastoTestit : PeliPohja
 		Aja("wait 1");
 		Assert.DoesNotContain("Ehdokas", PlayerPrefs.GetString("MyytavaNimi0"));
 		KaynnistaUudelleen();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Aja("wait 1");
+		Mene("Tyot");
 		Napit("TyoNappi");
 		Assert.Matches(@"^\d\d:\d\d:\d\d$", Teksti("RefreshAikaTeksti"));
 		string ennen = Tc.HaeMyytavanNimi(0) + Tc.HaeMyytavanNimi(1) + Tc.HaeMyytavanNimi(2);
@@ -108,11 +109,10 @@ public class KirjastoTestit : PeliPohja
 	public void Tuplapalkka_jatkuu_uudelleenkaynnistyksen_yli_ja_loppuu_ajallaan()
 	{
 		Tallennettu();
-		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Tyopaikalla();
 		Napit("SarasvuoMain");
 		Assert.NotNull(GameObject.Find("TuplapalkkaNappi"));
-		Aja("send PeliController AloitaTuplaPalkka", "wait 10");
+		Aja("wait 5", "click TuplapalkkaNappi", "wait 1", "click YNappi", "wait 10");
 		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
 		KaynnistaUudelleen();
 		Aja("wait 2");
@@ -125,12 +125,6 @@ public class KirjastoTestit : PeliPohja
 		Assert.Empty(OmatVirheet());
 	}
 
-	public class Kuuntelija : MonoBehaviour
-	{
-		public List<int> saadut = new List<int>();
-		public void Achievement(int nro) => saadut.Add(nro);
-	}
-
 	[Fact]
 	public void Xp_boost_tuplaa_expan_ja_tasot_ja_saavutukset_kerrotaan()
 	{
@@ -138,18 +132,21 @@ public class KirjastoTestit : PeliPohja
 		PlayerPrefs.SetInt("Level", 9);
 		PlayerPrefs.SetInt("Exp", 51000);
 		Tyontekija(0, 1, 0, 10);
-		Kaynnista();
-		Aja("wait 1", "send PeliController AloitaPowerup 3", "send PeliController SiirraKamera Tyot", "wait 1");
+		Tyopaikalla();
+		Pc.AloitaPowerup(3);
 		Napit("Huone1");
 		Aja("click Tehtava0", "wait 125");
 		Assert.Equal(40, Tyo(0).exp);
-		Aja("send PeliController LisaaExp 1000", "wait 3");
+		Pc.LisaaExp(1000);
+		Aja("wait 3");
 		Assert.Equal("Businessman\nis now available for hire!", Teksti("GeneerinenTeksti"));
-		Kuuntelija k = GameObject.Find("PeliController").AddComponent<Kuuntelija>();
-		Aja("send PeliController AsetaYhdistetty true", "send PeliController TarkistaAchievementit", "wait 3");
-		Assert.Contains(4, k.saadut);
-		Assert.Contains(13, k.saadut);
-		Assert.DoesNotContain(14, k.saadut);
+		// The level's window closed, signing in to Google Play; then the statistics page checks the achievements.
+		Aja("click ContinueNappi", "wait 0.5", "click MenuNappi", "wait 0.5", "send PeliController AvaaAchievementit", "wait 0.2",
+			"click YNappi", "wait 0.2", "send PeliController AvaaMenuNakyma 1", "wait 3");
+		string saatu = "Google Play: Achievement unlocked: ";
+		Assert.Contains(saatu + 4, Host.Output);
+		Assert.Contains(saatu + 13, Host.Output);
+		Assert.DoesNotContain(saatu + 14, Host.Output);
 		Assert.Empty(OmatVirheet());
 	}
 
@@ -159,8 +156,7 @@ public class KirjastoTestit : PeliPohja
 		Tallennettu();
 		Tyontekija(0, 1, 0);
 		Tyontekija(1, 2, 0);
-		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Tyopaikalla();
 		Napit("Huone1", "Tehtava1");
 		Aja("send PeliController EvalKoulutustehtavaRaha 0", "wait 1");
 		Napit("YNappi");
@@ -176,8 +172,7 @@ public class KirjastoTestit : PeliPohja
 	{
 		Tallennettu();
 		Tyontekija(0, 1, 8, 11);
-		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Tyopaikalla();
 		Napit("Huone1");
 		Aja("click Tehtava2", "wait 5");
 		Napit("Huone1", "SkipTyoNappi");

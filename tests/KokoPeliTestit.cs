@@ -54,14 +54,6 @@ public class KokoPeliTestit : PeliPohja
 		Kylla("KauppaKategoria" + nakyma, "send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara " + nro + " " + nakyma);
 	}
 	
-	/// <summary>To a place, as the menu's buttons take there.</summary>
-	private static void Mene(string paikka)
-	{
-		Hoida();
-		Aja("send PeliController SiirraKamera " + paikka, "wait 1");
-		Hoida();
-	}
-	
 	/// <summary>500 cards for coins, at the place's rate.</summary>
 	private static void Vaihda(int kertaa = 1)
 	{
@@ -73,6 +65,7 @@ public class KokoPeliTestit : PeliPohja
 
 	private static void Kortit()
 	{
+		Hoida();
 		Sovelluskauppa.MerkitseMaksetuksi("virtual_cards_4000");
 		Aja("send PeliController OstoPyyntoWrapper 5", "wait 0.5");
 		Hoida();
@@ -93,7 +86,7 @@ public class KokoPeliTestit : PeliPohja
 	{
 		if (Pc.paikkatila != PaikkaTilat.Varasto) {
 			Mene("Home");
-			Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaVarastoMenusta", "wait 1");
+			Aja("click MenuNappi", "wait 0.5", "click VarastoMenuNappi", "wait 1");
 		}
 		Hoida();
 	}
@@ -143,6 +136,7 @@ public class KokoPeliTestit : PeliPohja
 		Kylla("SkipLepoNappi");
 		Aja("key escape", "wait 1");
 		Mene("Kirjasto");
+		Hoida();
 		Aja("click KirjastoNappi", "wait 1");
 		Hoida();
 		Kylla("OmaTyontekija1", "Koulutus1");
@@ -154,7 +148,7 @@ public class KokoPeliTestit : PeliPohja
 		Kylla("BegChatNappi");
 		Kylla();
 		Aja("click VRGift", "wait 2");
-		Kylla("VRLopeta");
+		Aja("click VRLopeta", "wait 1");
 		// The shop's views, the motel (the garage) and the bungalow, a film.
 		Osta(0, 0);
 		Osta(2, 0);

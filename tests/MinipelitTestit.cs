@@ -19,7 +19,8 @@ public class MinipelitTestit : PeliPohja
 		PlayerPrefs.SetInt("edellinenPaiva", DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt("edellinenVuosi", DateTime.Now.Year);
 		Kaynnista();
-		Aja("wait 3", "send PeliController SiirraKamera Kirjasto", "wait 0.5");
+		Aja("wait 3");
+		Mene("Kirjasto");
 		Host.Output.Clear();
 	}
 
@@ -27,8 +28,26 @@ public class MinipelitTestit : PeliPohja
 
 	private static T Hae<T>(string nimi) where T : Component => GameObject.Find(nimi).GetComponent<T>();
 
-	private static void Osta(int nro) =>
+	/// <summary>Buys the special item nro in the shop's view 3, at home with the shop open.</summary>
+	private static void Osta(int nro)
+	{
+		Mene("Home");
+		if (!Pc.kauppaObject.activeSelf)
+			Aja("click ShopNappi", "click KauppaKategoria3", "wait 0.2");
 		Aja("send PeliController AloitaLiikutaankoTarkistus", "send PeliController OstaTavara " + nro + " 3", "wait 0.5", "click YNappi", "wait 0.5");
+	}
+
+	/// <summary>Scratches the nine fields; the symbol shown three times, or -1. No symbol shows more often.</summary>
+	private static int Raaputa()
+	{
+		for (int i = 0; i < 9; i++)
+			Aja("click Raaputus" + i);
+		var maarat = Enumerable.Range(0, 9).GroupBy(i => Hae<SpriteRenderer>("Raaputus" + i).sprite.name).ToArray();
+		Assert.All(maarat, g => Assert.True(g.Count() <= 3));
+		int[] kolme = maarat.Where(g => g.Count() == 3).Select(g => int.Parse(g.Key.Substring("arpasymboli".Length))).ToArray();
+		Assert.True(kolme.Length <= 1);
+		return kolme.Length == 0 ? -1 : kolme[0];
+	}
 
 	[Fact]
 	public void Raaputusarpa_ostetaan_raaputetaan_ja_voitto_maksetaan_kaupassa()
@@ -40,10 +59,7 @@ public class MinipelitTestit : PeliPohja
 		Assert.Equal(98, Pc.setelit);
 		Assert.Equal("Match 3 to win!", Teksti("ArpaOhje"));
 		Raaputusarpa arpa = Hae<Raaputusarpa>("Arpa1");
-		int symboli = Kentta<int>(arpa, "voittoSymboli");
-		int slices = Pc.slices;
-		for (int i = 0; i < 9; i++)
-			Aja("click Raaputus" + i);
+		int slices = Pc.slices, symboli = Raaputa();
 		Aja("wait 8");
 
 		Assert.StartsWith("Congratulations", Teksti("tausta_teksti"));
@@ -61,21 +77,22 @@ public class MinipelitTestit : PeliPohja
 	[Fact]
 	public void Raaputusarpa_kolme_samaa_vain_voittavassa_ja_voitto_on_sen_symbolin()
 	{
-		Raaputusarpa arpa = new GameObject("Arpa").AddComponent<Raaputusarpa>();
-		arpa.voitot = new int[6];
-		arpa.kentat = Enumerable.Range(0, 9).Select(i => new GameObject("k" + i).AddComponent<SpriteRenderer>()).ToArray();
-		arpa.voittoTodennakoisyys = 0.5f;
-		UnityEngine.Random.InitState(3);
-		for (int n = 0; n < 200; n++)
+		Tallennettu();
+		Raaputusarpa arpa = Pc.Arpa.GetComponent<Raaputusarpa>();
+		bool[] nahty = new bool[2];
+		for (int n = 0; n < 10; n++)
 		{
-			arpa.Arvo();
-			int[] maarat = Kentta<int[]>(arpa, "arvotut").GroupBy(s => s).Select(g => g.Count()).ToArray();
-			int voitto = Kentta<int>(arpa, "voittoSymboli");
-			Assert.Equal(voitto >= 0 ? 1 : 0, maarat.Count(m => m == 3));
-			Assert.All(maarat, m => Assert.True(m <= 3));
-			if (voitto >= 0)
-				Assert.Equal(3, Kentta<int[]>(arpa, "arvotut").Count(s => s == voitto));
+			int kortit = Pc.setelit, slices = Pc.slices;
+			Osta(0);
+			int s = Raaputa(), voitto = s < 0 ? 0 : arpa.voitot[s];
+			bool seteleina = s >= 0 && arpa.seteleina[s];
+			Aja("wait 8");
+			Assert.Equal(kortit - 2 + (seteleina ? voitto : 0), Pc.setelit);
+			Assert.Equal(slices + (seteleina ? 0 : voitto), Pc.slices);
+			nahty[s < 0 ? 0 : 1] = true;
+			TutoriaaliTestit.Jatka();
 		}
+		Assert.Equal(new[] { true, true }, nahty);
 	}
 
 	[Fact]
@@ -306,10 +323,13 @@ public class MinipelitTestit : PeliPohja
 		Aja("click VRGift", "wait 2");
 		Assert.Equal(100, Pc.setelit);
 
-		Aja("click VRLopeta", "wait 0.5");
+		// The chat's quit ends it at once, back in the library, and asks nothing.
+		Aja("click VRLopeta");
 		Assert.Null(GameObject.Find("Pongline"));
 		Assert.Equal(-80, KameraX);
-		Aja("click NNappi", "click BegChatNappi", "wait 0.5");
+		Aja("wait 3");
+		Assert.False(Pc.ikkuna.activeSelf);
+		Aja("click BegChatNappi", "wait 0.5");
 		Assert.Equal("Chat with\nstrangers?", Teksti("tausta_teksti"));
 		Assert.Empty(Virheet());
 	}
@@ -360,7 +380,7 @@ public class MinipelitTestit : PeliPohja
 
 		Aja("wait 10", "click VRHyvaksy", "wait 0.5");
 		Assert.Equal(40, KameraX);
-		Aja("send PeliController LopetaPongLineVarmistus", "wait 0.5", "click YNappi", "wait 0.5");
+		Aja("click VarastoBegChatLopeta", "wait 0.5", "click YNappi", "wait 0.5");
 		Assert.Null(GameObject.Find("Pongline"));
 		Assert.Null(GameObject.Find("StrangerMalli"));
 		Assert.Equal(-80, KameraX);

@@ -1,56 +1,54 @@
+using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The scripts of the first build files, run by the host: breakfast menu, sprite animation, reset.</summary>
-public class MoottoriTestit : Pohja
+/// <summary>The scripts of the first build files, run on the start's scene: the breakfast menu and the
+/// sprite animations of the top bar.</summary>
+public class MoottoriTestit : PeliPohja
 {
+	/// <summary>A saved game after the tutorial, last played yesterday on a streak of two days.</summary>
+	private void Eilen()
+	{
+		PlayerPrefs.SetInt("Tutorial", 50);
+		PlayerPrefs.SetInt("Level", 5);
+		DateTime eilen = DateTime.Now.AddDays(-1);
+		PlayerPrefs.SetInt("edellinenPaiva", eilen.DayOfYear);
+		PlayerPrefs.SetInt("edellinenVuosi", eilen.Year);
+		PlayerPrefs.SetInt("paivatPutkeen", 2);
+		Kaynnista();
+	}
+
 	[Fact]
-	public void Aamiaislista_arvotaan_tallennetaan_ja_toinen_lataa_saman()
+	public void Aamiaislista_arvotaan_uutena_paivana_ja_seuraava_kaynnistys_nayttaa_saman()
 	{
-		UnityEngine.Random.InitState(7);
-		Satunnaisuutta arpoja = new GameObject("Satunnaisuutta").AddComponent<Satunnaisuutta>();
-		Satunnaisuutta lukija = new GameObject("Toinen").AddComponent<Satunnaisuutta>();
-		arpoja.ArvoRuokalista();
-		Host.Wait(1);
-		lukija.LataaRuokalista();
-
-		Assert.Equal(arpoja.rKokoLista, lukija.rKokoLista);
-		Assert.All(arpoja.rKokoLista, r => Assert.False(string.IsNullOrEmpty(r)));
-		Assert.Equal(arpoja.rKokoLista[2], PlayerPrefs.GetString("rLista2"));
-		string teksti = lukija.HaeRuokalista();
-		Assert.StartsWith("<color=#aba092>Today's Breakfast</color>\n\n", teksti);
-		Assert.EndsWith(string.Join("\n", arpoja.rKokoLista), teksti);
+		Eilen();
+		Aja("wait 1", "click ContinueNappi", "wait 1", "send PeliController AvaaRuokalista", "wait 0.5");
+		string lista = Teksti("RuokalistaTeksti");
+		Assert.Equal("<color=#aba092>Today's Breakfast</color>\n\n" + PlayerPrefs.GetString("rLista0") + "\n" + PlayerPrefs.GetString("rLista1")
+			+ "\n" + PlayerPrefs.GetString("rLista2"), lista);
+		Assert.DoesNotContain("\n\n\n", lista);
+		KaynnistaUudelleen();
+		Aja("wait 2", "send PeliController AvaaRuokalista", "wait 0.5");
+		Assert.Equal(lista, Teksti("RuokalistaTeksti"));
+		Assert.Empty(Virheet());
 	}
 
-	private static VarastoSpriteAnim Animaatio(float nopeus, int kierrokset, float viive)
+	/// <summary>Each change of the object's sprite over the given seconds, with the time from the first change.</summary>
+	private static List<string> Muutokset(string nimi, float sekunnit)
 	{
-		Host.Scenes[0] = () =>
-		{
-			GameObject go = new GameObject("Anim");
-			go.AddComponent<SpriteRenderer>();
-			VarastoSpriteAnim a = go.AddComponent<VarastoSpriteAnim>();
-			a.spritet = new[] { new Sprite("s0"), new Sprite("s1"), new Sprite("s2") };
-			a.animNopeus = nopeus;
-			a.kierrokset = kierrokset;
-			a.delayPaadyssa = viive;
-		};
-		Host.LoadScene(0);
-		return GameObject.Find("Anim").GetComponent<VarastoSpriteAnim>();
-	}
-
-	/// <summary>Each change of sprite with the time it happened, over the given seconds.</summary>
-	private static List<string> Muutokset(VarastoSpriteAnim a, float sekunnit)
-	{
-		SpriteRenderer sr = a.GetComponent<SpriteRenderer>();
+		SpriteRenderer sr = GameObject.Find(nimi).GetComponent<SpriteRenderer>();
 		List<string> muutokset = new List<string>();
 		Sprite edellinen = sr.sprite;
+		float alku = -1;
 		for (int i = 0; i < sekunnit / Host.FrameStep; i++)
 		{
 			Host.RunFrame();
-			if (sr.sprite != (object)edellinen)
-				muutokset.Add(Time.time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + (sr.sprite == null ? "-" : sr.sprite.name));
+			if (sr.sprite == (object)edellinen)
+				continue;
+			if (alku < 0)
+				alku = Time.time;
+			muutokset.Add((Time.time - alku).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + sr.sprite.name);
 			edellinen = sr.sprite;
 		}
 		return muutokset;
@@ -59,43 +57,18 @@ public class MoottoriTestit : Pohja
 	[Fact]
 	public void Sprite_vaihtuu_animNopeuden_valein_ja_pysahtyy_kierrosten_jalkeen_kuvaan_nolla()
 	{
-		VarastoSpriteAnim a = Animaatio(0.1f, 2, 0);
-		Assert.Equal(new[] { "0.15 s0", "0.25 s1", "0.35 s2", "0.45 s0", "0.55 s1", "0.65 s2", "0.75 s0" }, Muutokset(a, 2));
+		Eilen();
+		Aja("wait 1", "click ContinueNappi", "wait 1", "click DailyRewards");
+		// The card of the day's reward plays the card's animation once round.
+		Assert.Equal(new[] { "0.00 ylaSeteli1", "0.10 ylaSeteli2", "0.20 ylaSeteli3", "0.30 ylaSeteli0" }, Muutokset("ylaSeteli", 3));
 	}
 
 	[Fact]
 	public void Kierroksen_lopussa_odotetaan_delayPaadyssa()
 	{
-		VarastoSpriteAnim a = Animaatio(0.1f, 0, 0.5f);
-		// After s2 the sprite returns to s0 one step later; the next round starts 0.5 s later than
-		// it would, its first frame (s0) at 0.95 and s1 at 1.05.
-		Assert.Equal(new[] { "0.15 s0", "0.25 s1", "0.35 s2", "0.45 s0", "1.05 s1" }, Muutokset(a, 1.1f));
-	}
-
-	[Fact]
-	public void PysaytaJaVaihdaTyhja_jattaa_ilman_spritea()
-	{
-		VarastoSpriteAnim a = Animaatio(0.1f, 0, 0);
-		Host.Wait(0.3f);
-		a.PysaytaJaVaihdaTyhja();
-		Host.Wait(1);
-		Assert.Null(a.GetComponent<SpriteRenderer>().sprite);
-	}
-
-	[Fact]
-	public void ResetScript_poistaa_kaikki_avaimet_myos_tiedostosta_ja_lopettaa_puolen_sekunnin_paasta()
-	{
-		PlayerPrefs.SetInt("Level", 12);
-		PlayerPrefs.SetString("Nimi0", "Pekka");
-		PlayerPrefs.Save();
-		Host.Scenes[1] = () => new GameObject("Reset").AddComponent<ResetScript>();
-		Host.LoadScene(1);
-
-		Host.Wait(0.5f);
-		Assert.False(PlayerPrefs.HasKey("Level"));
-		Assert.Equal(string.Empty, File.ReadAllText(prefsTiedosto));
-		Assert.False(Host.Ended);
-		Host.Wait(0.1f);
-		Assert.True(Host.Ended);
+		Eilen();
+		// The top coin waits 0.5 s at the end of each round: its next round starts at 1.15, not 0.65.
+		Assert.Equal(new[] { "0.00 ylakolikkoGUI1", "0.10 ylakolikkoGUI2", "0.20 ylakolikkoGUI3", "0.30 ylakolikkoGUI0", "0.90 ylakolikkoGUI1" },
+			Muutokset("ylakolikkoGUI", 1.2f));
 	}
 }

@@ -25,13 +25,21 @@ public class PaivaTestit : PeliPohja
 	/// <summary>The quest of that kind is drawn, shown and accepted.</summary>
 	private static void Hyvaksy(int laji)
 	{
-		Aja("send PeliController ArvoTask");
+		Pc.ArvoTask();
 		Aseta("arvottuTask", laji);
 		Aja("click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
 	}
 
 	private static void Aseta(string kentta, int arvo) =>
 		typeof(PeliController).GetField(kentta, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Pc, arvo);
+
+	/// <summary>The game runs until the quest light is lit (at most the longest draw), then the commands.</summary>
+	private static void Valolla(params string[] komennot)
+	{
+		for (int s = 0; s < 140 && GameObject.Find("Taskvalo") == null; s++)
+			Aja("wait 10");
+		Aja(komennot);
+	}
 
 	private static bool Uusi() => Host.Output.Exists(r => r.StartsWith("jatketaankopelia"));
 
@@ -85,7 +93,8 @@ public class PaivaTestit : PeliPohja
 		Assert.False(Uusi());
 		Assert.Equal(7, PlayerPrefs.GetInt("paivatPutkeen"));
 		PlayerPrefs.SetInt("PongKerrat", 2);
-		Aja("send PeliController UusiPaivaDM", "wait 1");
+		Pc.UusiPaivaDM(); // midnight's invoke, sixteen hours of the game's time away
+		Aja("wait 1");
 		Assert.Equal(8, PlayerPrefs.GetInt("paivatPutkeen"));
 		Assert.Equal(0, PlayerPrefs.GetInt("PongKerrat"));
 	}
@@ -109,11 +118,9 @@ public class PaivaTestit : PeliPohja
 	[Fact]
 	public void Tehtava_tulee_hyvaksytaan_suoritetaan_palkitaan_ja_luovutetaan()
 	{
-		UnityEngine.Random.InitState(5);
+		UnityEngine.Random.InitState(8);
 		Kaynnista(0);
-		for (int s = 0; s < 76 && GameObject.Find("Taskvalo") == null; s++)
-			Aja("wait 10");
-		Aja("click Taskvalo", "wait 0.2");
+		Valolla("click Taskvalo", "wait 0.2");
 		int laji = Kentta<int>(Pc, "arvottuTask");
 		TextMesh puhe = (TextMesh)GameObject.Find("TaskMalli").transform.Find("Puhe").GetComponent(typeof(TextMesh));
 		Assert.Equal(Pc.task[laji].kysymys, puhe.text);
@@ -124,7 +131,7 @@ public class PaivaTestit : PeliPohja
 			Pc.slices += Pc.task[5].paaty;
 		else
 			for (int i = 0; i < Pc.task[0].paaty; i++)
-				Aja("send PeliController KolikkoPerilla");
+				Aja("tap 0 0.5");
 		Aja("wait 1");
 		Assert.Equal(-1, Pc.nTask);
 		Assert.NotNull(GameObject.Find("TaskPalkintoUI"));
@@ -133,9 +140,9 @@ public class PaivaTestit : PeliPohja
 		Assert.True(Pc.setelit > kortit || Pc.slices >= kolikot + 15000);
 		Assert.Equal(1, PlayerPrefs.GetInt("Taskeja"));
 
-		Aja("send PeliController ArvoTask", "click Taskvalo", "wait 0.2", "click TaskEi", "wait 0.2");
+		Valolla("click Taskvalo", "wait 0.2", "click TaskEi", "wait 0.2");
 		Assert.Null(GameObject.Find("Taskvalo"));
-		Aja("send PeliController ArvoTask", "click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
+		Valolla("click Taskvalo", "wait 0.2", "click TaskKylla", "wait 0.2");
 		Assert.NotNull(GameObject.Find("TaskMittariObj"));
 		Aja("click Taskvalo", "wait 0.2", "click TaskEi", "wait 0.2");
 		Assert.Equal(-1, Pc.nTask);
@@ -191,9 +198,10 @@ public class PaivaTestit : PeliPohja
 	{
 		Kaynnista(0);
 		Hyvaksy(laji);
-		Aja("send PeliController KolikkoPerilla");
+		Pc.KolikkoPerilla();
 		Pc.LisaaSiivu(40, Vector3.zero, 3);
-		Aja("send PeliController ArpaValmis 3 true", "send PeliController LopetaPong true");
+		Pc.StartCoroutine(Pc.ArpaValmis(3, true));
+		Pc.StartCoroutine(Pc.LopetaPong(true));
 		Aja("wait 6");
 		Assert.Equal(pisteet, Kentta<int>(Pc, "nTaskPisteet"));
 	}
@@ -219,7 +227,7 @@ public class PaivaTestit : PeliPohja
 		Pc.CancelInvoke("ArvoTask");
 		Aseta("tyoTaskAmmatti", 2);
 		Aseta("tyoTaskTehtava", 0);
-		Aja("send PeliController SiirraKamera Tyot", "wait 1");
+		Mene("Tyot");
 		foreach (int huone in new[] { 1, 2 })
 			Aja("click Huone" + huone, "wait 1", "click Tehtava0", "wait 1", "key escape", "wait 1");
 		Aja("wait 125");

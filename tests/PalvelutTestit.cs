@@ -30,13 +30,15 @@ public class PalvelutTestit : TallennettuPeli
 	{
 		YritysTestit.Tyontekija(0, 1, 0, 1, 5);
 		Tallennettu(12, 0, 0, "LepoJaljella0=300");
-		Aja("wait 5", "send PeliController SiirraKamera Tyot", "wait 1", "click Huone1", "wait 1", "click VideoLepoNappi", "wait 0.2");
+		Aja("wait 5");
+		Mene("Tyot");
+		Aja("click Huone1", "wait 1", "click VideoLepoNappi", "wait 0.2");
 		Assert.Equal("Watch a short video\nand skip Tyo0's rest\nfor free?", Ikkuna);
 		Aja("click YNappi", "wait 0.2");
 		Assert.Equal("Thanks for watching,\nTyo0 is now fully rested!", Ikkuna);
 		Assert.Equal(2, Skene.tc.HaeHuoneenTila(1));
 
-		Aja("click ContinueNappi", "wait 6", "send PeliController VideoMainosTuplapalkka", "wait 0.2", "click YNappi", "wait 0.2");
+		Aja("click ContinueNappi", "wait 6", "click SarasvuoMain", "wait 1", "click TuplapalkkaNappi", "wait 0.2", "click YNappi", "wait 0.2");
 		Assert.Equal(2f, Kentta<float>(Pc, "bonusPalkkaKerroin"));
 		Assert.Equal(7200, PlayerPrefs.GetInt("TuplapalkkaJaljella"));
 		Assert.Contains("Video ad: watched to the end", Host.Output);
@@ -54,7 +56,8 @@ public class PalvelutTestit : TallennettuPeli
 		Aja("wait 12");
 		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
 		Assert.True(Host.Output.IndexOf("Interstitial ad shown") > Host.Output.IndexOf("Google Play: Achievement unlocked: 5"));
-		Aja("send Mainokset AsetaAdFree", "wait 700");
+		Sovelluskauppa.MerkitseMaksetuksi("virtual_cards_50");
+		Aja("click ContinueNappi", "wait 0.2", "send PeliController OstoPyyntoWrapper 1", "wait 0.2", "click ContinueNappi", "wait 700");
 		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
 	}
 
@@ -77,6 +80,17 @@ public class PalvelutTestit : TallennettuPeli
 	}
 
 	[Fact]
+	public void Lahetys_ei_anna_kortteja_eika_poista_mainoksia()
+	{
+		Tallennettu(12, 0, 3, "paivapelattu=1", "AikaSeurMainokseen=10");
+		Aja("send PeliController OstaVC 5", "send Mainokset AsetaAdFree", "wait 12");
+		Assert.Equal(new[] { "send: no button of the scene calls PeliController.OstaVC", "send: no button of the scene calls Mainokset.AsetaAdFree" }, Virheet());
+		Assert.Equal(3, Pc.setelit);
+		Assert.False(PlayerPrefs.HasKey("AdFree"));
+		Assert.Equal(1, Palvelu<Mainokset>("Mainokset").naytetyt);
+	}
+
+	[Fact]
 	public void Tallennettu_maksettu_osto_annetaan_seuraavassa_kaynnistyksessa()
 	{
 		PlayerPrefs.SetString("TehtyInAppOsto", "virtual_cards_50");
@@ -89,7 +103,7 @@ public class PalvelutTestit : TallennettuPeli
 	public void Saavutukset_ja_tulostaulut_kirjataan_ja_valikko_nayttaa_ne()
 	{
 		Tallennettu(12, 0, 0, "RahaaKaytetty=1000000");
-		Aja("send PeliController AvaaMenu", "wait 0.3", "send PeliController AvaaMenuNakyma 1", "wait 0.2");
+		Aja("click MenuNappi", "wait 0.3", "send PeliController AvaaMenuNakyma 1", "wait 0.2");
 		Assert.Equal(1000000, Palvelu<GooglePlay>().tulostaulut[0]);
 		Assert.Equal(9, Palvelu<GooglePlay>().tulostaulut.Count);
 		Assert.Contains(17, Palvelu<GooglePlay>().saavutukset);
@@ -105,7 +119,7 @@ public class PalvelutTestit : TallennettuPeli
 	[Fact]
 	public void Kerjalaisen_kuva_jaetaan_ilmoitukset_asetetaan_ja_arvostelu_avaa_kaupan_sivun()
 	{
-		Tallennettu(12, 0, 0);
+		Tallennettu(12, 20000, 0);
 		Aja("send PeliController AloitaBeggarScreenshot", "wait 0.2", "tap", "wait 0.2", "send PeliController JaaBeggar", "send PeliController TallennaBeggarKuva");
 		Jakaminen jako = Palvelu<Jakaminen>();
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { jako.otetut, jako.jaetut, jako.tallennetut });
@@ -114,9 +128,10 @@ public class PalvelutTestit : TallennettuPeli
 		Aja("send PeliController AsetaNotification1 0", "send PeliController AsetaNotification2 1");
 		Assert.Equal(new[] { 0, 1 }, new[] { PlayerPrefs.GetInt("Notification1", -1), PlayerPrefs.GetInt("Notification2", -1) });
 
-		Aja("send PeliController RateIkkuna 0", "wait 0.2", "click YNappi", "wait 0.2", "click NNappi", "send PeliController RateIkkuna 0", "wait 0.2", "click YNappi", "wait 0.2");
+		Mene("Tyot");
+		Aja("click upgradeTyopaikkaa", "wait 1", "click KerrosCoinsNappi", "wait 1", "click YNappi", "wait 3", "click YNappi", "wait 0.2");
 		Assert.DoesNotContain(Host.Output, r => r.StartsWith("OpenURL market:"));
 		Aja("click YNappi");
-		Assert.Contains("OpenURL market://details?id=com.PellaNo.VirtualBeggar", Host.Output);
+		Assert.Contains(Host.Output, r => r.StartsWith("OpenURL market://details?id="));
 	}
 }

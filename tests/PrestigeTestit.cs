@@ -140,13 +140,16 @@ public class PrestigeTestit : PeliPohja
 		PlayerPrefs.SetInt("Level", 25);
 		PlayerPrefs.SetInt("ElainLevel", 6);
 		PlayerPrefs.SetInt("KauppaYmparisto0", 6);
+		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
 		PlayerPrefs.Save();
 		Host.Reset();
 		Kaynnista();
 		Aja("wait 2", "click ShopNappi", "click KauppaKategoria2", "wait 0.2");
 		TextMesh hinta = Array.Find(GameObject.Find("KauppaObject_Ymparisto0").GetComponentsInChildren<TextMesh>(), t => t.name == "Cost");
 		Assert.Equal("FREE", hinta.text);
-		Aja("send PeliController AvaaKauppa", "send PeliController SiirraKamera Imperium", "wait 0.5", "click ImperiumOstettava", "wait 0.5",
+		Aja("click ShopNappi", "wait 0.5");
+		Mene("Imperium");
+		Aja("click ImperiumOstettava", "wait 0.5",
 			"click OstaImperiumVC", "wait 0.5", "click YNappi", "wait 0.5");
 		Assert.Equal(50, Pc.HaeImperiumTutorial());
 		Assert.Equal("3,4,5,0,-1,1,2", GameObject.Find("ImperiumKerjalainen1").GetComponent<Ihminen>().HaeVaateKoodi());

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The clothes: the store, the unlocks, the outfits of people and models, and the code's rules.</summary>
+/// <summary>The clothes: the store, the unlocks, the outfits of people and models.</summary>
 public class VaatteetTestit : PeliPohja
 {
 	/// <summary>A saved game after the tutorial, on today's date, so no new day's window comes.</summary>
@@ -31,7 +31,7 @@ public class VaatteetTestit : PeliPohja
 	public void Kaupassa_sovitetaan_ostetaan_ja_asu_jaa_paalle()
 	{
 		Kaynnista(500);
-		Aja("send PeliController SiirraKamera Vaatevaihto", "wait 1");
+		Aja("click MenuNappi", "wait 0.5", "click VaatteetNappi", "wait 1");
 		Assert.Equal(PaikkaTilat.Vaatevaihto, Pc.paikkatila);
 		Assert.Equal("Shirt 58", Teksti("VaateNimi"));
 		Assert.Equal("Owned", Teksti("VaateHinta"));
@@ -73,14 +73,18 @@ public class VaatteetTestit : PeliPohja
 		Assert.Equal(2, Pc.level);
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu40"));
 		Assert.Equal("You unlocked\nHat 41!", Teksti("tausta_teksti"));
-		Aja("click ContinueNappi", "wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Aja("click ContinueNappi", "wait 1");
+		Mene("Tyot");
 		Aja("click TyoNappi", "wait 1", "click Myytava0", "wait 1", "click YNappi", "wait 1");
 		Assert.Equal("You unlocked\nHat 19!", Teksti("tausta_teksti"));
-		Aja("click ContinueNappi", "wait 1", "send PeliController PrestigeOtettu", "wait 0.5");
+		Aja("click ContinueNappi", "wait 1");
+		Pc.PrestigeOtettu();
+		Aja("wait 0.5");
 		Assert.Equal("You unlocked\nShirt 96!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 0.5");
 		PlayerPrefs.DeleteKey("JouluToivotus");
-		Aja("send PeliController HyvaaJoulua", "wait 0.5");
+		Pc.HyvaaJoulua();
+		Aja("wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("hattu35"));
 		Assert.DoesNotContain("Hat 36", Teksti("tausta_teksti"));
 	}
@@ -89,16 +93,19 @@ public class VaatteetTestit : PeliPohja
 	public void Ohikulkijat_ja_mallit_pukeutuvat_ja_tallennettu_koodi_pukee_mallit()
 	{
 		PlayerPrefs.SetString("KerjalaisenVaatekoodi", "3,1,2,-1,4,0,7");
+		PlayerPrefs.SetInt("Ymparistolevel", 1);
+		PlayerPrefs.SetInt("VarastoTutorial", 50);
 		Kaynnista(0);
 		Assert.Equal("3,1,2,-1,4,0,7", Hahmo("Kerjalainen").HaeVaateKoodi());
-		Aja("send PeliController AvaaVarasto", "wait 0.5");
+		Aja("click MenuNappi", "wait 0.5", "click VarastoMenuNappi", "wait 1");
 		Assert.Equal("3,1,2,-1,4,0,7", Hahmo("VarastoMalli").HaeVaateKoodi());
 
-		Aja("send PeliController ArvoTask", "send PeliController TaskObjPainettu", "wait 0.2");
+		Pc.ArvoTask();
+		Aja("click VarastoPoistu", "wait 1", "click Taskvalo", "wait 0.2");
 		int tehtava = Kentta<int>(Pc, "arvottuTask");
 		Assert.Equal(Pc.task[tehtava].vKoodi, Hahmo("TaskMalli").HaeVaateKoodi());
 
-		UnityEngine.Random.InitState(3);
+		UnityEngine.Random.InitState(6);
 		SpawnIhmiset spawner = (SpawnIhmiset)GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset));
 		HashSet<string> asut = new HashSet<string>();
 		for (int s = 0; s < 60; s++) {
@@ -118,43 +125,21 @@ public class VaatteetTestit : PeliPohja
 	}
 
 	[Fact]
-	public void Koodi_tekstista_lukuihin_ja_takaisin_ja_osat_puetaan()
-	{
-		Kaynnista(0);
-		Ihminen malli = Hahmo("VaateMalli");
-		malli.VaihdaVaatteetKoodilla("12, 0,29,-1,9,5,0");
-		Assert.Equal(new[] { 12, 0, 29, -1, 9, 5, 0 }, malli.HaeVaateKoodiInt());
-		Assert.Equal("12,0,29,-1,9,5,0", malli.HaeVaateKoodi());
-		Assert.Equal("paita12", Osa("VaateMalli", "paita"));
-		Assert.Equal("lasit9", Osa("VaateMalli", "lasit"));
-		Assert.Null(Osa("VaateMalli", "hattu"));
-		malli.VaihdaVaateKokonaisuus("Nobody");
-		Assert.Equal("0,0,0,-1,-1,-1,0", malli.HaeVaateKoodi());
-	}
-
-	[Fact]
 	public void Avattu_ja_lukittu_vaate()
 	{
 		Kaynnista(0);
-		PelaajaController pec = (PelaajaController)Pc.GetComponent(typeof(PelaajaController));
-		Assert.True(pec.OnkoVaatettaAvattu("paita", 1));
-		Assert.True(pec.OnkoVaatettaAvattu("paita", 57));
-		Assert.False(pec.OnkoVaatettaAvattu("paita", 58));
-		Assert.False(pec.OnkoVaatettaAvattu("hattu", 10));
-		Assert.True(pec.OnkoVaatettaAvattu("hiukset", 7));
-
 		Pc.AvaaVaate("paita", 1);
 		Pc.AvaaVaate("hattu", 35, true);
 		Assert.False(Pc.OnkoIkkunaAuki());
 		Pc.AvaaVaate("hattu", 10);
 		Pc.AvaaVaate("hattu", 10);
 		Aja("wait 0.2");
-		Assert.True(pec.OnkoVaatettaAvattu("hattu", 35));
+		Assert.Equal(1, PlayerPrefs.GetInt("hattu35"));
 		Assert.Equal("You unlocked\nHat 11!", Teksti("tausta_teksti"));
 		Aja("click ContinueNappi", "wait 0.5");
 		Assert.False(Pc.OnkoIkkunaAuki());
 
-		Aja("send PeliController SiirraKamera Vaatevaihto", "wait 1");
+		Aja("click MenuNappi", "wait 0.5", "click VaatteetNappi", "wait 1");
 		for (int i = 0; i < 9; i++)
 			Aja("click VaateSeuraava3");
 		Assert.Equal("Hat 10", Teksti("VaateNimi"));

@@ -33,7 +33,7 @@ public class ValikkoTestit : KayttoliittymaPohja
 		Aja("send PeliController AvaaKokonaanNakyma 4", "wait 0.5");
 		Assert.Equal(4, AvoinSivu());
 		Assert.Equal("18,000", ((UnityEngine.UI.Text)GameObject.Find("VaihtoCoinsTekstia2").GetComponent(typeof(UnityEngine.UI.Text))).text);
-		Assert.Empty(Virheet().Where(v => !v.Contains("Leaderboard")));
+		Assert.Empty(Virheet());
 	}
 
 	[Fact]
@@ -56,12 +56,12 @@ public class ValikkoTestit : KayttoliittymaPohja
 	public void Kesken_tutoriaalia_vain_paasivu_ja_sivu_3_eika_nuolia()
 	{
 		Kaynnista();
-		Aja("wait 2", "send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaMenuNakyma 3");
+		Aja("wait 2", "click MenuNappi", "wait 0.5", "send PeliController AvaaMenuNakyma 3");
 		Assert.Equal(3, AvoinSivu());
 		Aja("send PeliController AvaaMenuNakyma 1", "wait 0.5");
 		Assert.Equal(3, AvoinSivu());
 		Assert.Equal("Complete the tutorial first!", IkkunanTeksti());
-		Aja("click ContinueNappi", "send PeliController AvaaMenu", "wait 0.5", "send PeliController MuutaKuvakulma false", "wait 0.5");
+		Aja("click ContinueNappi", "click MenuSuljeNappi", "wait 0.5", "click NuoliVasen", "wait 0.5");
 		Assert.Equal("Complete the tutorial first!", IkkunanTeksti());
 		Assert.Equal(0f, Kamera().x);
 	}
@@ -81,14 +81,12 @@ public class ValikkoTestit : KayttoliittymaPohja
 		}
 		Assert.Equal(6, ohjeet.Distinct().Count());
 		Assert.StartsWith("Play every day", ohjeet[5]);
-		Aja("send PeliController AvaaMenu", "wait 0.5");
+		Aja("click MenuSuljeNappi", "wait 0.5");
 
 		var infot = new System.Collections.Generic.List<string>();
 		for (int i = 0; i < 10; i++)
-			Aja("send PeliController InfoIkkuna " + i);
-		for (int i = 0; i < 10; i++)
 		{
-			Aja("wait 0.1");
+			Aja("send PeliController InfoIkkuna " + i, "wait 0.1");
 			infot.Add(IkkunanTeksti());
 			Aja("click ContinueNappi");
 		}
@@ -96,7 +94,7 @@ public class ValikkoTestit : KayttoliittymaPohja
 		Assert.StartsWith("Space travel", infot[9]);
 		Assert.Equal(10, infot.Distinct().Count());
 
-		Aja("wait 0.1", "send PeliController LevelTarkastelu", "wait 0.1");
+		Aja("wait 0.1", "click LevelBar", "wait 0.1");
 		Assert.StartsWith("Level Progress:\n", IkkunanTeksti());
 		Assert.Empty(Virheet());
 	}
@@ -140,17 +138,15 @@ public class ValikkoTestit : KayttoliittymaPohja
 	{
 		KaynnistaTallennettu();
 		Aja("send PeliController AsetaMusiikki 0", "send PeliController AsetaSfx 0");
+		MusicManager Mm() => (MusicManager)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager));
 		KaynnistaUudelleen();
-		Aja("wait 2", "send PeliController VaihtorahaWrapper 1");
-		MusicManager mm = (MusicManager)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager));
-		Assert.True(mm.OnkoMutella());
-		Assert.False(mm.musiikkiSoi);
-		Assert.Equal(0, mm.aanetSoitettu);
+		Aja("wait 2");
+		Assert.True(Mm().OnkoMutella());
+		Assert.False(Mm().sfxPaalla);
 		Aja("send PeliController AsetaMusiikki 1");
 		KaynnistaUudelleen();
-		mm = (MusicManager)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager));
-		Assert.False(mm.OnkoMutella());
-		Assert.False(mm.sfxPaalla);
+		Assert.False(Mm().OnkoMutella());
+		Assert.False(Mm().sfxPaalla);
 	}
 
 	[Fact]
@@ -188,9 +184,11 @@ public class ValikkoTestit : KayttoliittymaPohja
 	public void Osto_vain_jos_kamera_ei_liikkunut_painalluksen_jalkeen()
 	{
 		KaynnistaTallennettu();
-		Aja("send PeliController AvaaKauppa", "wait 0.5", "send PeliController OstaTavara 1 0", "wait 0.2");
+		Aja("click ShopNappi", "wait 0.5", "send PeliController OstaTavara 1 0", "wait 0.2");
 		Assert.Null(IkkunanTeksti());
-		Aja("send PeliController AloitaLiikutaankoTarkistus", "send \"Main Camera\" AsetaKameranPaikka 0 -0.5", "send PeliController OstaTavara 1 0", "wait 0.2");
+		Aja("send PeliController AloitaLiikutaankoTarkistus");
+		((CameraControl)Skene.kamera.GetComponent(typeof(CameraControl))).AsetaKameranPaikka(0, -0.5f);
+		Aja("wait 0.1", "send PeliController OstaTavara 1 0", "wait 0.2");
 		Assert.Null(IkkunanTeksti());
 		Aja("send PeliController AloitaLiikutaankoTarkistus", "wait 0.2", "send PeliController OstaTavara 1 0", "wait 0.2");
 		Assert.StartsWith("Buy Recycling", IkkunanTeksti());

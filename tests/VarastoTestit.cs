@@ -63,20 +63,30 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal(PaikkaTilat.Kerjays, Pc.paikkatila);
 		Assert.Equal(50, PlayerPrefs.GetInt("VarastoTutorial"));
 
-		Aja("send PeliController AvaaMenu", "wait 0.5", "send PeliController AvaaVarastoMenusta", "wait 1");
+		Varastoon();
 		Assert.Equal(new Vector3(40, -40, -10), Kamera);
+		Assert.Equal(PaikkaTilat.Varasto, Pc.paikkatila);
+		Assert.NotEqual(IkkunaTilat.Menu, Pc.ikkunatila);
 		Assert.Null(GameObject.Find("SubGUI1"));
 		Assert.Null(GameObject.Find("ScrollMenu"));
 		Aja("click VarastoPoistu", "wait 1");
 		Assert.NotNull(GameObject.Find("SubGUI1"));
+		Assert.Null(GameObject.Find("ScrollMenu"));
 		Assert.Empty(Virheet());
+	}
+
+	/// <summary>Into the garage with the menu's button, then the given commands.</summary>
+	private static void Varastoon(params string[] sitten)
+	{
+		Aja("click MenuNappi", "wait 0.5", "click VarastoMenuNappi", "wait 1");
+		Aja(sitten);
 	}
 
 	[Fact]
 	public void Sisustus_selataan_ostetaan_vaihdetaan_ja_se_sailyy()
 	{
 		Tallennettu(1, slices: 50000, setelit: 30);
-		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoTarkastele", "wait 0.5");
+		Varastoon("click VarastoTarkastele", "wait 0.5");
 		Assert.Equal("Rusty Hatchback", Teksti("DecorateNimi"));
 		Assert.Null(GameObject.Find("DecorateOsta"));
 		Aja("click DecorateKategoria1", "click DecorateSeuraava", "wait 0.5");
@@ -111,7 +121,7 @@ public class VarastoTestit : PeliPohja
 	public void Autoajelu_antaa_expaa_autosta_ja_sitten_odotetaan_kuusi_tuntia()
 	{
 		Tallennettu(1);
-		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoAuto", "wait 0.5");
+		Varastoon("click VarastoAuto", "wait 0.5");
 		Assert.Equal("Rusty Hatchback", Teksti("AutoNimi"));
 		Assert.Equal("top speed: 80 mph", Teksti("AutoHuippunopeus"));
 		Assert.Equal("Ready!", Teksti("AutoAika"));
@@ -124,7 +134,7 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal(new Vector3(40, -40, -10), Kamera);
 		Assert.Equal(exp + 1000, Pc.exp);
 		Assert.Equal("You received 1,000 exp!", Ikkuna);
-		Aja("send PeliController SuljeIkkuna", "click VarastoAuto", "wait 0.5");
+		Aja("click ContinueNappi", "click VarastoAuto", "wait 0.5");
 		Assert.Contains("5</color>h", Teksti("AutoAika"));
 		Aja("click AutoGo", "wait 1");
 		Assert.Null(GameObject.Find("Ajelu(Clone)"));
@@ -138,8 +148,8 @@ public class VarastoTestit : PeliPohja
 		PlayerPrefs.SetInt("BegChatVaroitus", 1);
 		PlayerPrefs.SetInt("KirjastossaVierailtu", 1);
 		Tallennettu(1, setelit: 3);
-		Aja("send PeliController SiirraKamera Kirjasto", "wait 0.5", "click BegChatNappi", "wait 0.5", "click YNappi", "wait 15",
-			"click VRHyvaksy", "wait 1");
+		Mene("Kirjasto");
+		Aja("click BegChatNappi", "wait 0.5", "click YNappi", "wait 15", "click VRHyvaksy", "wait 1");
 		Assert.Equal(new Vector3(40, -40, -10), Kamera);
 		string koodi = Host.Output.Find(r => r.StartsWith("BegChat server: the stranger's garage ")).Substring(38);
 		Assert.Equal(koodi, string.Join(",", Array.ConvertAll(V.kategoriat, k => k.kohde.sprite.name.Substring(10))));
@@ -170,7 +180,7 @@ public class VarastoTestit : PeliPohja
 		Tallennettu(1, slices: 3000, setelit: 2000);
 		V.HaeSisustus(3, 1).hinta = 2000;
 		V.HaeSisustus(3, 2).hinta = 2001;
-		Aja("send PeliController AvaaVarastoMenusta", "wait 1");
+		Varastoon();
 		Osta(3, 1);
 		Assert.Equal(0, Pc.setelit);
 		Assert.Equal(3000, Pc.slices);
@@ -198,7 +208,7 @@ public class VarastoTestit : PeliPohja
 	public void Paikan_taso_lukitsee_vasta_tasosta_2_ja_aukeaa_paikan_myota()
 	{
 		Tallennettu(2, slices: 10000000, setelit: 100);
-		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoTarkastele");
+		Varastoon("click VarastoTarkastele");
 		for (int i = 0; i < 4; i++)
 			Aja("click DecorateSeuraava");
 		Assert.Equal("Sports Coupe", Teksti("DecorateNimi"));
@@ -259,7 +269,7 @@ public class VarastoTestit : PeliPohja
 		Assert.InRange(V.HaeAutoaikaJaljella(), 10800 - 120, 10800 + 120);
 		Uudelleen(7);
 		Assert.Equal(0, V.HaeAutoaikaJaljella());
-		Aja("send PeliController AvaaVarastoMenusta", "wait 1", "click VarastoAuto", "wait 0.5");
+		Varastoon("click VarastoAuto", "wait 0.5");
 		Assert.Equal("Ready!", Teksti("AutoAika"));
 		Assert.Empty(Virheet());
 	}

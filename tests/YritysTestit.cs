@@ -53,10 +53,12 @@ public class YritysTestit : PeliPohja
 			Aja("click " + n, "wait 1");
 	}
 
-	private void Tyopaikalla()
+	/// <summary>Starts the saved game and walks to the company.</summary>
+	internal static void Tyopaikalla()
 	{
-		Kaynnista();
-		Aja("wait 1", "send PeliController SiirraKamera Tyot", "wait 1");
+		Host.LoadScene(0);
+		Aja("wait 1");
+		Mene("Tyot");
 	}
 
 	[Fact]
@@ -66,7 +68,7 @@ public class YritysTestit : PeliPohja
 		Aja("wait 1");
 		Pc.tutorial = 7;
 		Pc.slices = 100;
-		Aja("send PeliController SiirraKamera Tyot", "wait 1");
+		Mene("Tyot");
 		Napit("perustayritys", "YNappi");
 		Assert.Equal(1, Pc.slices);
 		Assert.Equal(8, Pc.tutorial);
@@ -227,9 +229,11 @@ public class YritysTestit : PeliPohja
 		Assert.Equal(1.15f, Tc.prestigePalkkaKerroin);
 		Napit("Huone1", "Tehtava0");
 		Assert.Equal(69, Tyo(0).palkka);
-		Aja("send PeliController AloitaPowerup 2", "wait 1");
+		Pc.AloitaPowerup(2);
+		Aja("wait 1");
 		Assert.Equal(69f, Pc.palkatMin, 3);
-		Aja("send PeliController LopetaPowerup 2", "wait 1");
+		Pc.LopetaPowerup(2);
+		Aja("wait 1");
 		Assert.Equal(34.5f, Pc.palkatMin, 3);
 		Assert.Empty(OmatVirheet());
 	}
@@ -250,7 +254,7 @@ public class YritysTestit : PeliPohja
 		Aja("click Tehtava0");
 		Napit("Huone1");
 		Assert.NotNull(GameObject.Find("HuoneNakyma3"));
-		Host.Send("PeliController", "AvaaIkkunaWrapper", "Hello");
+		Pc.AvaaIkkunaWrapper("Hello");
 		Aja("wait 1");
 		Assert.Null(GameObject.Find("tausta_teksti"));
 		Aja("wait 2");

@@ -36,8 +36,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { peliObjekti.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { peliObjekti.SendMessage(methodName, value); }
-
-		public bool CompareTag(string t) { return peliObjekti.tag == t; }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -61,12 +59,6 @@ namespace UnityEngine
 			set { localRotation = value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-		}
-
 		public Vector3 localEulerAngles
 		{
 			get { return localRotation.eulerAngles; }
@@ -80,21 +72,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.vanhempi != null)
-					t = t.vanhempi;
-				return t;
-			}
-		}
-
-		public int childCount { get { return lapset.Count; } }
-
-		public Transform GetChild(int index) { return lapset[index]; }
-
 		public Transform Find(string n)
 		{
 			foreach (Transform lapsi in lapset)
@@ -106,11 +83,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(lapset).GetEnumerator();
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			localPosition = localPosition + translation;
 		}
 
 		public void SetParent(Transform p)
@@ -154,7 +126,5 @@ namespace UnityEngine
 				Host.KaytosKytketty(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return paalla && gameObject.activeInHierarchy; } }
 	}
 }

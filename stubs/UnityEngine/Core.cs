@@ -17,9 +17,6 @@ namespace UnityEngine
 
 		public static float time { get { return (float)aika; } }
 		public static float deltaTime { get { return askel; } }
-		public static float timeScale = 1;
-		public static int frameCount { get { return ruutu; } }
-		public static float realtimeSinceStartup { get { return (float)aika; } }
 	}
 
 	public enum KeyCode
@@ -44,7 +41,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return ylos[button]; }
 		public static bool GetMouseButton(int button) { return pohjassa[button]; }
 		public static bool GetKeyDown(KeyCode key) { return painetut.Contains(key); }
-		public static int touchCount { get { return pohjassa[0] ? 1 : 0; } }
 
 		internal static void Nollaa()
 		{
@@ -70,24 +66,10 @@ namespace UnityEngine
 		{
 			Host.Kirjoita(message == null ? "Null" : message.ToString());
 		}
-
-		public static void LogWarning(object message)
-		{
-			Log(message);
-		}
-
-		public static void LogError(object message)
-		{
-			Log(message);
-		}
 	}
 
 	public static class Application
 	{
-		public static bool isEditor { get { return false; } }
-
-		public static int loadedLevel { get { return Host.nykyinenTaso; } }
-
 		/// <summary>At the end of the frame every object not kept is destroyed and scene n is built.</summary>
 		public static void LoadLevel(int index)
 		{
@@ -135,13 +117,6 @@ namespace UnityEngine
 			return Arvot.TryGetValue(key, out o) && o is int ? (int)o : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object o;
-			return Arvot.TryGetValue(key, out o) && o is float ? (float)o : defaultValue;
-		}
-
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue)
 		{
@@ -150,7 +125,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Arvot[key] = value; }
-		public static void SetFloat(string key, float value) { Arvot[key] = value; }
 		public static void SetString(string key, string value) { Arvot[key] = value ?? string.Empty; }
 		public static bool HasKey(string key) { return Arvot.ContainsKey(key); }
 		public static void DeleteKey(string key) { Arvot.Remove(key); }
@@ -162,8 +136,8 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> pari in Arvot)
 			{
-				string tyyppi = pari.Value is int ? "i" : pari.Value is float ? "f" : "s";
-				string arvo = pari.Value is float ? ((float)pari.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pari.Value, CultureInfo.InvariantCulture);
+				string tyyppi = pari.Value is int ? "i" : "s";
+				string arvo = Convert.ToString(pari.Value, CultureInfo.InvariantCulture);
 				sb.Append(tyyppi).Append('\t').Append(Suojaa(pari.Key)).Append('\t').Append(Suojaa(arvo)).Append('\n');
 			}
 			File.WriteAllText(Tiedosto, sb.ToString());
@@ -184,8 +158,6 @@ namespace UnityEngine
 				string arvo = Pura(osat[2]);
 				if (osat[0] == "i")
 					arvot[avain] = int.Parse(arvo, CultureInfo.InvariantCulture);
-				else if (osat[0] == "f")
-					arvot[avain] = float.Parse(arvo, CultureInfo.InvariantCulture);
 				else
 					arvot[avain] = arvo;
 			}

@@ -185,10 +185,5 @@ namespace UnityEngine
 		{
 			Host.LahetaViesti(this, methodName, true, value);
 		}
-
-		public bool CompareTag(string t)
-		{
-			return tag == t;
-		}
 	}
 }

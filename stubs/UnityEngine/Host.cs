@@ -1,7 +1,7 @@
 // Stand-in for the Unity player's loop: it keeps the scene's objects, runs frames of a fixed length
 // (Start before the first Update, Update, coroutines, Invoke, destruction and scene loading at the
-// end of the frame), delivers messages, and takes the typed commands of shared/design.md: wait,
-// click, tap, key, send, show, pause, resume and quit.
+// end of the frame), delivers messages, and takes typed commands, one a line: wait, click, tap, key,
+// send (the scene's UI buttons only), show, pause, resume and quit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,7 +47,6 @@ namespace UnityEngine
 		private static Dictionary<GameObject, HashSet<string>> napit = new Dictionary<GameObject, HashSet<string>>();
 		private static int? ladattavaTaso;
 		private static bool ladataan;
-		internal static int nykyinenTaso;
 		internal static bool lopetusPyydetty;
 
 		// ---- The engine's state ----
@@ -275,7 +274,6 @@ namespace UnityEngine
 			Action rakentaja;
 			if (!Scenes.TryGetValue(taso, out rakentaja))
 				throw new ArgumentException("Scene " + taso + " is not in the build.");
-			nykyinenTaso = taso;
 			int alku = kohteet.Count;
 			List<GameObject> vanhat = new List<GameObject>(kohteet);
 			ladataan = true;
@@ -395,11 +393,6 @@ namespace UnityEngine
 		internal static void PeruKutsut(MonoBehaviour mb, string nimi)
 		{
 			kutsut.RemoveAll(k => k.omistaja == (object)mb && (nimi == null || k.nimi == nimi));
-		}
-
-		internal static bool OnkoKutsuja(MonoBehaviour mb, string nimi)
-		{
-			return kutsut.Exists(k => k.omistaja == (object)mb && k.nimi == nimi);
 		}
 
 		private static void AjaKutsut()

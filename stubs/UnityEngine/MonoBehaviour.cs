@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.MonoBehaviour: Invoke / InvokeRepeating / CancelInvoke by name and
 // coroutines (started at once up to their first yield, by IEnumerator or by name, stopped by name,
-// by StopAllCoroutines or when their object is made inactive).
+// or when their object is made inactive).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,8 +13,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool aloitettu;
 		[NonSerialized] internal Action paivitys;
 		[NonSerialized] internal bool paivitysHaettu;
-
-		public bool useGUILayout = true;
 
 		public void Invoke(string methodName, float time)
 		{
@@ -34,11 +32,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			Host.PeruKutsut(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Host.OnkoKutsuja(this, methodName);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -74,11 +67,6 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine)
 		{
 			Host.PysaytaRutiinit(this, r => r == routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.PysaytaRutiinit(this, r => true);
 		}
 
 		public static void print(object message)

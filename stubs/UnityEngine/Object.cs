@@ -66,20 +66,16 @@ namespace UnityEngine
 			Host.TuhoaMyohemmin(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (obj == null)
-				return;
-			Host.Tuhoa(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
 			if (go == null && target is Component)
 				go = ((Component)target).gameObject;
-			if (go != null)
-				go.transform.root.gameObject.sailyy = true;
+			Transform juuri = go != null ? go.transform : null;
+			while (juuri != null && juuri.parent != null)
+				juuri = juuri.parent;
+			if (juuri != null)
+				juuri.gameObject.sailyy = true;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object

@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX;
 	}
 
 	public class MeshRenderer : Renderer
@@ -35,7 +34,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public Color color = Color.white;
-		public int fontSize;
 		public float characterSize = 1;
 	}
 
@@ -47,16 +45,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		[NonSerialized] public int toistot;
-
-		public bool isPlaying { get { return toistot > 0; } }
-
 		public void Play()
-		{
-			toistot++;
-		}
-
-		public void Stop()
 		{
 		}
 	}
@@ -118,7 +107,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 	}
 }
 
