@@ -20,7 +20,7 @@ public class MoottoriTestit : PeliPohja
 	}
 
 	[Fact]
-	public void Aamiaislista_arvotaan_uutena_paivana_ja_seuraava_kaynnistys_nayttaa_saman()
+	public void Aamiaislista_arvotaan_uutena_paivana_aukeaa_sulkeutuu_ja_seuraava_kaynnistys_nayttaa_saman()
 	{
 		Eilen();
 		Aja("wait 1", "click ContinueNappi", "wait 1", "send PeliController AvaaRuokalista", "wait 0.5");
@@ -28,6 +28,10 @@ public class MoottoriTestit : PeliPohja
 		Assert.Equal("<color=#aba092>Today's Breakfast</color>\n\n" + PlayerPrefs.GetString("rLista0") + "\n" + PlayerPrefs.GetString("rLista1")
 			+ "\n" + PlayerPrefs.GetString("rLista2"), lista);
 		Assert.DoesNotContain("\n\n\n", lista);
+		Aja("send PeliController AvaaRuokalista", "wait 0.1");
+		Assert.NotNull(GameObject.Find("Ruokalista"));
+		Aja("wait 0.1");
+		Assert.Null(GameObject.Find("Ruokalista"));
 		KaynnistaUudelleen();
 		Aja("wait 2", "send PeliController AvaaRuokalista", "wait 0.5");
 		Assert.Equal(lista, Teksti("RuokalistaTeksti"));

@@ -100,19 +100,6 @@ public class ValikkoTestit : KayttoliittymaPohja
 	}
 
 	[Fact]
-	public void Aamiaislista_aukeaa_ja_sulkeutuu()
-	{
-		KaynnistaTallennettu();
-		Aja("send PeliController AvaaRuokalista", "wait 0.5");
-		Assert.StartsWith("<color=#aba092>Today's Breakfast</color>", Teksti("RuokalistaTeksti"));
-		Aja("send PeliController AvaaRuokalista", "wait 0.1");
-		Assert.True(Auki("Ruokalista"));
-		Aja("wait 0.1");
-		Assert.False(Auki("Ruokalista"));
-		Assert.Empty(Virheet());
-	}
-
-	[Fact]
 	public void Maiseman_ja_lemmikin_valinta_rajoittuu_avattuihin_ja_tallentuu()
 	{
 		PlayerPrefs.SetInt("ElainLevel", 1);

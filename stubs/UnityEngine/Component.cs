@@ -20,19 +20,9 @@ namespace UnityEngine
 			set { if (peliObjekti != null) peliObjekti.name = value; else base.name = value; }
 		}
 
-		public string tag
-		{
-			get { return peliObjekti.tag; }
-			set { peliObjekti.tag = value; }
-		}
-
 		public Component GetComponent(Type type) { return peliObjekti.GetComponent(type); }
 		public T GetComponent<T>() { return peliObjekti.GetComponent<T>(); }
-		public Component GetComponentInChildren(Type type) { return peliObjekti.GetComponentInChildren(type); }
-		public T GetComponentInChildren<T>() { return peliObjekti.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return peliObjekti.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return peliObjekti.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponents<T>() { return peliObjekti.GetComponents<T>(); }
 
 		public void SendMessage(string methodName) { peliObjekti.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { peliObjekti.SendMessage(methodName, value); }
@@ -83,11 +73,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(lapset).GetEnumerator();
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)

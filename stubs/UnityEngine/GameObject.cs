@@ -18,10 +18,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 			Host.Rekisteroi(this);
@@ -94,14 +90,6 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in komponentit)
-				if (c.GetType().Name == type)
-					return c;
-			return null;
-		}
-
 		public Component GetComponentInChildren(Type type)
 		{
 			return GetComponentInChildren(type, false);
@@ -123,11 +111,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return (T)(object)GetComponentInChildren(typeof(T));
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return GetComponentsInChildren<T>(false);
@@ -137,13 +120,6 @@ namespace UnityEngine
 		{
 			List<T> tulos = new List<T>();
 			KeraaLapsista(typeof(T), includeInactive, tulos);
-			return tulos.ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			List<Component> tulos = new List<Component>();
-			KeraaLapsista(type, false, tulos);
 			return tulos.ToArray();
 		}
 

@@ -24,11 +24,6 @@ namespace UnityEngine
 			Host.LisaaKutsu(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Host.PeruKutsut(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Host.PeruKutsut(this, methodName);
@@ -57,16 +52,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			Host.PysaytaRutiinit(this, r => r.nimi == methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Host.PysaytaRutiinit(this, r => r.rutiini == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Host.PysaytaRutiinit(this, r => r == routine);
 		}
 
 		public static void print(object message)

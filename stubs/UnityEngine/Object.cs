@@ -78,26 +78,6 @@ namespace UnityEngine
 				juuri.gameObject.sailyy = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Host.Kohteet())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.komponentit)
-						if (c is T)
-							return (T)(Object)c;
-			return null;
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Kopioi(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Kopioi(original, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Kopioi(original, null, null);
