@@ -155,13 +155,12 @@ using System;
 			}
 		}
 		
-		// A reward that was waiting but not collected before the save is shown again. The loot
-		// tiers are fixed here rather than rolled, because the stored coin and card amounts are
-		// not used on this path.
+		// A reward that was waiting but not collected before the save is shown again, its loot
+		// tiers rolled from the stored coin and card amounts.
 		if(!matkalla&&PlayerPrefs.GetInt("ImperiumPalkintoSaatavilla",0)==1)//Back
 		{
 			palkintoObj.SetActive(true);
-			int[] palkintojentaso={0,1,2,3,0};
+			int[] palkintojentaso=HaePalkintojenTaso();
 			bussi.RakennaBussinSisalto(HaeKerjalaistenMaara(),palkintojentaso);
 		}
 		

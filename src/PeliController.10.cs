@@ -82,7 +82,7 @@ public partial class PeliController : MonoBehaviour
 					}
 					else
 					{
-						self_.taskPalkinto = 3500 * (self_.ymparistolevel + 1);
+						self_.taskPalkinto = rahaPalkinnot[rahaPalkinnot.Length - 1];
 					}
 					break;
 				}

@@ -32,8 +32,8 @@ public partial class PeliController : MonoBehaviour {
 			if (ymparistolevel < palkintoKTaulukko.Length) {
 				taskPalkinto = palkintoKTaulukko[ymparistolevel];
 			} else {
-				// Beyond the table the coin reward grows linearly. Level 6 gives 3500 * 7 = 24500.
-				taskPalkinto = (int)(3500 * (ymparistolevel + 1));
+				// Beyond the table the coin reward stays at the table's last amount.
+				taskPalkinto = palkintoKTaulukko[palkintoKTaulukko.Length - 1];
 			} 
 		}
 		// The reward popup waits until the player is in one of these three places with no window

@@ -184,9 +184,9 @@ public virtual void LisaaExp(int maara) {
 	
 	exp += maara;
 	
-	// expBoost adds the same amount a second time, doubling the gain.
+	// expBoost adds the same amount a second time, doubling the gain, no further than the cap.
 	if(expBoost)
-		exp += maara;
+		exp += Mathf.Min(maara, 2000000000 - exp);
 	
 	if(exp > 2000000000)
 		exp = 2000000000;

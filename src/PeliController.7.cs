@@ -192,14 +192,15 @@ public partial class PeliController : MonoBehaviour
         // (slices). For example 1500 costs 1500 cards and 5000 costs 5000 coins.
         bool onkoVC = hinta > 2000 ? false : true;
 
+        // The answer is cleared before the window is queued, so that an earlier answer is not read
+        // while this window waits behind another one.
+        YNVastaus = 0;
         if (!onkoVC)
             AvaaIkkunaYN("Buy " + tavara.nimi + "\nfor " + MuotoileRaha(hinta) + " coins?");
         else
             AvaaIkkunaYN("Buy " + tavara.nimi + "\nfor " + MuotoileRaha(hinta) + " Virtual Cards?");
 
-        // Spins every frame until AsetaYNVastaus sets 1 (No) or 2 (Yes); Ikkuna resets it to 0
-        // when a yes/no window opens. AvaaIkkuna only queues the window, so this loop can briefly
-        // see the previous answer before Ikkuna runs.
+        // Spins every frame until AsetaYNVastaus sets 1 (No) or 2 (Yes).
         while (YNVastaus == 0)
             yield return new WaitForSeconds(0);
 

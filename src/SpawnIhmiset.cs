@@ -203,7 +203,7 @@ public class SpawnIhmiset : MonoBehaviour {
 		//Heity
 		if (pc.tutorial == 2 && tutorialHeitot < 8)
 		{
-			if (tutorialHeitot != 3 || tutorialHeitot != 6)
+			if (tutorialHeitot != 3 && tutorialHeitot != 6)
 				iScriptit[ind].AlustaHeitto(UnityEngine.Random.Range(0.3f, 0.7f), ArvoRahamaara(true), false, false);
 			
 			tutorialHeitot++;

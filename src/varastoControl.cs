@@ -364,9 +364,12 @@ public class VarastoControl : MonoBehaviour
 	public virtual void OnApplicationPause(bool pause)
 	{
 		// On mobile a paused app may be killed without OnApplicationQuit, so the remaining time is
-		// stored on pause as well.
+		// stored and everything written to disk on pause as well.
 		if (pause)
+		{
 			TallennaTiedot();
+			PlayerPrefs.Save();
+		}
 	}
 
 	/// <summary>

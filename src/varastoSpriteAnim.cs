@@ -32,7 +32,10 @@ public class VarastoSpriteAnim : MonoBehaviour
 	{
 		// The check stops a second repeat from starting, which would double the frame rate.
 		if (!animKaynnissa)
+		{
+			menneetKierrokset = 0;
 			InvokeRepeating("VaihdaSprite", animNopeus, animNopeus);
+		}
 		
 		animKaynnissa = true;
 	}
@@ -40,8 +43,8 @@ public class VarastoSpriteAnim : MonoBehaviour
 	public virtual void Pysayta()
 	{
 		CancelInvoke("VaihdaSprite");
-		// The first sprite is restored one frame-length later, and only then is the animation
-		// marked as stopped.
+		animKaynnissa = false;
+		// The first sprite is restored one frame-length later.
 		Invoke("VaihdaAlkuperaiseen", animNopeus);
 	}
 	
@@ -64,9 +67,10 @@ public class VarastoSpriteAnim : MonoBehaviour
 			else if (delayPaadyssa > 0)
 			{
 				// The pause at the end is made by stopping and restarting with a longer first
-				// delay; Pysayta also queues a reset to frame 0.
+				// delay; Pysayta also queues a reset to frame 0. It stays running through the pause.
 				Pysayta();
 				InvokeRepeating("VaihdaSprite", delayPaadyssa+animNopeus, animNopeus);
+				animKaynnissa = true;
 			}
 		}
 	}
@@ -74,7 +78,6 @@ public class VarastoSpriteAnim : MonoBehaviour
 	public virtual void VaihdaAlkuperaiseen()
 	{
 		rend.sprite = spritet[0];
-		animKaynnissa = false;
 	}
 	
 	

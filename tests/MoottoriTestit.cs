@@ -65,6 +65,10 @@ public class MoottoriTestit : PeliPohja
 		Aja("wait 1", "click ContinueNappi", "wait 1", "click DailyRewards");
 		// The card of the day's reward plays the card's animation once round.
 		Assert.Equal(new[] { "0.00 ylaSeteli1", "0.10 ylaSeteli2", "0.20 ylaSeteli3", "0.30 ylaSeteli0" }, Muutokset("ylaSeteli", 3));
+		// Started again with two rounds, it plays both.
+		((SpriteAnimaatio)GameObject.Find("ylaSeteli").GetComponent(typeof(SpriteAnimaatio))).kierrokset = 2;
+		Pc.LisaaSeteli(1);
+		Assert.Equal(8, Muutokset("ylaSeteli", 3).Count);
 	}
 
 	[Fact]
@@ -74,5 +78,11 @@ public class MoottoriTestit : PeliPohja
 		// The top coin waits 0.5 s at the end of each round: its next round starts at 1.15, not 0.65.
 		Assert.Equal(new[] { "0.00 ylakolikkoGUI1", "0.10 ylakolikkoGUI2", "0.20 ylakolikkoGUI3", "0.30 ylakolikkoGUI0", "0.90 ylakolikkoGUI1" },
 			Muutokset("ylakolikkoGUI", 1.2f));
+		// Started again while it waits at the end, it goes on waiting.
+		SpriteRenderer sr = GameObject.Find("ylakolikkoGUI").GetComponent<SpriteRenderer>();
+		while (sr.sprite.name != "ylakolikkoGUI0")
+			Host.RunFrame();
+		((SpriteAnimaatio)sr.GetComponent(typeof(SpriteAnimaatio))).Kaynnista();
+		Assert.Empty(Muutokset("ylakolikkoGUI", 0.45f));
 	}
 }

@@ -109,6 +109,16 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal(1, V.HaeNykyisetSisustukset()[1]);
 		Assert.Equal("sisustus1_1", V.kategoriat[1].kohde.sprite.name);
 
+		// Pressed as a message opens, after that Yes: the buy waits for its own answer, and No buys nothing.
+		Aja("click VarastoTarkastele", "wait 0.5", "click DecorateKategoria2", "click DecorateSeuraava", "wait 0.5");
+		Pc.AvaaIkkuna("A message");
+		Pc.StartCoroutine(Pc.OstaVarastoTavara());
+		Aja("wait 0.5", "click ContinueNappi", "wait 0.5");
+		Assert.Equal("Buy Band poster\nfor 3,000 coins?", Ikkuna);
+		Aja("click NNappi", "wait 0.5");
+		Assert.Equal(45000, Pc.slices);
+		Assert.False(V.HaeSisustus(2, 1).avattu);
+
 		KaynnistaUudelleen();
 		Aja("wait 2");
 		Assert.True(V.HaeSisustus(1, 2).avattu);
@@ -256,7 +266,13 @@ public class VarastoTestit : PeliPohja
 		Assert.False(V.VoidaankoAloittaaAutomatka());
 		Aja("wait 20");
 		Assert.InRange(V.HaeAutoaikaJaljella(), 9, 11);
-		Aja("wait 12");
+		// Paused, then closed by the system with no quit: the time left is kept.
+		Aja("pause");
+		Host.Reset();
+		Kaynnista();
+		Aja("wait 2");
+		Assert.InRange(V.HaeAutoaikaJaljella(), 7, 9);
+		Aja("wait 10");
 		Assert.True(V.VoidaankoAloittaaAutomatka());
 
 		// After a ride: an hour's pause, then two hours and seven hours away from a closed game.
