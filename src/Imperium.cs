@@ -167,7 +167,7 @@ using System;
 		for(int i=0;i<paikka.Length;i++)
 		{
 			// A stored value of 0 means the place has no recovery running. PoistaAjastin writes
-			// that 0 when a timer ends or is skipped.
+			// that 0 when a timer ends or is skipped, and this load when it ended while away.
 			if(PlayerPrefs.GetInt("PalautumisAjastin"+i,0)>0)
 			{
 				int nJaljellaOlevaAika=PlayerPrefs.GetInt("PalautumisAjastin"+i)-pc.HaeAikaEro();
@@ -182,6 +182,8 @@ using System;
 					uusiAjastin.AloitaPalautuminen();
 					pAjastimet.Add(uusiAjastin);
 				}
+				else
+					PlayerPrefs.SetInt("PalautumisAjastin"+i,0);
 			}
 		}
 		

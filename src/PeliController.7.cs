@@ -322,8 +322,9 @@ public partial class PeliController : MonoBehaviour
         while (cc.HaeKameranPaikkaX() < -110f)
             yield return new WaitForSeconds(0);
 
-        // Task graphics and the rewards box must close first so the window never stacks over them.
-        while (taskGrafiikat.activeInHierarchy || RewardsLaatikko.activeInHierarchy)
+        // Task graphics and the rewards box must close first so the window never stacks over them,
+        // and a window held back here with another waits for that one to close.
+        while (ikkunaAuki || taskGrafiikat.activeInHierarchy || RewardsLaatikko.activeInHierarchy)
             yield return new WaitForSeconds(0);
 
         if (tutorial == 4 && subTutorial == 0)

@@ -130,6 +130,8 @@ public class VarastoControl : MonoBehaviour
 		kategoriat[kategoriaInd].VaihdaSisustus(nro);
 
 		nykyisetSisustukset[kategoriaInd] = nro;
+		if (kategoriaInd == nKategoriaInd)
+			nTarkasteltavaInd = nro;
 
 		if (vaihtoNappi.activeInHierarchy)
 			vaihtoNappi.SetActive(false);

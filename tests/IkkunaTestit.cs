@@ -49,6 +49,15 @@ public class IkkunaTestit : KayttoliittymaPohja
 		Assert.Null(IkkunanTeksti());
 		Assert.False(Auki("IsoCollider"));
 		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
+
+		// Held back by the quest window, the library's two first windows still come one at a time.
+		Pc.ArvoTask();
+		Aja("click Taskvalo", "wait 0.2", "click NuoliVasen", "wait 1", "click NuoliVasen", "wait 1", "click TaskEi", "wait 0.5");
+		Assert.StartsWith("Welcome to Library!", IkkunanTeksti());
+		Aja("click ContinueNappi", "wait 0.1");
+		Assert.StartsWith("Studying gives xp", IkkunanTeksti());
+		Aja("click ContinueNappi", "wait 0.1");
+		Assert.Equal(IkkunaTilat.eiMikaan, Pc.ikkunatila);
 		Assert.Empty(Virheet());
 	}
 

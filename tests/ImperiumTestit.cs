@@ -276,6 +276,11 @@ public class ImperiumTestit : PeliPohja
 		Assert.True(GameObject.Find("Bussi").transform.localPosition.x > 10);
 		Assert.InRange(Imp.HaePaikanAikaaJaljella(1), palautuu - 2, palautuu);
 		Assert.Equal(1f - Imp.HaePaikanAikaaJaljella(1) / 10800f, Imp.paikka[1].palautumisPr, 4);
+
+		// A recovery that ended while away stays ended at the starts after.
+		Uudelleen(6000);
+		Uudelleen(60);
+		Assert.Equal(1f, Imp.paikka[1].palautumisPr);
 		Assert.Empty(Virheet());
 	}
 

@@ -238,6 +238,15 @@ public class VarastoTestit : PeliPohja
 		Assert.Equal("Bar counter", Teksti("DecorateNimi"));
 		Assert.Null(GameObject.Find("DecorateLukko"));
 		Assert.NotNull(GameObject.Find("DecorateVaihda"));
+
+		// The mansion bought with the wallpapers last viewed: its wallpaper is shown as the equipped one.
+		Aja("click DecorateKategoria4", "click DecorateSulje", "wait 0.5", "click VarastoPoistu", "wait 1",
+			"click ShopNappi", "click KauppaKategoria2", "wait 0.2", "send PeliController AloitaLiikutaankoTarkistus",
+			"send PeliController OstaTavara 1 2", "wait 0.5", "click YNappi", "wait 1", "click ContinueNappi", "wait 0.5",
+			"click ContinueNappi", "wait 0.5");
+		Varastoon("click VarastoTarkastele");
+		Assert.Equal("Mansion wallpaper", Teksti("DecorateNimi"));
+		Assert.Null(GameObject.Find("DecorateVaihda"));
 		Assert.Empty(Virheet());
 	}
 
