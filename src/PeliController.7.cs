@@ -192,9 +192,6 @@ public partial class PeliController : MonoBehaviour
         // (slices). For example 1500 costs 1500 cards and 5000 costs 5000 coins.
         bool onkoVC = hinta > 2000 ? false : true;
 
-        // The answer is cleared before the window is queued, so that an earlier answer is not read
-        // while this window waits behind another one.
-        YNVastaus = 0;
         if (!onkoVC)
             AvaaIkkunaYN("Buy " + tavara.nimi + "\nfor " + MuotoileRaha(hinta) + " coins?");
         else
@@ -260,6 +257,10 @@ public partial class PeliController : MonoBehaviour
     [HideInInspector]
     public IEnumerator AvaaIkkuna(string teksti, string nappiTeksti, bool YN, Sprite iSprite)
     {
+        // A yes/no answer is cleared when its window is queued, so that the caller waiting on
+        // YNVastaus does not read an earlier answer while this window is held back.
+        if (YN) YNVastaus = 0;
+
         // odotetaan että edellinen ikkuna suljetaan
         while (ikkunaAuki)
             yield return new WaitForSeconds(0);
