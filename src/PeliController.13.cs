@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Runtime;
-using UnityScript;
-using UnityScript.Lang;
 
 public partial class PeliController : MonoBehaviour
 {
