@@ -4,7 +4,7 @@ using Xunit;
 using static YritysTestit;
 
 /// <summary>The library and the rest of the company; then the skip prices (the once-a-day study and
-/// the endurance's level limit are in their jobs' tests).</summary>
+/// the endurance's level limit have tests of their own).</summary>
 public class KirjastoTestit : PeliPohja
 {
 	private static TyontekijaController Tc => Skene.tc;

@@ -40,7 +40,7 @@ public class YritysTestit : PeliPohja
 		PlayerPrefs.Save();
 	}
 
-	/// <summary>Stack lines of errors in the company's code (other areas' gaps are not ours).</summary>
+	/// <summary>Stack lines of errors in the company's code.</summary>
 	internal static string[] OmatVirheet() => Host.Output.Where(r => System.Text.RegularExpressions.Regex.IsMatch(r,
 		@"at (TyontekijaController|SarasvuoScript|PeliController\.(AvaaTyo|AvaaHuoneObjektit|AsetaPalkkausHuoneeseen|AvaaKaynnistysAika|AvaaIkkunaKanssa))")).ToArray();
 
