@@ -423,9 +423,9 @@ public partial class PeliController : MonoBehaviour
     public virtual void LaskeTutorialNappienPaikat() {
         // The arrow sits 0.4 units above the shop button. The work button is assumed to be 40
         // units left of it at the same height.
-        tutShopPos = (Vector2)(((Transform)GameObject.Find("ShopNappi").GetComponent(typeof(Transform))).position + new Vector3(0.0f,0.4f));
+        tutShopPos = ((Transform)GameObject.Find("ShopNappi").GetComponent(typeof(Transform))).position + new Vector3(0.0f,0.4f);
         tutWorkPos = new Vector2(tutShopPos.x - 40,tutShopPos.y);
-        tutNavigatePos = (Vector2)(((Transform)GameObject.Find("NuoliVasen").GetComponent(typeof(Transform))).position - new Vector3(0.0f,0.4f));
+        tutNavigatePos = ((Transform)GameObject.Find("NuoliVasen").GetComponent(typeof(Transform))).position - new Vector3(0.0f,0.4f);
     }
     public virtual void AlustaTaskit() {
         // Throw goal is 300, or 500 with a chance of 1/3, or 700 with a chance of 2/9.
