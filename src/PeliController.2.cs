@@ -38,8 +38,7 @@ public partial class PeliController : MonoBehaviour
             if (HaePrestigeKerrat() > 0 && !PlayerPrefs.HasKey("AdFree") && !PlayerPrefs.HasKey("AdFree"))GameObject.Find("Mainokset").SendMessage("AsetaAdFree");
             // The default clothing code applies only when no code was ever saved; it is passed
             // through unchanged to the clothing parser.
-            string koodi = PlayerPrefs.GetString("KerjalaisenVaatekoodi", "57,17,29,0,-1,1,5");
-            iKerjalainen.VaihdaVaatteetKoodilla(koodi);
+            iKerjalainen.VaihdaVaatteetKoodilla(PlayerPrefs.GetString("KerjalaisenVaatekoodi", "57,17,29,0,-1,1,5"));
             GameObject.Find("LevelTeksti").GetComponent<TextMesh>().text = string.Empty + level;
             ennatysCPM = PlayerPrefs.GetInt("EnnatysCPM");
             kolikoitaHeitetty += PlayerPrefs.GetInt("KolikoitaHeitetty");
@@ -118,8 +117,7 @@ public partial class PeliController : MonoBehaviour
         PlayerPrefs.SetInt("Exp",exp);
         PlayerPrefs.SetInt("Slices",slices);
         PlayerPrefs.SetInt("Setelit",setelit);
-        string vaateKoodi = iKerjalainen.HaeVaateKoodi();
-        PlayerPrefs.SetString("KerjalaisenVaatekoodi",vaateKoodi);
+        PlayerPrefs.SetString("KerjalaisenVaatekoodi",iKerjalainen.HaeVaateKoodi());
         PlayerPrefs.SetInt("EnnatysCPM",ennatysCPM);
         PlayerPrefs.SetInt("KolikoitaHeitetty",kolikoitaHeitetty);
         PlayerPrefs.SetInt("RahaaKaytetty",rahaaKaytetty);
@@ -356,8 +354,7 @@ public partial class PeliController : MonoBehaviour
             if(ikkunatila==IkkunaTilat.eiMikaan){
                 tutNuoli.Siirra(new Vector3(-41.606f,0.384f,-2));
             } else if (ikkunatila==IkkunaTilat.Tyohuone) {
-                float kamYPaikka = cc.HaeKameranPaikkaY();
-                ((Transform)tutNuoli.gameObject.GetComponent(typeof(Transform))).position = new Vector3(-40,-0.53f + kamYPaikka,-10.53f);
+                ((Transform)tutNuoli.gameObject.GetComponent(typeof(Transform))).position = new Vector3(-40,-0.53f + cc.HaeKameranPaikkaY(),-10.53f);
             }
             yield return new WaitForSeconds(0);
         }
@@ -548,8 +545,7 @@ public partial class PeliController : MonoBehaviour
         nTaskPisteet += pisteet;
         // Fraction of the goal reached; it can go above 1 on the final point. For example, 150 of
         // 300 gives 0.5.
-        float uusiPituus = nTaskPisteet*1f/task[nTask].paaty;
-        taskMittari.AsetaPituus(uusiPituus);
+        taskMittari.AsetaPituus(nTaskPisteet*1f/task[nTask].paaty);
         // This can fire again if points keep coming before TaskSuoritettu clears nTask.
         if(nTaskPisteet >= task[nTask].paaty)StartCoroutine(TaskSuoritettu());
     }
