@@ -55,35 +55,35 @@ public partial class PeliController : MonoBehaviour
             }
             AsetaMusiikki(PlayerPrefs.GetInt("Musiikki"));
             AsetaSfx(PlayerPrefs.GetInt("Sfx"));
-            int i2 = 0;
+            int upgradeInd = 0;
             // Slot 0 sets the coin multiplier, slot 9 sets the coin-toss level, and every other
             // slot adds its bonus to both slicesMin and cpmUpgradeSpm.
-            for(;i2<cpmUpgrades.Length;i2 = i2 + 1){
-                cpmUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaCPM" + i2));
-                if (i2 == 0) {
+            for(;upgradeInd<cpmUpgrades.Length;upgradeInd = upgradeInd + 1){
+                cpmUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaCPM" + upgradeInd));
+                if (upgradeInd == 0) {
                     // The multiplier is the bonus of the last bought level, so index level-1;
                     // level 0 leaves maxKolikkoKerroin unchanged.
-                    if(cpmUpgrades[i2].level > 0)maxKolikkoKerroin = (int)cpmUpgrades[i2].HaeLisaIndeksilta(cpmUpgrades[i2].level-1);
-                } else if (i2 == 9) {
-                    AsetaCoinTossLevel(cpmUpgrades[i2].level);
+                    if(cpmUpgrades[upgradeInd].level > 0)maxKolikkoKerroin = (int)cpmUpgrades[upgradeInd].HaeLisaIndeksilta(cpmUpgrades[upgradeInd].level-1);
+                } else if (upgradeInd == 9) {
+                    AsetaCoinTossLevel(cpmUpgrades[upgradeInd].level);
                 } else {
-                    slicesMin += cpmUpgrades[i2].HaeLisienSumma();
-                    cpmUpgradeSpm += cpmUpgrades[i2].HaeLisienSumma();
+                    slicesMin += cpmUpgrades[upgradeInd].HaeLisienSumma();
+                    cpmUpgradeSpm += cpmUpgrades[upgradeInd].HaeLisienSumma();
                 }
             }
             // Slot 0 (the general duration) only gets its shop level back; slot i from 1 on maps to
             // powerup index i-1 in both setters.
-            i2 = 0;
-            for(;i2<powerupUpgrades.Length;i2 = i2 + 1){
-                powerupUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup" + i2));
-                if (i2 > 0) {
-                    puc.AsetaPowerupLevel(i2-1,powerupUpgrades[i2].level);
-                    AsetaPowerUpLevel(i2-1,powerupUpgrades[i2].level);
+            upgradeInd = 0;
+            for(;upgradeInd<powerupUpgrades.Length;upgradeInd = upgradeInd + 1){
+                powerupUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup" + upgradeInd));
+                if (upgradeInd > 0) {
+                    puc.AsetaPowerupLevel(upgradeInd-1,powerupUpgrades[upgradeInd].level);
+                    AsetaPowerUpLevel(upgradeInd-1,powerupUpgrades[upgradeInd].level);
                 }
             }
-            i2 = 0;
-            for(;i2<ymparistoUpgrades.Length;i2 = i2 + 1){
-                ymparistoUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaYmparisto" + i2));
+            upgradeInd = 0;
+            for(;upgradeInd<ymparistoUpgrades.Length;upgradeInd = upgradeInd + 1){
+                ymparistoUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaYmparisto" + upgradeInd));
             }
             PaivitaTekstit();
             if (ymparistolevel >= 1 || HaePrestigeKerrat() > 0)VaihdaVarastoMenuNappi();
