@@ -38,8 +38,7 @@ public partial class PeliController : MonoBehaviour
             if (HaePrestigeKerrat() > 0 && !PlayerPrefs.HasKey("AdFree") && !PlayerPrefs.HasKey("AdFree"))GameObject.Find("Mainokset").SendMessage("AsetaAdFree");
             // The default clothing code applies only when no code was ever saved; it is passed
             // through unchanged to the clothing parser.
-            string koodi = PlayerPrefs.GetString("KerjalaisenVaatekoodi", "57,17,29,0,-1,1,5");
-            iKerjalainen.VaihdaVaatteetKoodilla(koodi);
+            iKerjalainen.VaihdaVaatteetKoodilla(PlayerPrefs.GetString("KerjalaisenVaatekoodi", "57,17,29,0,-1,1,5"));
             GameObject.Find("LevelTeksti").GetComponent<TextMesh>().text = string.Empty + level;
             ennatysCPM = PlayerPrefs.GetInt("EnnatysCPM");
             kolikoitaHeitetty += PlayerPrefs.GetInt("KolikoitaHeitetty");
@@ -56,35 +55,35 @@ public partial class PeliController : MonoBehaviour
             }
             AsetaMusiikki(PlayerPrefs.GetInt("Musiikki"));
             AsetaSfx(PlayerPrefs.GetInt("Sfx"));
-            int i2 = 0;
+            int upgradeInd = 0;
             // Slot 0 sets the coin multiplier, slot 9 sets the coin-toss level, and every other
             // slot adds its bonus to both slicesMin and cpmUpgradeSpm.
-            for(;i2<cpmUpgrades.Length;i2 = i2 + 1){
-                cpmUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaCPM" + i2));
-                if (i2 == 0) {
+            for(;upgradeInd<cpmUpgrades.Length;upgradeInd = upgradeInd + 1){
+                cpmUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaCPM" + upgradeInd));
+                if (upgradeInd == 0) {
                     // The multiplier is the bonus of the last bought level, so index level-1;
                     // level 0 leaves maxKolikkoKerroin unchanged.
-                    if(cpmUpgrades[i2].level > 0)maxKolikkoKerroin = (int)cpmUpgrades[i2].HaeLisaIndeksilta(cpmUpgrades[i2].level-1);
-                } else if (i2 == 9) {
-                    AsetaCoinTossLevel(cpmUpgrades[i2].level);
+                    if(cpmUpgrades[upgradeInd].level > 0)maxKolikkoKerroin = (int)cpmUpgrades[upgradeInd].HaeLisaIndeksilta(cpmUpgrades[upgradeInd].level-1);
+                } else if (upgradeInd == 9) {
+                    AsetaCoinTossLevel(cpmUpgrades[upgradeInd].level);
                 } else {
-                    slicesMin += cpmUpgrades[i2].HaeLisienSumma();
-                    cpmUpgradeSpm += cpmUpgrades[i2].HaeLisienSumma();
+                    slicesMin += cpmUpgrades[upgradeInd].HaeLisienSumma();
+                    cpmUpgradeSpm += cpmUpgrades[upgradeInd].HaeLisienSumma();
                 }
             }
             // Slot 0 (the general duration) only gets its shop level back; slot i from 1 on maps to
             // powerup index i-1 in both setters.
-            i2 = 0;
-            for(;i2<powerupUpgrades.Length;i2 = i2 + 1){
-                powerupUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup" + i2));
-                if (i2 > 0) {
-                    puc.AsetaPowerupLevel(i2-1,powerupUpgrades[i2].level);
-                    AsetaPowerUpLevel(i2-1,powerupUpgrades[i2].level);
+            upgradeInd = 0;
+            for(;upgradeInd<powerupUpgrades.Length;upgradeInd = upgradeInd + 1){
+                powerupUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaPowerup" + upgradeInd));
+                if (upgradeInd > 0) {
+                    puc.AsetaPowerupLevel(upgradeInd-1,powerupUpgrades[upgradeInd].level);
+                    AsetaPowerUpLevel(upgradeInd-1,powerupUpgrades[upgradeInd].level);
                 }
             }
-            i2 = 0;
-            for(;i2<ymparistoUpgrades.Length;i2 = i2 + 1){
-                ymparistoUpgrades[i2].AsetaLevel(PlayerPrefs.GetInt("KauppaYmparisto" + i2));
+            upgradeInd = 0;
+            for(;upgradeInd<ymparistoUpgrades.Length;upgradeInd = upgradeInd + 1){
+                ymparistoUpgrades[upgradeInd].AsetaLevel(PlayerPrefs.GetInt("KauppaYmparisto" + upgradeInd));
             }
             PaivitaTekstit();
             if (ymparistolevel >= 1 || HaePrestigeKerrat() > 0)VaihdaVarastoMenuNappi();
@@ -118,8 +117,7 @@ public partial class PeliController : MonoBehaviour
         PlayerPrefs.SetInt("Exp",exp);
         PlayerPrefs.SetInt("Slices",slices);
         PlayerPrefs.SetInt("Setelit",setelit);
-        string vaateKoodi = iKerjalainen.HaeVaateKoodi();
-        PlayerPrefs.SetString("KerjalaisenVaatekoodi",vaateKoodi);
+        PlayerPrefs.SetString("KerjalaisenVaatekoodi",iKerjalainen.HaeVaateKoodi());
         PlayerPrefs.SetInt("EnnatysCPM",ennatysCPM);
         PlayerPrefs.SetInt("KolikoitaHeitetty",kolikoitaHeitetty);
         PlayerPrefs.SetInt("RahaaKaytetty",rahaaKaytetty);
@@ -356,8 +354,7 @@ public partial class PeliController : MonoBehaviour
             if(ikkunatila==IkkunaTilat.eiMikaan){
                 tutNuoli.Siirra(new Vector3(-41.606f,0.384f,-2));
             } else if (ikkunatila==IkkunaTilat.Tyohuone) {
-                float kamYPaikka = cc.HaeKameranPaikkaY();
-                ((Transform)tutNuoli.gameObject.GetComponent(typeof(Transform))).position = new Vector3(-40,-0.53f + kamYPaikka,-10.53f);
+                ((Transform)tutNuoli.gameObject.GetComponent(typeof(Transform))).position = new Vector3(-40,-0.53f + cc.HaeKameranPaikkaY(),-10.53f);
             }
             yield return new WaitForSeconds(0);
         }
@@ -423,9 +420,9 @@ public partial class PeliController : MonoBehaviour
     public virtual void LaskeTutorialNappienPaikat() {
         // The arrow sits 0.4 units above the shop button. The work button is assumed to be 40
         // units left of it at the same height.
-        tutShopPos = (Vector2)(((Transform)GameObject.Find("ShopNappi").GetComponent(typeof(Transform))).position + new Vector3(0.0f,0.4f));
+        tutShopPos = ((Transform)GameObject.Find("ShopNappi").GetComponent(typeof(Transform))).position + new Vector3(0.0f,0.4f);
         tutWorkPos = new Vector2(tutShopPos.x - 40,tutShopPos.y);
-        tutNavigatePos = (Vector2)(((Transform)GameObject.Find("NuoliVasen").GetComponent(typeof(Transform))).position - new Vector3(0.0f,0.4f));
+        tutNavigatePos = ((Transform)GameObject.Find("NuoliVasen").GetComponent(typeof(Transform))).position - new Vector3(0.0f,0.4f);
     }
     public virtual void AlustaTaskit() {
         // Throw goal is 300, or 500 with a chance of 1/3, or 700 with a chance of 2/9.
@@ -548,8 +545,7 @@ public partial class PeliController : MonoBehaviour
         nTaskPisteet += pisteet;
         // Fraction of the goal reached; it can go above 1 on the final point. For example, 150 of
         // 300 gives 0.5.
-        float uusiPituus = nTaskPisteet*1f/task[nTask].paaty;
-        taskMittari.AsetaPituus(uusiPituus);
+        taskMittari.AsetaPituus(nTaskPisteet*1f/task[nTask].paaty);
         // This can fire again if points keep coming before TaskSuoritettu clears nTask.
         if(nTaskPisteet >= task[nTask].paaty)StartCoroutine(TaskSuoritettu());
     }
