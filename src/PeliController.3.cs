@@ -9,7 +9,7 @@ public partial class PeliController : MonoBehaviour {
 		taskMittariObj.SetActive(false);
 		taskObj.SetActive(false);
 		nTask = -1;
-		int[] palkintoKTaulukko = new int[] {15000, 50000, 200000, 500000, 1000000, 2500000} as int[];
+		int[] palkintoKTaulukko = new int[] {15000, 50000, 200000, 500000, 1000000, 2500000};
 		bool palkintoOnVC = false;
 		// Two of the three outcomes give Virtual Cards, so about 67%.
 		if (UnityEngine.Random.Range(0, 3) < 2) {
@@ -46,10 +46,10 @@ public partial class PeliController : MonoBehaviour {
 		SpriteRenderer tPalkintoSRend = (SpriteRenderer)GameObject.Find("TaskValuuttaKuva").GetComponent(typeof(SpriteRenderer));
 		tPalkintoTeksti.text = String.Empty+MuotoileRaha(taskPalkinto);
 		if (palkintoOnVC) {
-			tPalkintoTeksti.color = new Color32((byte)135, (byte)161, (byte)178, (byte)255);
+			tPalkintoTeksti.color = new Color32(135, 161, 178, 255);
 			tPalkintoSRend.sprite = rndSpritet[2];
 		} else {
-			tPalkintoTeksti.color = new Color32((byte)233, (byte)199, (byte)84, (byte)255);
+			tPalkintoTeksti.color = new Color32(233, 199, 84, 255);
 			tPalkintoSRend.sprite = rndSpritet[1];
 		}
 		SoitaAani(6);
@@ -68,7 +68,7 @@ public partial class PeliController : MonoBehaviour {
 
 	public void OtaTaskPalkinto() {
 		taskPalkintoUI.SetActive(false);
-		LisaaExp((int)(300 * (ymparistolevel + 1)));
+		LisaaExp(300 * (ymparistolevel + 1));
 		// Card rewards are at most 5 and coin rewards are at least 3500, so 20 separates the two
 		// kinds.
 		if (taskPalkinto < 20) {
@@ -159,7 +159,7 @@ public partial class PeliController : MonoBehaviour {
 	}
 
 	public void TarkastaAikaSeuraavaanPaivaan() {
-		Invoke("UusiPaivaDM", (float)LaskeAikaSeuraavaanPaivaan());
+		Invoke("UusiPaivaDM", LaskeAikaSeuraavaanPaivaan());
 	}
 
 	public void UusiPaivaDM() {
@@ -262,7 +262,7 @@ public partial class PeliController : MonoBehaviour {
 		saaPainaaReward = false;
 		// The wait lasts one frame per pass until no window, minigame or film is active.
 		while (ikkunaAuki || (paikkatila  == PaikkaTilat.BegChat || paikkatila  == PaikkaTilat.Stacker || paikkatila  == PaikkaTilat.Pong || paikkatila  == PaikkaTilat.Arpa || elokuvaKaynnissa)) {
-			yield return new WaitForSeconds((float)0);
+			yield return new WaitForSeconds(0f);
 		}
 		ikkunaAuki = true;
 		RewardsLaatikko.SetActive(true);
@@ -277,7 +277,7 @@ public partial class PeliController : MonoBehaviour {
 		int i = 0;
 		while (i < paiviaPelattuPutkeen) {
 			LoopClamp nLC = (LoopClamp)GameObject.Find(String.Empty+"palkinto"+i).GetComponent(typeof(LoopClamp));
-			nLC.AsetaVariA((float)0);
+			nLC.AsetaVariA(0f);
 			SpriteAnimaatio sAnimaatio = (SpriteAnimaatio)GameObject.Find(String.Empty+"rewardboksi"+i).GetComponent(typeof(SpriteAnimaatio));
 			sAnimaatio.AsetaSprite(1);
 			i++;
@@ -302,13 +302,13 @@ public partial class PeliController : MonoBehaviour {
 		saaPainaaReward = false;
 		LoopClamp dlt = (LoopClamp)GameObject.Find("dailyrewardsteksti").GetComponent(typeof(LoopClamp));
 		dlt.Pysayta();
-		dlt.AsetaVariA((float)0);
+		dlt.AsetaVariA(0f);
 		GameObject nPalkintoObj = GameObject.Find(String.Empty+"palkinto"+paiviaPelattuPutkeen);
 		LoopClamp nLC = (LoopClamp)nPalkintoObj.GetComponent(typeof(LoopClamp));
 		nLC.Kaynnista();
 		SoitaAani(18);
-		int[] kolikkoPalkinnot = new int[] {10000, 20000, 30000, 50000, 100000, 200000} as int[];
-		int[] seteliPalkinnot = new int[] {1, 2, 3, 5, 7, 8, 9, 10} as int[];
+		int[] kolikkoPalkinnot = new int[] {10000, 20000, 30000, 50000, 100000, 200000};
+		int[] seteliPalkinnot = new int[] {1, 2, 3, 5, 7, 8, 9, 10};
 		int ymparistoKKerroin = HaeVaihtocoinsKerroin();
 		int kolikkoPalkinto = default(int);
 		int seteliPalkinto = default(int);
@@ -485,7 +485,7 @@ public partial class PeliController : MonoBehaviour {
 			StopCoroutine("KaynnistaKerroinAjastin");
 			// The recursive call sees a count of 0, so it starts a fresh 5 s window.
 			TarkistaKerroin();
-			SpawnTeksti(String.Empty+"x"+kolikkoKerroin, (Vector3)new Vector2(UnityEngine.Random.Range(-0.8f, 0.8f), UnityEngine.Random.Range(1.25f, 2.5f)), 1);
+			SpawnTeksti(String.Empty+"x"+kolikkoKerroin, new Vector2(UnityEngine.Random.Range(-0.8f, 0.8f), UnityEngine.Random.Range(1.25f, 2.5f)), 1);
 		} 
 	}
 
@@ -511,7 +511,7 @@ public partial class PeliController : MonoBehaviour {
 				} else {
 					kolikkoKerroin = 1;
 				} 
-				SpawnTeksti(String.Empty+"x"+kolikkoKerroin, (Vector3)new Vector2(UnityEngine.Random.Range(-0.8f, 0.8f), UnityEngine.Random.Range(1.25f, 2.5f)), 1);
+				SpawnTeksti(String.Empty+"x"+kolikkoKerroin, new Vector2(UnityEngine.Random.Range(-0.8f, 0.8f), UnityEngine.Random.Range(1.25f, 2.5f)), 1);
 			} 
 			edellinenMaara = 0;
 			StopCoroutine("KaynnistaKerroinAjastin");
@@ -575,7 +575,7 @@ public partial class PeliController : MonoBehaviour {
 
 	public IEnumerator PinoPoisPaalta(int pinoNro) {
 		yield return new WaitForSeconds(2f);
-		rahapinot[pinoNro].aVari((float)0);
+		rahapinot[pinoNro].aVari(0f);
 		yield break;
 	}
 
@@ -594,7 +594,7 @@ public partial class PeliController : MonoBehaviour {
 			if (maara == 1) {
 				musicManager.SoitaAani(MUD.Kolikko);
 			} else {
-				musicManager.SoitaAani(MUD.Kolikko, (float)2);
+				musicManager.SoitaAani(MUD.Kolikko, 2f);
 			} 
 		} else if (tNro == 2) {
 			if (maara < 0) {

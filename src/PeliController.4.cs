@@ -172,7 +172,7 @@ public virtual void SpawnaaRahaa(int kpl, Vector3 paikka, bool onkoVC) {
 			maxVoima = 50;
 		}
 		
-		GameObject tempKolikko = (GameObject)Instantiate(heittoKolikko, paikka, transform.rotation);
+		GameObject tempKolikko = Instantiate(heittoKolikko, paikka, transform.rotation);
 		((Seteli)tempKolikko.GetComponent(typeof(Seteli))).Alusta(heitonArvo, onkoVC, false, minVoima, maxVoima);
 	}
 }
