@@ -310,9 +310,9 @@ public partial class PeliController : MonoBehaviour {
 		int[] kolikkoPalkinnot = new int[] {10000, 20000, 30000, 50000, 100000, 200000};
 		int[] seteliPalkinnot = new int[] {1, 2, 3, 5, 7, 8, 9, 10};
 		int ymparistoKKerroin = HaeVaihtocoinsKerroin();
-		int kolikkoPalkinto = default(int);
-		int seteliPalkinto = default(int);
-		bool arpaPalkinto = default(bool);
+		int kolikkoPalkinto = 0;
+		int seteliPalkinto = 0;
+		bool arpaPalkinto = false;
 		switch (paiviaPelattuPutkeen) {
 			case 0:
 				kolikkoPalkinto = 7000 * ymparistoKKerroin;
@@ -463,7 +463,7 @@ public partial class PeliController : MonoBehaviour {
 		if (edellinenMaara == 0) {
 			StartCoroutine("KaynnistaKerroinAjastin");
 		} 
-		int kerroinRaja = default(int);
+		int kerroinRaja;
 		// Thresholds to rise are 10 hits at x1, 20 at x2, 30 at x3, and 30 from x4 up.
 		if (kolikkoKerroin < 4) {
 			kerroinRaja = 10 * kolikkoKerroin;
@@ -494,7 +494,7 @@ public partial class PeliController : MonoBehaviour {
 			StopCoroutine("KaynnistaKerroinAjastin");
 			edellinenMaara = 0;
 		} else {
-			int kerroinLaskuRaja = default(int);
+			int kerroinLaskuRaja;
 			// Thresholds to drop are at most 5 times the multiplier, capped at 25. x2 drops at 10
 			// or fewer.
 			if (kolikkoKerroin < 5) {
@@ -585,7 +585,7 @@ public partial class PeliController : MonoBehaviour {
 	/// and the task. 4 is a reward shown near the camera. 6 also counts toward CPM.
 	/// </summary>
 	public void LisaaSiivu(int maara, Vector3 koord, int tNro) {
-		int cMaara = default(int);
+		int cMaara = 0;
 		if (tNro == 1) {
 			spawner.Spawnaa(maara, koord);
 			edellinenTarkastusMaara++;
