@@ -44,11 +44,11 @@ public partial class PeliController : MonoBehaviour {
 	
 	public virtual void HuonevaloPainettu ()
 	{
-		float kCamY = cc.HaeKameranPaikkaX();
+		float kCamX = cc.HaeKameranPaikkaX();
 		
 		// The camera X positions -120, 120 and 40 are excluded, as are the open shop and library,
 		// so the room light moves the camera to "Tyot" only from other positions.
-		if (kCamY != -120.0f && kCamY != 120.0f && kCamY != 40.0f && !kauppaObject.activeInHierarchy && !kirjastoObject.activeInHierarchy)
+		if (kCamX != -120.0f && kCamX != 120.0f && kCamX != 40.0f && !kauppaObject.activeInHierarchy && !kirjastoObject.activeInHierarchy)
 			SiirraKamera ("Tyot");
 	}
 	
