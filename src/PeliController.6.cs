@@ -676,8 +676,8 @@ public partial class PeliController : MonoBehaviour {
 	
 	public virtual void AvaaVarasto()
 	{
-		string varastonKoodi = iKerjalainen.HaeVaateKoodi();
-		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(varastonKoodi);
+		string vaateKoodi = iKerjalainen.HaeVaateKoodi();
+		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(vaateKoodi);
 		SiirraKamera("Varasto");
 		VaihdaPaikkaTila(PaikkaTilat.Varasto);
 		
@@ -698,8 +698,8 @@ public partial class PeliController : MonoBehaviour {
 	public virtual void AvaaVarastoBegchatista(bool omaVarasto)
 	{
 		print ("Vaihdettiin begchat varasto, omaVarasto == " + omaVarasto);
-		string varastonKoodi = iKerjalainen.HaeVaateKoodi();
-		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(varastonKoodi);
+		string vaateKoodi = iKerjalainen.HaeVaateKoodi();
+		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(vaateKoodi);
 		if (!omaVarasto)varasto.RakennaArvoilla(strangerinVarastoKoodi);
 		varasto.RakennaStrangerMalli();
 		if (!giftLahetetty) GameObject.Find("VRGiftVarasto").GetComponent<OnMouseGift>().SaaPainaa();
