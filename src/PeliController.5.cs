@@ -205,9 +205,9 @@ public partial class PeliController : MonoBehaviour
 		kauppaObject.SetActive(false);
 		GameObject arv;
 		if(!animalFever)
-			arv = (GameObject)Instantiate(Arpa, new Vector3(118.85f, -0.5f, -1), transform.rotation);
+			arv = Instantiate(Arpa, new Vector3(118.85f, -0.5f, -1), transform.rotation);
 		else
-			arv = (GameObject)Instantiate(Arpa2, new Vector3(118.85f, -0.5f, -1), transform.rotation);
+			arv = Instantiate(Arpa2, new Vector3(118.85f, -0.5f, -1), transform.rotation);
 		SiirraKamera("Arpa");
 		// The ticket is found later by this fixed name.
 		arv.gameObject.name = "Arpa1";
@@ -271,7 +271,7 @@ public partial class PeliController : MonoBehaviour
 	public IEnumerator LataaOnnenPyora()
 	{
 		kauppaObject.SetActive(false);
-		GameObject op = (GameObject)Instantiate(onnenPyora, new Vector3(120, 0, -1), transform.rotation);
+		GameObject op = Instantiate(onnenPyora, new Vector3(120, 0, -1), transform.rotation);
 		op.name="OnnenPyora";
 		// Waits one frame so the wheel's own objects exist before GameObject.Find looks up its
 		// manager.
@@ -365,7 +365,7 @@ public partial class PeliController : MonoBehaviour
 		}
 		
 		
-		GameObject pongobj = (GameObject)Instantiate(pong, new Vector3(-120,0,0), transform.rotation);
+		GameObject pongobj = Instantiate(pong, new Vector3(-120,0,0), transform.rotation);
 		pongobj.gameObject.name = "PongPeli";
 		subGUI1.SetActive(false);
 		SiirraKamera("Pong");
@@ -474,7 +474,7 @@ public partial class PeliController : MonoBehaviour
 			Destroy( GameObject.Find("pongmerkki"+2) );
 		}
 		
-		GameObject stackerobj = (GameObject)Instantiate(stacker, new Vector3(0,0,-20), transform.rotation);
+		GameObject stackerobj = Instantiate(stacker, new Vector3(0,0,-20), transform.rotation);
 		stackerobj.gameObject.name = "StackerPeli";
 		subGUI1.SetActive(false);
 		SiirraKamera("Stacker");
@@ -588,7 +588,7 @@ public partial class PeliController : MonoBehaviour
 				Destroy( GameObject.Find("pongmerkki"+1) );
 			}
 			
-			GameObject ponglineobj = (GameObject)Instantiate(pongline, new Vector3(-120,0,0), transform.rotation);
+			GameObject ponglineobj = Instantiate(pongline, new Vector3(-120,0,0), transform.rotation);
 			ponglineobj.gameObject.name = "Pongline";
 			subGUI1.SetActive(false);
 			SiirraKamera("BegChat");
