@@ -358,10 +358,10 @@ public partial class PeliController : MonoBehaviour
 		
 		// The first play removes the "new" marker of this minigame; the key's value is never read,
 		// only whether it exists.
-		if(!PlayerPrefs.HasKey("MinipeliPelattu"+0))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+		if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.Pong))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 		{
-			PlayerPrefs.SetInt("MinipeliPelattu"+0, 1);
-			Destroy( GameObject.Find("pongmerkki"+0) );
+			PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.Pong, 1);
+			Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.Pong) );
 		}
 		
 		
@@ -468,10 +468,10 @@ public partial class PeliController : MonoBehaviour
 		int stockerKerrat = PlayerPrefs.GetInt("StackerKerrat");
 		PlayerPrefs.SetInt("StackerKerrat", (stockerKerrat+1));
 		
-		if(!PlayerPrefs.HasKey("MinipeliPelattu"+2))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+		if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.Stacker))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 		{
-			PlayerPrefs.SetInt("MinipeliPelattu"+2, 1);
-			Destroy( GameObject.Find("pongmerkki"+2) );
+			PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.Stacker, 1);
+			Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.Stacker) );
 		}
 		
 		GameObject stackerobj = Instantiate(stacker, new Vector3(0,0,-20), transform.rotation);
@@ -582,10 +582,10 @@ public partial class PeliController : MonoBehaviour
 		}
 		else
 		{	
-			if(!PlayerPrefs.HasKey("MinipeliPelattu"+1))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+			if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.BegChat))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 			{
-				PlayerPrefs.SetInt("MinipeliPelattu"+1, 1);
-				Destroy( GameObject.Find("pongmerkki"+1) );
+				PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.BegChat, 1);
+				Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.BegChat) );
 			}
 			
 			GameObject ponglineobj = Instantiate(pongline, new Vector3(-120,0,0), transform.rotation);

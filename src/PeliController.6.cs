@@ -94,9 +94,9 @@ public partial class PeliController : MonoBehaviour {
 	{
 		// The first library visit marks minigame 3 as played and removes its marker object; later
 		// visits skip this.
-		if (!PlayerPrefs.HasKey ("MinipeliPelattu" + 3)) {
-			PlayerPrefs.SetInt ("MinipeliPelattu" + 3, 1);
-			Destroy (GameObject.Find ("pongmerkki" + 3));
+		if (!PlayerPrefs.HasKey ("MinipeliPelattu" + (int)MiniPeliTyypit.Kirjasto)) {
+			PlayerPrefs.SetInt ("MinipeliPelattu" + (int)MiniPeliTyypit.Kirjasto, 1);
+			Destroy (GameObject.Find ("pongmerkki" + (int)MiniPeliTyypit.Kirjasto));
 		}
 
 		// Only one worker can study at a time, so an ongoing study shows its status instead of
