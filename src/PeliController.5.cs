@@ -205,9 +205,9 @@ public partial class PeliController : MonoBehaviour
 		kauppaObject.SetActive(false);
 		GameObject arv;
 		if(!animalFever)
-			arv = (GameObject)Instantiate(Arpa, new Vector3(118.85f, -0.5f, -1), transform.rotation);
+			arv = Instantiate(Arpa, new Vector3(118.85f, -0.5f, -1), transform.rotation);
 		else
-			arv = (GameObject)Instantiate(Arpa2, new Vector3(118.85f, -0.5f, -1), transform.rotation);
+			arv = Instantiate(Arpa2, new Vector3(118.85f, -0.5f, -1), transform.rotation);
 		SiirraKamera("Arpa");
 		// The ticket is found later by this fixed name.
 		arv.gameObject.name = "Arpa1";
@@ -271,7 +271,7 @@ public partial class PeliController : MonoBehaviour
 	public IEnumerator LataaOnnenPyora()
 	{
 		kauppaObject.SetActive(false);
-		GameObject op = (GameObject)Instantiate(onnenPyora, new Vector3(120, 0, -1), transform.rotation);
+		GameObject op = Instantiate(onnenPyora, new Vector3(120, 0, -1), transform.rotation);
 		op.name="OnnenPyora";
 		// Waits one frame so the wheel's own objects exist before GameObject.Find looks up its
 		// manager.
@@ -358,14 +358,14 @@ public partial class PeliController : MonoBehaviour
 		
 		// The first play removes the "new" marker of this minigame; the key's value is never read,
 		// only whether it exists.
-		if(!PlayerPrefs.HasKey("MinipeliPelattu"+0))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+		if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.Pong))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 		{
-			PlayerPrefs.SetInt("MinipeliPelattu"+0, 1);
-			Destroy( GameObject.Find("pongmerkki"+0) );
+			PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.Pong, 1);
+			Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.Pong) );
 		}
 		
 		
-		GameObject pongobj = (GameObject)Instantiate(pong, new Vector3(-120,0,0), transform.rotation);
+		GameObject pongobj = Instantiate(pong, new Vector3(-120,0,0), transform.rotation);
 		pongobj.gameObject.name = "PongPeli";
 		subGUI1.SetActive(false);
 		SiirraKamera("Pong");
@@ -468,13 +468,13 @@ public partial class PeliController : MonoBehaviour
 		int stockerKerrat = PlayerPrefs.GetInt("StackerKerrat");
 		PlayerPrefs.SetInt("StackerKerrat", (stockerKerrat+1));
 		
-		if(!PlayerPrefs.HasKey("MinipeliPelattu"+2))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+		if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.Stacker))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 		{
-			PlayerPrefs.SetInt("MinipeliPelattu"+2, 1);
-			Destroy( GameObject.Find("pongmerkki"+2) );
+			PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.Stacker, 1);
+			Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.Stacker) );
 		}
 		
-		GameObject stackerobj = (GameObject)Instantiate(stacker, new Vector3(0,0,-20), transform.rotation);
+		GameObject stackerobj = Instantiate(stacker, new Vector3(0,0,-20), transform.rotation);
 		stackerobj.gameObject.name = "StackerPeli";
 		subGUI1.SetActive(false);
 		SiirraKamera("Stacker");
@@ -582,13 +582,13 @@ public partial class PeliController : MonoBehaviour
 		}
 		else
 		{	
-			if(!PlayerPrefs.HasKey("MinipeliPelattu"+1))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
+			if(!PlayerPrefs.HasKey("MinipeliPelattu"+(int)MiniPeliTyypit.BegChat))	// ei avainta ==> minipeliä ei ole pelattu aiemmin.
 			{
-				PlayerPrefs.SetInt("MinipeliPelattu"+1, 1);
-				Destroy( GameObject.Find("pongmerkki"+1) );
+				PlayerPrefs.SetInt("MinipeliPelattu"+(int)MiniPeliTyypit.BegChat, 1);
+				Destroy( GameObject.Find("pongmerkki"+(int)MiniPeliTyypit.BegChat) );
 			}
 			
-			GameObject ponglineobj = (GameObject)Instantiate(pongline, new Vector3(-120,0,0), transform.rotation);
+			GameObject ponglineobj = Instantiate(pongline, new Vector3(-120,0,0), transform.rotation);
 			ponglineobj.gameObject.name = "Pongline";
 			subGUI1.SetActive(false);
 			SiirraKamera("BegChat");

@@ -44,11 +44,11 @@ public partial class PeliController : MonoBehaviour {
 	
 	public virtual void HuonevaloPainettu ()
 	{
-		float kCamY = cc.HaeKameranPaikkaX();
+		float kCamX = cc.HaeKameranPaikkaX();
 		
 		// The camera X positions -120, 120 and 40 are excluded, as are the open shop and library,
 		// so the room light moves the camera to "Tyot" only from other positions.
-		if (kCamY != -120.0f && kCamY != 120.0f && kCamY != 40.0f && !kauppaObject.activeInHierarchy && !kirjastoObject.activeInHierarchy)
+		if (kCamX != -120.0f && kCamX != 120.0f && kCamX != 40.0f && !kauppaObject.activeInHierarchy && !kirjastoObject.activeInHierarchy)
 			SiirraKamera ("Tyot");
 	}
 	
@@ -94,9 +94,9 @@ public partial class PeliController : MonoBehaviour {
 	{
 		// The first library visit marks minigame 3 as played and removes its marker object; later
 		// visits skip this.
-		if (!PlayerPrefs.HasKey ("MinipeliPelattu" + 3)) {
-			PlayerPrefs.SetInt ("MinipeliPelattu" + 3, 1);
-			Destroy (GameObject.Find ("pongmerkki" + 3));
+		if (!PlayerPrefs.HasKey ("MinipeliPelattu" + (int)MiniPeliTyypit.Kirjasto)) {
+			PlayerPrefs.SetInt ("MinipeliPelattu" + (int)MiniPeliTyypit.Kirjasto, 1);
+			Destroy (GameObject.Find ("pongmerkki" + (int)MiniPeliTyypit.Kirjasto));
 		}
 
 		// Only one worker can study at a time, so an ongoing study shows its status instead of
@@ -676,8 +676,8 @@ public partial class PeliController : MonoBehaviour {
 	
 	public virtual void AvaaVarasto()
 	{
-		string varastonKoodi = iKerjalainen.HaeVaateKoodi();
-		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(varastonKoodi);
+		string vaateKoodi = iKerjalainen.HaeVaateKoodi();
+		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(vaateKoodi);
 		SiirraKamera("Varasto");
 		VaihdaPaikkaTila(PaikkaTilat.Varasto);
 		
@@ -698,8 +698,8 @@ public partial class PeliController : MonoBehaviour {
 	public virtual void AvaaVarastoBegchatista(bool omaVarasto)
 	{
 		print ("Vaihdettiin begchat varasto, omaVarasto == " + omaVarasto);
-		string varastonKoodi = iKerjalainen.HaeVaateKoodi();
-		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(varastonKoodi);
+		string vaateKoodi = iKerjalainen.HaeVaateKoodi();
+		GameObject.Find("VarastoMalli").GetComponent<Ihminen>().VaihdaVaatteetKoodilla(vaateKoodi);
 		if (!omaVarasto)varasto.RakennaArvoilla(strangerinVarastoKoodi);
 		varasto.RakennaStrangerMalli();
 		if (!giftLahetetty) GameObject.Find("VRGiftVarasto").GetComponent<OnMouseGift>().SaaPainaa();
