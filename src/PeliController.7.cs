@@ -150,7 +150,7 @@ public partial class PeliController : MonoBehaviour
 
         // The trip scene is created at x -200, away from every camera location used in
         // SiirraKamera.
-        GameObject instance = (GameObject)Instantiate(ajeluPrefab, new Vector3(-200, 0, 0), transform.rotation);
+        GameObject instance = Instantiate(ajeluPrefab, new Vector3(-200, 0, 0), transform.rotation);
         AutoSceneManager autoSceneManager = (AutoSceneManager)instance.GetComponent(typeof(AutoSceneManager));
         autoSceneManager.StartCoroutine("Kaynnista");
 
@@ -741,7 +741,7 @@ public partial class PeliController : MonoBehaviour
     [HideInInspector]
     public void SpawnTeksti(string teksti, Vector3 paikka, int tNro, bool seuraaKameraa)
     {
-        GameObject instance = (GameObject)Instantiate(spawnTekstit[tNro], paikka, transform.rotation);
+        GameObject instance = Instantiate(spawnTekstit[tNro], paikka, transform.rotation);
 
         ((TextMesh)instance.GetComponent(typeof(TextMesh))).text = teksti;
 

@@ -110,7 +110,7 @@ public partial class PeliController : MonoBehaviour {
 		elokuvaKaynnissa = true;
 		PlayerPrefs.SetInt( "ElokuvaKayty" + nro, 1 );
 
-		GameObject instance = ( GameObject )Instantiate( elokuva[ nro ].myPrefab, new Vector3( -160, 0, 0 ), transform.rotation );
+		GameObject instance = Instantiate( elokuva[ nro ].myPrefab, new Vector3( -160, 0, 0 ), transform.rotation );
 		yield return( new WaitForSeconds( 2f ) );
 
 		float xPaikka = -120;
