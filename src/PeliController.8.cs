@@ -113,9 +113,8 @@ public partial class PeliController : MonoBehaviour {
 		GameObject instance = Instantiate( elokuva[ nro ].myPrefab, new Vector3( -160, 0, 0 ), transform.rotation );
 		yield return( new WaitForSeconds( 2f ) );
 
-		float xPaikka = -120;
 		Vector3 paikka = GameObject.Find( "Main Camera" ).transform.position;
-		paikka.x = xPaikka;
+		paikka.x = -120;
 
 		GameObject.Find( "Main Camera" ).transform.position = paikka;
 		TaskObjPaalle( false );
@@ -521,8 +520,7 @@ public partial class PeliController : MonoBehaviour {
 	}
 	// Rahojen aika
 	public virtual int SetelitRahaksi ( int aika  ) {
-		int rahaaSaatu = 0;
-		return rahaaSaatu;
+		return 0;
 	}
 	//Laskee kuinka pitkä aika on seuraavan päivän alkuun
 	public virtual int LaskeAikaSeuraavaanPaivaan () {
@@ -531,8 +529,7 @@ public partial class PeliController : MonoBehaviour {
 		int minuuttiLkm = 59 - uNBAika.HaeAika().Minute;
 		int sekuntiLkm = 60 - uNBAika.HaeAika().Second;
 
-		int sekunteja = tuntiLkm * 3600 + minuuttiLkm * 60 + sekuntiLkm;
-		return sekunteja;
+		return tuntiLkm * 3600 + minuuttiLkm * 60 + sekuntiLkm;
 	}
 
 	#endregion Rahan haku
