@@ -524,14 +524,14 @@ public partial class PeliController : MonoBehaviour
             {
                 // Earned money is shown as spent plus current coins, added as long so two large
                 // ints cannot overflow.
-                long logaa = (long)rahaaKaytetty + (long)slices;
+                long rahaaTienattu = (long)rahaaKaytetty + (long)slices;
 
                 ((Text)GameObject.Find("ennatysCPM").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(ennatysCPM);
 
                 ((Text)GameObject.Find("KolikoitaHeitetty").GetComponent(typeof(Text))).text = string.Empty +
                     MuotoileRaha(kolikoitaHeitetty);
                 ((Text)GameObject.Find("ennatysHuoneet").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(ostetutHuoneet);
-                ((Text)GameObject.Find("ennatysRahaaTienattu").GetComponent(typeof(Text))).text = string.Empty + MuotoileRahaL(logaa);
+                ((Text)GameObject.Find("ennatysRahaaTienattu").GetComponent(typeof(Text))).text = string.Empty + MuotoileRahaL(rahaaTienattu);
                 ((Text)GameObject.Find("ennatysRahaaKaytetty").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(rahaaKaytetty);
                 ((Text)GameObject.Find("ennatysVCKaytetty").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(vcKaytetty);
                 ((Text)GameObject.Find("ennatysTasks").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(PlayerPrefs.GetInt("Taskeja", 0));

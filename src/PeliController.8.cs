@@ -306,15 +306,15 @@ public partial class PeliController : MonoBehaviour {
 
 	public virtual void AsetaPrestigeEdut () {
 		//Elin
-		float nPrestige = HaePrestigeEtuKerroin( 0, prestiget[ 0 ] );
-		sIhmiset.AsetaElainPrestigeKerroin( nPrestige );
+		float etuKerroin = HaePrestigeEtuKerroin( 0, prestiget[ 0 ] );
+		sIhmiset.AsetaElainPrestigeKerroin( etuKerroin );
 		sIhmiset.ElainUpgrade( elainlevel );
 		//Worker
-		nPrestige = HaePrestigeEtuKerroin( 1, prestiget[ 1 ] );
-		tc.prestigePalkkaKerroin = nPrestige;
+		etuKerroin = HaePrestigeEtuKerroin( 1, prestiget[ 1 ] );
+		tc.prestigePalkkaKerroin = etuKerroin;
 		//Coins
-		nPrestige = HaePrestigeEtuKerroin( 2, prestiget[ 2 ] );
-		prestigeHeittoKerroin = ( int )nPrestige;
+		etuKerroin = HaePrestigeEtuKerroin( 2, prestiget[ 2 ] );
+		prestigeHeittoKerroin = ( int )etuKerroin;
 	}
 
 	public virtual float HaePrestigeEtuKerroin ( int prestigeTyyppi, int nPrestigeLevel  ) {
@@ -373,15 +373,15 @@ public partial class PeliController : MonoBehaviour {
 
 	// Antaa arvonsa prestigejen teksteille
 	public virtual void RakennaPrestigeSivu () {
-		float nPrestigekerrat = HaePrestigeEtuKerroin( 0, prestiget[ 0 ] + 1 );
+		float seuraavaEtu = HaePrestigeEtuKerroin( 0, prestiget[ 0 ] + 1 );
 		(( TextMesh ) GameObject.Find( "PrestigeTeksti0" ).GetComponent( typeof( TextMesh ) )).text =
-			"x" + nPrestigekerrat + " money from pets";
-		nPrestigekerrat = Mathf.Round( HaePrestigeEtuKerroin( 1, prestiget[ 1 ] + 1 ) * 100 - 100 );
+			"x" + seuraavaEtu + " money from pets";
+		seuraavaEtu = Mathf.Round( HaePrestigeEtuKerroin( 1, prestiget[ 1 ] + 1 ) * 100 - 100 );
 		( ( TextMesh ) GameObject.Find( "PrestigeTeksti1" ).GetComponent( typeof( TextMesh ) ) ).text =
-			"Workers will make " + nPrestigekerrat + "% more profit";
-		nPrestigekerrat = HaePrestigeEtuKerroin( 2, prestiget[ 2 ] + 1 );
+			"Workers will make " + seuraavaEtu + "% more profit";
+		seuraavaEtu = HaePrestigeEtuKerroin( 2, prestiget[ 2 ] + 1 );
 		( ( TextMesh ) GameObject.Find( "PrestigeTeksti2" ).GetComponent( typeof( TextMesh ) ) ).text =
-			"x" + nPrestigekerrat + " value for every coin thrown";
+			"x" + seuraavaEtu + " value for every coin thrown";
 	}
 
 	public virtual IEnumerator OtaPrestige ( int prestigeTyyppi  ) {
@@ -498,9 +498,9 @@ public partial class PeliController : MonoBehaviour {
 	//Aika-funktio jos jotain erikoista saatavilla
 	public virtual int AikaSeteleiksi2 ( int aika  ) {
 		int saatava = tc.LaskeHuoneenSaatavaPalkka();
-		int seteleit2 = ( int )( saatava * 1.0f / ( 6000 ) );
-		seteleit2 += 1;
-		return seteleit2;
+		int seteleit = ( int )( saatava * 1.0f / ( 6000 ) );
+		seteleit += 1;
+		return seteleit;
 	}
 	//Aika-funktio jos jotain erikoista ja paikka vaikuttaa
 	public virtual int AikaSeteleiksi2 ( int aika, bool paikanVaikutus ) {
@@ -508,9 +508,9 @@ public partial class PeliController : MonoBehaviour {
 			return AikaSeteleiksi2( aika );
 
 		int saatava = tc.LaskeHuoneenSaatavaPalkka();
-		int seteleit2 = ( int )( saatava * 1.0f / ( 6000f * vaihtoCoinsKertoimet[ ymparistolevel ] ) );
-		seteleit2 += 1;
-		return seteleit2;
+		int seteleit = ( int )( saatava * 1.0f / ( 6000f * vaihtoCoinsKertoimet[ ymparistolevel ] ) );
+		seteleit += 1;
+		return seteleit;
 	}
 	//Vaihtorahojen aika
 	public virtual int AikaSeteleiksi3 ( int aika  ) {
@@ -749,12 +749,12 @@ public partial class PeliController : MonoBehaviour {
 	public virtual void AvaaHelp ( int nro  ) {
 		alaMenut[ 5 ].SetActive( false );
 		alaMenut[ 6 ].SetActive( true );
-		TextMesh text = ( TextMesh ) GameObject.Find( "MenuInfotekstia" ).GetComponent( typeof( TextMesh ) );
+		TextMesh infoTeksti = ( TextMesh ) GameObject.Find( "MenuInfotekstia" ).GetComponent( typeof( TextMesh ) );
 		if ( nro == 0 )
-			text.text =
+			infoTeksti.text =
 				"<color=#958d85>Multiplier</color>\nMultiplier-upgrade increases your\nmaximum multiplier, which affects\nevery coin value you throw.\n\n<color=#958d85>Mighty toss</color>\nMighty toss-uprade increases your\nchances to get the mighty toss. If you\nthrow several coins in a row, you may get\na mighty toss, where multiple\ncoins are thrown in the air.\n\n<color=#958d85>Coin|min-upgrades</color>\nCoin|min-upgrades boosts your passive\nincome which you only receive\nwhile you're playing.";
 		else if ( nro == 1 )
-			text.text =
+			infoTeksti.text =
 				"You receive powerups from\nthe powerup-balloon." +
 				"\n\n" +
 				"<color=#958d85>Rush hour</color>" +
@@ -777,7 +777,7 @@ public partial class PeliController : MonoBehaviour {
 				"\n" +
 				"Beggar always gets x2 exp.";
 		else if ( nro == 2 )
-			text.text =
+			infoTeksti.text =
 				"Workers have their own rooms (offices),\nwhere they can be sent to work at." +
 				"\n" +
 				"They'll get their work done even\nif you're away from this game." +
@@ -797,7 +797,7 @@ public partial class PeliController : MonoBehaviour {
 				"\n" +
 				"2. Studying at library (fast but expensive)";
 		else if ( nro == 3 )
-			text.text =
+			infoTeksti.text =
 				"Sometimes workers get tired and\nthey need some time to recover." +
 				"\n\n" +
 				"Worker's endurance has a huge effect\non this; when lazy workers need rest\n"
@@ -811,7 +811,7 @@ public partial class PeliController : MonoBehaviour {
 				"\n\n" +
 				"At worker level 10, there's\nan endurance-upgrade available.";
 		else if ( nro == 4 )
-			text.text =
+			infoTeksti.text =
 				"<color=#958d85>Beggar's place</color>" +
 				"\n" +
 				"Go to beggar's place to start\nbegging money." +
@@ -832,7 +832,7 @@ public partial class PeliController : MonoBehaviour {
 				" There you can buy new clothes\n" +
 				"and wear the clothes you already own.";
 		else if ( nro == 5 )
-			text.text =
+			infoTeksti.text =
 				"Play every day to receive a daily reward." +
 				"\n\n" +
 				"Play up to 6 days in a row\nto receive even better rewards.";
