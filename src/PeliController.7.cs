@@ -150,7 +150,7 @@ public partial class PeliController : MonoBehaviour
 
         // The trip scene is created at x -200, away from every camera location used in
         // SiirraKamera.
-        GameObject instance = (GameObject)Instantiate(ajeluPrefab, new Vector3(-200, 0, 0), transform.rotation);
+        GameObject instance = Instantiate(ajeluPrefab, new Vector3(-200, 0, 0), transform.rotation);
         AutoSceneManager autoSceneManager = (AutoSceneManager)instance.GetComponent(typeof(AutoSceneManager));
         autoSceneManager.StartCoroutine("Kaynnista");
 
@@ -524,14 +524,14 @@ public partial class PeliController : MonoBehaviour
             {
                 // Earned money is shown as spent plus current coins, added as long so two large
                 // ints cannot overflow.
-                long logaa = (long)rahaaKaytetty + (long)slices;
+                long rahaaTienattu = (long)rahaaKaytetty + (long)slices;
 
                 ((Text)GameObject.Find("ennatysCPM").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(ennatysCPM);
 
                 ((Text)GameObject.Find("KolikoitaHeitetty").GetComponent(typeof(Text))).text = string.Empty +
                     MuotoileRaha(kolikoitaHeitetty);
                 ((Text)GameObject.Find("ennatysHuoneet").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(ostetutHuoneet);
-                ((Text)GameObject.Find("ennatysRahaaTienattu").GetComponent(typeof(Text))).text = string.Empty + MuotoileRahaL(logaa);
+                ((Text)GameObject.Find("ennatysRahaaTienattu").GetComponent(typeof(Text))).text = string.Empty + MuotoileRahaL(rahaaTienattu);
                 ((Text)GameObject.Find("ennatysRahaaKaytetty").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(rahaaKaytetty);
                 ((Text)GameObject.Find("ennatysVCKaytetty").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(vcKaytetty);
                 ((Text)GameObject.Find("ennatysTasks").GetComponent(typeof(Text))).text = string.Empty + MuotoileRaha(PlayerPrefs.GetInt("Taskeja", 0));
@@ -741,7 +741,7 @@ public partial class PeliController : MonoBehaviour
     [HideInInspector]
     public void SpawnTeksti(string teksti, Vector3 paikka, int tNro, bool seuraaKameraa)
     {
-        GameObject instance = (GameObject)Instantiate(spawnTekstit[tNro], paikka, transform.rotation);
+        GameObject instance = Instantiate(spawnTekstit[tNro], paikka, transform.rotation);
 
         ((TextMesh)instance.GetComponent(typeof(TextMesh))).text = teksti;
 
