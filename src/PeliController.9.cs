@@ -294,7 +294,7 @@ public partial class PeliController : MonoBehaviour
 		// The first two interstitials of the day come sooner, after 90 to 599 seconds. Later ones
 		// come after 300 to 899 seconds.
 		if (kok < 2) {
-			aikaSeurMainokseen = UnityEngine.Random.Range((int)90, (int)600);
+			aikaSeurMainokseen = UnityEngine.Random.Range(90, 600);
 		} else {
 			aikaSeurMainokseen = UnityEngine.Random.Range(300, 900);
 		}
@@ -580,8 +580,8 @@ public partial class PeliController : MonoBehaviour
 			slices = slices-99;
 			LisaaRahaaKaytetty(99);
 			PaivitaTekstit();
-			((OnMouse)((GameObject)GameObject.Find("perustayritys")).GetComponent(typeof(OnMouse))).StopCoroutine("Vilkuta");
-			((GameObject)GameObject.Find("TyopaikkaMyytavana")).SetActive(false);
+			((OnMouse)GameObject.Find("perustayritys").GetComponent(typeof(OnMouse))).StopCoroutine("Vilkuta");
+			GameObject.Find("TyopaikkaMyytavana").SetActive(false);
 			SeuraavaVaihde();
 			SoitaAani(17);
 		} else {
