@@ -530,13 +530,13 @@ public partial class PeliController : MonoBehaviour
 	
 	public virtual void CHaeOnkoVarastoAvattu()
 	{
-		bool oikotie;
+		bool varastoAvattu;
 		if (ymparistolevel <= 0) {
-			oikotie =false;
+			varastoAvattu =false;
 		} else {
-			oikotie =true;
+			varastoAvattu =true;
 		}
-		GameObject.Find("Network").SendMessage("VastaanotaVarastoAvattu", oikotie);
+		GameObject.Find("Network").SendMessage("VastaanotaVarastoAvattu", varastoAvattu);
 	}
 	
 	public virtual void AvaaUIBlockPanel(bool avaa)
