@@ -66,9 +66,9 @@ public partial class PeliController : MonoBehaviour {
 		PaivitaTekstit();
 		int kerrat = PlayerPrefs.GetInt("PongKerrat");
 		PlayerPrefs.SetInt("PongKerrat", kerrat + 1);
-		if (!PlayerPrefs.HasKey("MinipeliPelattu" + 0)) {
-			PlayerPrefs.SetInt("MinipeliPelattu" + 0, 1);
-			Destroy(GameObject.Find("pongmerkki" + 0));
+		if (!PlayerPrefs.HasKey("MinipeliPelattu" + (int)MiniPeliTyypit.Pong)) {
+			PlayerPrefs.SetInt("MinipeliPelattu" + (int)MiniPeliTyypit.Pong, 1);
+			Destroy(GameObject.Find("pongmerkki" + (int)MiniPeliTyypit.Pong));
 		}
 		GameObject pongPeli = (GameObject)Instantiate(pong, new Vector3(-120f, 0, 0), transform.rotation);
 		pongPeli.gameObject.name = "PongPeli";
