@@ -9,7 +9,7 @@ public partial class PeliController : MonoBehaviour {
 
 	public IEnumerator AvaaOnnenPyora() {
 		kauppaObject.SetActive(false);
-		GameObject pyora = (GameObject)Instantiate(onnenPyora, new Vector3(120, 0, -1f), transform.rotation);
+		GameObject pyora = Instantiate(onnenPyora, new Vector3(120, 0, -1f), transform.rotation);
 		pyora.name = "OnnenPyora";
 		yield return null;
 		// Waits one frame after spawning so the wheel's manager exists before Find looks it up.
@@ -70,7 +70,7 @@ public partial class PeliController : MonoBehaviour {
 			PlayerPrefs.SetInt("MinipeliPelattu" + (int)MiniPeliTyypit.Pong, 1);
 			Destroy(GameObject.Find("pongmerkki" + (int)MiniPeliTyypit.Pong));
 		}
-		GameObject pongPeli = (GameObject)Instantiate(pong, new Vector3(-120f, 0, 0), transform.rotation);
+		GameObject pongPeli = Instantiate(pong, new Vector3(-120f, 0, 0), transform.rotation);
 		pongPeli.gameObject.name = "PongPeli";
 		subGUI1.SetActive(false);
 		SiirraKamera("Pong");
