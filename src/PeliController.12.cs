@@ -15,8 +15,8 @@ public partial class PeliController : MonoBehaviour
 	private IEnumerator EvalRefreshTyontekijat()
 	{
 		// Levels past the end of refreshHinnat fall back to a flat price of 8.
-		int num = ((ymparistolevel >= refreshHinnat.Length) ? 8 : refreshHinnat[ymparistolevel]);
-		AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Refresh Jobs for\n", num), " virtual cards?"));
+		int hinta = ((ymparistolevel >= refreshHinnat.Length) ? 8 : refreshHinnat[ymparistolevel]);
+		AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Refresh Jobs for\n", hinta), " virtual cards?"));
 		// Polls once per frame until the yes/no dialog is answered.
 		while (YNVastaus == 0)
 		{
@@ -26,10 +26,10 @@ public partial class PeliController : MonoBehaviour
 		// value counts as yes.
 		if (YNVastaus != 1)
 		{
-			if (setelit >= num)
+			if (setelit >= hinta)
 			{
-				setelit -= num;
-				vcKaytetty += num;
+				setelit -= hinta;
+				vcKaytetty += hinta;
 				PaivitaTekstit();
 				TallennaOleelliset();
 				tc.TyontekijaRefresh();
@@ -38,7 +38,7 @@ public partial class PeliController : MonoBehaviour
 			{
 				// When cards are short, the price is passed on to HankiLisaaVC and nothing is
 				// charged.
-				StartCoroutine_Auto(HankiLisaaVC(num));
+				StartCoroutine_Auto(HankiLisaaVC(hinta));
 			}
 			yield return 1;
 		}
@@ -54,18 +54,18 @@ public partial class PeliController : MonoBehaviour
 			}
 			else
 			{
-				int num = tc.LaskeTyontekijanHinta(nro);
-				string text = tc.HaeMyytavanNimi(nro);
-				int num2 = tc.HaeMyytavanAmmatti(nro);
-				bool flag = tc.OnkoMyytavaNainen(nro);
+				int hinta = tc.LaskeTyontekijanHinta(nro);
+				string nimi = tc.HaeMyytavanNimi(nro);
+				int ammatti = tc.HaeMyytavanAmmatti(nro);
+				bool nainen = tc.OnkoMyytavaNainen(nro);
 				if (tutorial == 9)
 				{
 					// During tutorial step 9 only the first candidate can be hired, and the name
 					// is kept in tutorialNimi.
 					if (nro == 0)
 					{
-						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", text), " for\n0 coins?"));
-						tutorialNimi = text;
+						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", nimi), " for\n0 coins?"));
+						tutorialNimi = nimi;
 						while (YNVastaus == 0)
 						{
 							yield return new WaitForSeconds(0f);
@@ -74,9 +74,9 @@ public partial class PeliController : MonoBehaviour
 						{
 							yield break;
 						}
-						// The tutorial hire is free. With num at 0, the slices check below always
+						// The tutorial hire is free. With hinta at 0, the slices check below always
 						// passes.
-						num = 0;
+						hinta = 0;
 						SeuraavaVaihde();
 						PlayerPrefs.SetInt("TutorialPalkattu", 1);
 						tc.AsetaTutorialPalkattu();
@@ -89,13 +89,13 @@ public partial class PeliController : MonoBehaviour
 				}
 				else
 				{
-					if (num2 != 8)
+					if (ammatti != 8)
 					{
-						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", text), " for\n"), MuotoileRaha(num)), " coins?"));
+						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", nimi), " for\n"), MuotoileRaha(hinta)), " coins?"));
 					}
 					else
 					{
-						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", text), " for\n"), MuotoileRaha(num)), " Virtual Cards?"));
+						AvaaIkkunaYN(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Hire ", nimi), " for\n"), MuotoileRaha(hinta)), " Virtual Cards?"));
 					}
 					while (YNVastaus == 0)
 					{
@@ -108,19 +108,19 @@ public partial class PeliController : MonoBehaviour
 				}
 				// Profession 8 is paid in virtual cards (setelit); every other profession is paid
 				// in coins (slices).
-				if (num2 != 8)
+				if (ammatti != 8)
 				{
-					if (slices >= num)
+					if (slices >= hinta)
 					{
-						slices -= num;
-						LisaaRahaaKaytetty(num);
+						slices -= hinta;
+						LisaaRahaaKaytetty(hinta);
 						PaivitaTekstit();
 						tc.PalkkaaTyontekija(nro, palkkausHuoneeseen);
 						// Each profession unlocks its own clothing item, with different ids for
 						// women. Professions without a case unlock nothing here.
-						if (!flag)
+						if (!nainen)
 						{
-							switch (num2)
+							switch (ammatti)
 							{
 							case 0:
 								AvaaVaate("hattu", 0);
@@ -162,7 +162,7 @@ public partial class PeliController : MonoBehaviour
 						}
 						else
 						{
-							switch (num2)
+							switch (ammatti)
 							{
 							case 0:
 								AvaaVaate("hattu", 26);
@@ -205,10 +205,10 @@ public partial class PeliController : MonoBehaviour
 						AvaaIkkuna("You don't have\nenough coins\nto do that.");
 					}
 				}
-				else if (setelit >= num)
+				else if (setelit >= hinta)
 				{
-					setelit -= num;
-					vcKaytetty += num;
+					setelit -= hinta;
+					vcKaytetty += hinta;
 					PaivitaTekstit();
 					TallennaOleelliset();
 					AvaaVaate("hattu", 2);
@@ -222,7 +222,7 @@ public partial class PeliController : MonoBehaviour
 				}
 				else
 				{
-					StartCoroutine_Auto(HankiLisaaVC(num));
+					StartCoroutine_Auto(HankiLisaaVC(hinta));
 				}
 				yield return 1;
 			}
