@@ -465,8 +465,8 @@ public partial class PeliController : MonoBehaviour
 
 	private IEnumerator OstaKerros(bool vclla)
 	{
-		int hinta = default(int);
-		string kysTeksti = null;
+		int hinta;
+		string kysTeksti;
 		if (vclla)
 		{
 			hinta = tc.HaeKerrosHinta();
