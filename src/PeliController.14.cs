@@ -38,14 +38,12 @@ public partial class PeliController : MonoBehaviour{
 		ikSprite.sprite = iSprite;	
 		// The text sits at y 0.4 with no sprite and moves up to 1.02266 when a sprite is shown.
 		if(iSprite == null){
-			var sijainti = 0.4f;
 			var tempV3 = ikTr.localPosition;
-			tempV3.y = sijainti;
+			tempV3.y = 0.4f;
 			ikTr.localPosition = tempV3;
 		} else {
-			var sijainti2 = 1.02266f;
 			var tempV32 = ikTr.localPosition;
-			tempV32.y = sijainti2;
+			tempV32.y = 1.02266f;
 			ikTr.localPosition = tempV32;		
 		}
 		
