@@ -38,13 +38,13 @@ public partial class PeliController : MonoBehaviour{
 		ikSprite.sprite = iSprite;	
 		// The text sits at y 0.4 with no sprite and moves up to 1.02266 when a sprite is shown.
 		if(iSprite == null){
-			var tempV3 = ikTr.localPosition;
-			tempV3.y = 0.4f;
-			ikTr.localPosition = tempV3;
+			var tekstinPaikka = ikTr.localPosition;
+			tekstinPaikka.y = 0.4f;
+			ikTr.localPosition = tekstinPaikka;
 		} else {
-			var tempV32 = ikTr.localPosition;
-			tempV32.y = 1.02266f;
-			ikTr.localPosition = tempV32;		
+			var tekstinPaikka = ikTr.localPosition;
+			tekstinPaikka.y = 1.02266f;
+			ikTr.localPosition = tekstinPaikka;		
 		}
 		
 		if(YN == false){
