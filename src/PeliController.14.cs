@@ -159,10 +159,9 @@ public partial class PeliController : MonoBehaviour{
 	/// true; only then is the achievement set.
 	/// </summary>
 	IEnumerator LupausKeraus(int aika){
-		var aika2 = 10;
 		var tm1 = 0.0f;
 		
-		while(!yhdistetty || tm1 <= aika2){
+		while(!yhdistetty || tm1 <= 10){
 			yield return new WaitForSeconds(0.5f);
 			tm1 += 0.5f;
 		}
