@@ -158,15 +158,15 @@ public partial class PeliController : MonoBehaviour{
 	/// Waits at least about 10.5 seconds in half-second steps and keeps waiting until yhdistetty is
 	/// true; only then is the achievement set.
 	/// </summary>
-	IEnumerator LupausKeraus(int aika){
-		var tm1 = 0.0f;
+	IEnumerator LupausKeraus(int achievementNro){
+		var odotettu = 0.0f;
 		
-		while(!yhdistetty || tm1 <= 10){
+		while(!yhdistetty || odotettu <= 10){
 			yield return new WaitForSeconds(0.5f);
-			tm1 += 0.5f;
+			odotettu += 0.5f;
 		}
 		
-		AsetaAchievement(aika);
+		AsetaAchievement(achievementNro);
 	}
 	
 	
