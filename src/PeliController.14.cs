@@ -268,8 +268,8 @@ public partial class PeliController : MonoBehaviour{
 		if(ruokaListaObj.activeInHierarchy == false){
 			ruokaListaObj.SetActive(true);
 			var lista = ((Satunnaisuutta) GameObject.Find("Satunnaisuutta").GetComponent(typeof(Satunnaisuutta))).HaeRuokalista();
-			var logTeksti = (TextMesh) ruokaListaObj.GetComponentInChildren(typeof(TextMesh));
-			logTeksti.text = string.Empty + lista; 
+			var ruokaListaTeksti = (TextMesh) ruokaListaObj.GetComponentInChildren(typeof(TextMesh));
+			ruokaListaTeksti.text = string.Empty + lista; 
 			
 			((LoopClamp) ruokaListaObj.GetComponent(typeof(LoopClamp))).Kaynnista();
 		} else {
