@@ -38,15 +38,13 @@ public partial class PeliController : MonoBehaviour{
 		ikSprite.sprite = iSprite;	
 		// The text sits at y 0.4 with no sprite and moves up to 1.02266 when a sprite is shown.
 		if(iSprite == null){
-			var sijainti = 0.4f;
-			var tempV3 = ikTr.localPosition;
-			tempV3.y = sijainti;
-			ikTr.localPosition = tempV3;
+			var tekstinPaikka = ikTr.localPosition;
+			tekstinPaikka.y = 0.4f;
+			ikTr.localPosition = tekstinPaikka;
 		} else {
-			var sijainti2 = 1.02266f;
-			var tempV32 = ikTr.localPosition;
-			tempV32.y = sijainti2;
-			ikTr.localPosition = tempV32;		
+			var tekstinPaikka = ikTr.localPosition;
+			tekstinPaikka.y = 1.02266f;
+			ikTr.localPosition = tekstinPaikka;		
 		}
 		
 		if(YN == false){
@@ -160,16 +158,15 @@ public partial class PeliController : MonoBehaviour{
 	/// Waits at least about 10.5 seconds in half-second steps and keeps waiting until yhdistetty is
 	/// true; only then is the achievement set.
 	/// </summary>
-	IEnumerator LupausKeraus(int aika){
-		var aika2 = 10;
-		var tm1 = 0.0f;
+	IEnumerator LupausKeraus(int achievementNro){
+		var odotettu = 0.0f;
 		
-		while(!yhdistetty || tm1 <= aika2){
+		while(!yhdistetty || odotettu <= 10){
 			yield return new WaitForSeconds(0.5f);
-			tm1 += 0.5f;
+			odotettu += 0.5f;
 		}
 		
-		AsetaAchievement(aika);
+		AsetaAchievement(achievementNro);
 	}
 	
 	
@@ -271,8 +268,8 @@ public partial class PeliController : MonoBehaviour{
 		if(ruokaListaObj.activeInHierarchy == false){
 			ruokaListaObj.SetActive(true);
 			var lista = ((Satunnaisuutta) GameObject.Find("Satunnaisuutta").GetComponent(typeof(Satunnaisuutta))).HaeRuokalista();
-			var logTeksti = (TextMesh) ruokaListaObj.GetComponentInChildren(typeof(TextMesh));
-			logTeksti.text = string.Empty + lista; 
+			var ruokaListaTeksti = (TextMesh) ruokaListaObj.GetComponentInChildren(typeof(TextMesh));
+			ruokaListaTeksti.text = string.Empty + lista; 
 			
 			((LoopClamp) ruokaListaObj.GetComponent(typeof(LoopClamp))).Kaynnista();
 		} else {
