@@ -8,9 +8,9 @@ using UnityScript.Lang;
 
 public partial class PeliController : MonoBehaviour
 {
-    internal sealed partial class eq : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class StudyGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class er : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class StudyEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             /// <summary>
             /// The Boo generator keeps its position in _state. 1 means finished, 2 means resume the
@@ -35,64 +35,64 @@ public partial class PeliController : MonoBehaviour
                         // The room and worker name are looked up once and kept for the whole wait.
                         // A later change of selection does not affect which room is marked or
                         // charged.
-                        zq = zv.tc.nTyoNro;
-                        zr = zv.tc.HaeTyontekijanHuone(zq);
-                        zs = zv.tc.HaeHuoneenTyontekijanNimi(zr);
+                        tyoNro = self_.tc.nTyoNro;
+                        huoneNro = self_.tc.HaeTyontekijanHuone(tyoNro);
+                        tyoNimi = self_.tc.HaeHuoneenTyontekijanNimi(huoneNro);
                         // Each room can study at most once per day. The flag stays at 1 until
                         // other code clears it, and while it is set no dialog opens and nothing is
                         // charged.
-                        if ((PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", zr)) && PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", zr)) == 1))
+                        if ((PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", huoneNro)) && PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", huoneNro)) == 1))
                         {
-                            zv.AvaaIkkuna(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, zs), " is exhausted\nfrom studying too\nmuch today."));
+                            self_.AvaaIkkuna(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, tyoNimi), " is exhausted\nfrom studying too\nmuch today."));
                             return false;
                         }
-                        // zu is 1-based. A zu of 1 reads element 0 of koulutustehtavat, so zu must
+                        // koulutustehtava is 1-based. A value of 1 reads element 0 of koulutustehtavat, so it must
                         // be at least 1 and no larger than the array length.
-                        zt = zv.tc.koulutustehtavat[zu - 1].hinta;
-                        // Only the wording differs between tiers. Any zu other than 1 or 2 gets
+                        hinta = self_.tc.koulutustehtavat[koulutustehtava - 1].hinta;
+                        // Only the wording differs between tiers. Any koulutustehtava but 1 or 2 gets
                         // the marathon text, and the price always comes from the array.
-                        if ((zu == 1))
+                        if ((koulutustehtava == 1))
                         {
-                            zv.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Study for\n", zv.MuotoileRaha(zt)), " coins?"));
+                            self_.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Study for\n", self_.MuotoileRaha(hinta)), " coins?"));
                         }
-                        else if ((zu == 2))
+                        else if ((koulutustehtava == 2))
                         {
-                            zv.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Study hard for\n", zv.MuotoileRaha(zt)), " coins?"));
+                            self_.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Study hard for\n", self_.MuotoileRaha(hinta)), " coins?"));
                         }
                         else
                         {
-                            zv.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Start book marathon for\n", zv.MuotoileRaha(zt)), " coins?"));
+                            self_.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Start book marathon for\n", self_.MuotoileRaha(hinta)), " coins?"));
                         }
                         break;
                     }
                 }
                 // YNVastaus 0 means the dialog is still open. Yielding a zero-second wait re-runs
                 // this check on the next frame until an answer arrives.
-                if ((zv.YNVastaus == 0))
+                if ((self_.YNVastaus == 0))
                 {
                     return Yield(2, new WaitForSeconds(0f));
                 }
                 // An answer of 1 ends the run with no charge. Any other non-zero value goes ahead
                 // with the purchase.
-                if ((zv.YNVastaus != 1))
+                if ((self_.YNVastaus != 1))
                 {
                     // The balance is checked only after the answer, so coins spent while the
                     // dialog was open are accounted for.
-                    if ((zv.slices >= zt))
+                    if ((self_.slices >= hinta))
                     {
                         // Coins are taken before the study starts and before the room is flagged.
                         // A failed balance check leaves both the study and the flag untouched.
-                        zv.slices = zv.slices - zt;
-                        zv.LisaaRahaaKaytetty(zt);
-                        zv.PaivitaTekstit();
-                        zv.tc.AloitaKoulutus(zu);
+                        self_.slices = self_.slices - hinta;
+                        self_.LisaaRahaaKaytetty(hinta);
+                        self_.PaivitaTekstit();
+                        self_.tc.AloitaKoulutus(koulutustehtava);
                         // The room is flagged only after a successful payment, so a refused or
                         // declined attempt can be retried the same day.
-                        PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", zr), 1);
+                        PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Koulutettu", huoneNro), 1);
                     }
                     else
                     {
-                        zv.AvaaIkkuna("You don't have\nenough coins\nto do that.");
+                        self_.AvaaIkkuna("You don't have\nenough coins\nto do that.");
                     }
                     YieldDefault(1);
                 }

@@ -162,39 +162,39 @@ public partial class PeliController : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>AloitaKoulutus as a generator: zu is the study (1 - 3), zv the controller.</summary>
-	internal sealed partial class eq {
+	/// <summary>AloitaKoulutus as a generator: koulutustehtava is the study (1 - 3), self_ the controller.</summary>
+	internal sealed partial class StudyGenerator {
 		
-		internal int zu;
+		internal int koulutustehtava;
 		
-		internal PeliController zv;
+		internal PeliController self_;
 		
-		public eq(int zu, PeliController zv) {
-			this.zu = zu;
-			this.zv = zv;
+		public StudyGenerator(int koulutustehtava, PeliController self_) {
+			this.koulutustehtava = koulutustehtava;
+			this.self_ = self_;
 		}
 		
 		public override IEnumerator<WaitForSeconds> GetEnumerator() {
-			return new er(zu, zv);
+			return new StudyEnumerator(koulutustehtava, self_);
 		}
 		
-		internal sealed partial class er {
+		internal sealed partial class StudyEnumerator {
 			
-			internal int zq;
+			internal int tyoNro;
 			
-			internal int zr;
+			internal int huoneNro;
 			
-			internal string zs;
+			internal string tyoNimi;
 			
-			internal int zt;
+			internal int hinta;
 			
-			internal int zu;
+			internal int koulutustehtava;
 			
-			internal PeliController zv;
+			internal PeliController self_;
 			
-			public er(int zu, PeliController zv) {
-				this.zu = zu;
-				this.zv = zv;
+			public StudyEnumerator(int koulutustehtava, PeliController self_) {
+				this.koulutustehtava = koulutustehtava;
+				this.self_ = self_;
 			}
 		}
 	}
