@@ -264,11 +264,11 @@ public partial class PeliController : MonoBehaviour
 		[Serializable]
 		internal sealed class ClaimRewardEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
-			internal LoopClamp rb;
+			internal LoopClamp rt;
 
 			internal GameObject rewardObj;
 
-			internal LoopClamp rt;
+			internal LoopClamp rb;
 
 			internal int[] moneyAmounts;
 
@@ -286,7 +286,7 @@ public partial class PeliController : MonoBehaviour
 
 			internal int randomNumber;
 
-			internal Sprite sprite1;
+			internal Sprite rewardSprite;
 
 			internal SpriteAnimaatio rs;
 
@@ -328,12 +328,12 @@ public partial class PeliController : MonoBehaviour
 					return false;
 				}
 				self_.saaPainaaReward = false;
-				rb = (LoopClamp)GameObject.Find("dailyrewardsteksti").GetComponent(typeof(LoopClamp));
-				rb.Pysayta();
-				rb.AsetaVariA(0f);
+				rt = (LoopClamp)GameObject.Find("dailyrewardsteksti").GetComponent(typeof(LoopClamp));
+				rt.Pysayta();
+				rt.AsetaVariA(0f);
 				rewardObj = GameObject.Find("palkinto" + self_.paiviaPelattuPutkeen);
-				rt = (LoopClamp)rewardObj.GetComponent(typeof(LoopClamp));
-				rt.Kaynnista();
+				rb = (LoopClamp)rewardObj.GetComponent(typeof(LoopClamp));
+				rb.Kaynnista();
 				self_.SoitaAani(18);
 				// Random.Range with int bounds excludes the upper bound. On day 2 the reward is
 				// one of the first four amounts (10000 to 50000). On day 4 it is 30000 or 50000.
@@ -396,19 +396,19 @@ public partial class PeliController : MonoBehaviour
 						self_.LisaaSeteli(vcAmount);
 					}
 				}
-				sprite1 = ((SpriteRenderer)rewardObj.GetComponent(typeof(SpriteRenderer))).sprite;
+				rewardSprite = ((SpriteRenderer)rewardObj.GetComponent(typeof(SpriteRenderer))).sprite;
 				// A free scratch card sets neither amount. The last branch therefore covers it.
 				if (moneyAmount > 0 && vcAmount == 0 && !freeScratch)
 				{
-					self_.AvaaIkkuna("Congratulations,\nyou received " + self_.MuotoileRaha(moneyAmount) + " coins!", sprite1);
+					self_.AvaaIkkuna("Congratulations,\nyou received " + self_.MuotoileRaha(moneyAmount) + " coins!", rewardSprite);
 				}
 				else if (moneyAmount == 0 && vcAmount > 0 && !freeScratch)
 				{
-					self_.AvaaIkkuna("Congratulations,\nyou received " + vcAmount + " Virtual Cards!", sprite1);
+					self_.AvaaIkkuna("Congratulations,\nyou received " + vcAmount + " Virtual Cards!", rewardSprite);
 				}
 				else if (moneyAmount > 0 && vcAmount > 0)
 				{
-					self_.AvaaIkkuna("Congratulations,\nyou received " + self_.MuotoileRaha(moneyAmount) + " coins\nand " + vcAmount + " Virtual Cards!", sprite1);
+					self_.AvaaIkkuna("Congratulations,\nyou received " + self_.MuotoileRaha(moneyAmount) + " coins\nand " + vcAmount + " Virtual Cards!", rewardSprite);
 				}
 				else if (freeScratch)
 				{
@@ -586,7 +586,7 @@ public partial class PeliController : MonoBehaviour
 
 			internal float kulunut;
 
-			internal int tick;
+			internal int asetetut;
 
 			internal float aikaVali;
 
@@ -629,7 +629,7 @@ public partial class PeliController : MonoBehaviour
 					aika = 1.5f;
 					kerroin = 30f;
 					kulunut = 0f;
-					tick = 0;
+					asetetut = 0;
 					aikaVali = 1f / kerroin;
 					askeleet = aika / aikaVali;
 					maaraPerTick = Mathf.FloorToInt(1f * maara / askeleet);
@@ -642,11 +642,11 @@ public partial class PeliController : MonoBehaviour
 				if (kulunut < aika - aikaVali)
 				{
 					self_.LisaaSiivu(maaraPerTick, Vector3.zero, tNro);
-					tick += maaraPerTick;
+					asetetut += maaraPerTick;
 					return Yield(2, new WaitForSeconds(aikaVali));
 				}
-				// tick holds the sum already paid, not the number of ticks.
-				loput = maara - tick;
+				// asetetut holds the sum already paid, not the number of ticks.
+				loput = maara - asetetut;
 				if (loput != 0)
 				{
 					self_.LisaaSiivu(loput, Vector3.zero, tNro);
