@@ -703,8 +703,8 @@ public partial class PeliController : MonoBehaviour
                         vcText.AsetaTeksti(string.Empty);
                         ((SpriteRenderer)GameObject.Find("PalkintoPaikkaKuva").GetComponent(typeof(SpriteRenderer))).sprite = controller.imperium.HaeDestinationKuva();
                         ((TextMesh)GameObject.Find("PalkintoDestination").GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, controller.imperium.HaeDestination());
-                        ((TextMesh)GameObject.Find("PalkintoDistance").GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)controller.imperium.HaePXDistance()), "px");
-                        ((TextMesh)GameObject.Find("PalkintoPassengers").GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)controller.imperium.HaeKerjalaistenMaara());
+                        ((TextMesh)GameObject.Find("PalkintoDistance").GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, controller.imperium.HaePXDistance()), "px");
+                        ((TextMesh)GameObject.Find("PalkintoPassengers").GetComponent(typeof(TextMesh))).text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, controller.imperium.HaeKerjalaistenMaara());
                         // The total distance is added each time this coroutine runs. Starting it
                         // twice for one reward counts the distance twice.
                         PlayerPrefs.SetInt("BussimatkaYhteensa", PlayerPrefs.GetInt("BussimatkaYhteensa", 0) + controller.imperium.HaePXDistance());
