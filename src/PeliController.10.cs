@@ -119,11 +119,11 @@ public partial class PeliController : MonoBehaviour
 
                 if (tasksDone == 1)
 				{
-					self_.AsetaAchievement(11);
+					self_.AsetaAchievement(AchisKeys.TASK_1);
 				}
 				else if (tasksDone == 20)
 				{
-					self_.AsetaAchievement(12);
+					self_.AsetaAchievement(AchisKeys.TASK_2);
 				}
 
                 // The next task is scheduled after a delay taken from ArvoTaskinAika.
