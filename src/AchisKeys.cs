@@ -1,4 +1,4 @@
-/// <summary>Achievement numbers that the code names; the task ones keep the numbers their twin code uses.</summary>
+/// <summary>Achievement numbers that the code names: the first and the twentieth task, and seven days in a row.</summary>
 public static class AchisKeys {
 	
 	public const int TASK_1 = 11;

@@ -125,7 +125,7 @@ public partial class PeliController : MonoBehaviour {
 			SeuraavaVaihde();
 	}
 	
-	// ---- The unfinished Boo generators, completed from the coroutines they repeat ----
+	// ---- Coroutines written as Boo generators ----
 	
 	/// <summary>TaskSuoritettu as a generator.</summary>
 	internal sealed partial class TaskDoneGenerator : Boo.Lang.GenericGenerator<object> {
