@@ -744,7 +744,7 @@ public partial class PeliController : MonoBehaviour
             internal ImperiumUpgrade upgrade;
             internal int price;
             internal bool paidWithVC;
-            internal bool isFirstUpgrade;
+            internal bool isRoomUpgrade;
             
             internal int nro;
             
@@ -799,14 +799,14 @@ public partial class PeliController : MonoBehaviour
                         price = upgrade.HaeNLvlTiedot().hinta;
                         paidWithVC = upgrade.HaeNLvlTiedot().onkoVC;
                         // For upgrade 1 paid in cards, the text says "Buy a" instead of "Upgrade".
-                        isFirstUpgrade = nro == 1;
+                        isRoomUpgrade = nro == 1;
                         if ((!paidWithVC))
                         {
                             controller.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Upgrade ", upgrade.nimi), "\nfor "), controller.MuotoileRaha(price)), " coins?"));
                         }
                         else
                         {
-                            if ((!isFirstUpgrade))
+                            if ((!isRoomUpgrade))
                             {
                                 controller.AvaaIkkunaYN(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Upgrade ", upgrade.nimi), "\nfor "), controller.MuotoileRaha(price)), " Virtual Card"), controller.HaeMonikkopaate(price)), "?"));
                             }
