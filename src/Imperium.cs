@@ -441,7 +441,7 @@ using System;
 	{
 		for(int i=0;i<3;i++)
 		{
-			GameObject nKerjalainen=(GameObject)Instantiate(kerjalaisInstance,new Vector3(0,0,0),Quaternion.identity);
+			GameObject nKerjalainen=Instantiate(kerjalaisInstance,new Vector3(0,0,0),Quaternion.identity);
 			Transform nTr=(Transform)nKerjalainen.GetComponent(typeof(Transform));
 			nKerjalainen.name="ValittavaKerjalainen"+i;
 			
@@ -458,7 +458,7 @@ using System;
 	{
 		for(int i=0;i<maara;i++)
 		{
-			GameObject nKerjalainen=(GameObject)Instantiate(kerjalaisInstance,new Vector3(-80,-80,0),Quaternion.identity);
+			GameObject nKerjalainen=Instantiate(kerjalaisInstance,new Vector3(-80,-80,0),Quaternion.identity);
 			nKerjalainen.name="ImperiumKerjalainen"+i;
 			kerjalaiset.Add(nKerjalainen);
 		}

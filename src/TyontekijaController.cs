@@ -249,7 +249,7 @@ public class TyontekijaController : MonoBehaviour {
 	// ---- Own workers ----
 	
 	private void Spawnaa(Tyontekija t) {
-		GameObject go = (GameObject)Instantiate(tyontekijaPrefab);
+		GameObject go = Instantiate(tyontekijaPrefab);
 		Ihminen ih = (Ihminen)go.GetComponent(typeof(Ihminen));
 		ih.tyo = t;
 		ih.nainen = t.etuliite == 1;
