@@ -160,8 +160,7 @@ using System;
 		if(!matkalla&&PlayerPrefs.GetInt("ImperiumPalkintoSaatavilla",0)==1)//Back
 		{
 			palkintoObj.SetActive(true);
-			int[] palkintojentaso=HaePalkintojenTaso();
-			bussi.RakennaBussinSisalto(HaeKerjalaistenMaara(),palkintojentaso);
+			bussi.RakennaBussinSisalto(HaeKerjalaistenMaara(),HaePalkintojenTaso());
 		}
 		
 		for(int i=0;i<paikka.Length;i++)
@@ -237,7 +236,6 @@ using System;
 	{
 		TextMesh matkallaTeksti=((TextMesh)GameObject.Find("ImperiumMatkallaTeksti").GetComponent(typeof(TextMesh)));
 		TextMesh matkallaSkipTeksti=((TextMesh)GameObject.Find("ImperiumMatkallaSkipTeksti").GetComponent(typeof(TextMesh)));
-		int paikkaNro=nMatkaPaikka;
 		
 		while(pc.matkallaUI.activeInHierarchy&&matkaaJaljella>0)
 		{
@@ -328,8 +326,7 @@ using System;
 		CancelInvoke("TarkistaMatkaaJaljella");
 		StartCoroutine("SiirraKerjalaisetBussiin",false);
 		StartCoroutine(bussi.SiirraAlkupaikkaan());
-		int[] palautumisTasot=HaePalkintojenTaso();
-		bussi.RakennaBussinSisalto(HaeKerjalaistenMaara(),palautumisTasot);
+		bussi.RakennaBussinSisalto(HaeKerjalaistenMaara(),HaePalkintojenTaso());
 		
 		pc.ImperiumViesti();
 		
@@ -478,9 +475,7 @@ using System;
 		PlayerPrefs.SetInt("ValittavanSukupuoli"+nro,nainenNro);
 		iScript.ArvoVaatteet();
 		
-		string vaateKoodi=iScript.HaeVaateKoodi();
-		
-		PlayerPrefs.SetString("ValittavanVKoodi"+nro,vaateKoodi);
+		PlayerPrefs.SetString("ValittavanVKoodi"+nro,iScript.HaeVaateKoodi());
 
 		//Spawnaa ylimääräiset vaatteet
 		int nPaita=UnityEngine.Random.Range(0,kerjalaisVaatteet.paidat.Length);
@@ -670,8 +665,7 @@ using System;
 	{
 		// The trip gets shorter as upgrade 0 rises. For example, a base of 600 at level 2 gives
 		// 600 / 1.5 = 400 seconds. The level must stay within the 6 speed factors.
-		float fMatkaAika=paikka[paikkaNro].perusmatka*1f/matkaNopeusKertoimet[HaeUpgrade(0).level];
-		return (int)fMatkaAika;
+		return (int)(paikka[paikkaNro].perusmatka*1f/matkaNopeusKertoimet[HaeUpgrade(0).level]);
 	}
 
 	public virtual float LaskeSaatavaRahaMaara(int paikkaNro)//Recovery kasvattaa kaikkien rahapalkintoja
@@ -704,8 +698,7 @@ using System;
 	{
 		// The upgrade for place n is upgrade[2+n], so the upgrades array needs an entry for every
 		// place.
-		float nPalautumisAika=paikka[paikkaNro].peruspalautuminen*1f*(1-palautumisenAloitusKertoimet[HaeUpgrade(2+paikkaNro).level] );
-		return nPalautumisAika;
+		return paikka[paikkaNro].peruspalautuminen*1f*(1-palautumisenAloitusKertoimet[HaeUpgrade(2+paikkaNro).level] );
 	}
 	
 	public virtual float LaskeAlkuperainenPalautumisAika(int paikkaNro)
@@ -715,11 +708,10 @@ using System;
 	
 	public virtual int LaskeSkipMaara(int paikkaNro)
 	{
-		float nMaara=1200f;
 		int jaljella=HaePaikanAikaaJaljella(paikkaNro);
 		// The cost is one unit for each started block of 1200 seconds, with a minimum of 1. For
 		// example, 2500 seconds costs 3. The result is capped at 99.
-		int vastaus=Mathf.FloorToInt(jaljella*1f/nMaara+1);
+		int vastaus=Mathf.FloorToInt(jaljella*1f/1200f+1);
 		
 		if(paikkaNro==0&&pc.HaeImperiumTutorial()==10)
 		{
@@ -733,10 +725,9 @@ using System;
 	}
 	public virtual int LaskeMatkanSkipMaara()
 	{
-		float nMaara=600f;
 		// The trip skip costs one unit for each started block of 600 seconds. For example, 1300
 		// seconds costs 3. The result is capped at 99.
-		int vastaus=Mathf.FloorToInt(matkaaJaljella*1f/nMaara+1);
+		int vastaus=Mathf.FloorToInt(matkaaJaljella*1f/600f+1);
 		if(nMatkaPaikka==0)
 		{
 			if(pc.HaeImperiumTutorial()==6||pc.HaeImperiumTutorial()==5)
