@@ -819,8 +819,7 @@ using System;
 			{
 				paluu[i]=1;
 				// Between 200k and 500k, tier 0 is more likely at lower amounts. For example, at
-				// 150k... this branch needs at least 200k, so at 250k the chance is 75000/250000,
-				// which is 30%.
+				// 250k the chance is 75000/250000, which is 30%.
 				if(nCoins<500000 && UnityEngine.Random.Range(0,nCoins) < 75000)
 				{
 					paluu[i]=0;
