@@ -163,13 +163,13 @@ public class SpawnIhmiset : MonoBehaviour {
 		// sprite faces its walking direction.
 		if (sivuluku == 0)
 		{
-			xpos = (float)-4.2;
+			xpos = -4.2f;
 			iScriptit[ind].muutos1.x = 9;
 			ihmiset[ind].transform.localScale = new Vector3( 0.5f * sizeMuutos, 0.5f * sizeMuutos, 0.5f * sizeMuutos);
 		}	
 		else 
 		{
-			xpos = (float)4.2;
+			xpos = 4.2f;
 			iScriptit[ind].muutos1.x = -9;
 			ihmiset[ind].transform.localScale = new Vector3( -0.5f * sizeMuutos, 0.5f * sizeMuutos, 0.5f * sizeMuutos);
 		}
