@@ -25,10 +25,8 @@ public class Spawner : MonoBehaviour {
 			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
-			float kY;
-			kY = 100;
 			KPos = kolikot[i].transform.position;
-			KPos.y = kY;
+			KPos.y = 100;
 			kolikot[i].transform.position = KPos;
 			kolikot[i].transform.parent = (Transform)GameObject.Find("Kierratettavat").GetComponent(typeof(Transform));
 			koliko.SetActive(false);
@@ -42,10 +40,8 @@ public class Spawner : MonoBehaviour {
 			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
-			float kY;
-			kY = 100;
 			KPos = koliko.transform.position;
-			KPos.y = kY;
+			KPos.y = 100;
 			koliko.transform.position = KPos;
 			koliko.transform.parent = (Transform)GameObject.Find("Kierratettavat").GetComponent(typeof(Transform));
 			koliko.SetActive(false);

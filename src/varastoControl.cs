@@ -337,9 +337,8 @@ public class VarastoControl : MonoBehaviour
 		int[] sArr = ((Ihminen)GameObject.Find("VRStranger").GetComponent(typeof(Ihminen))).HaeVaateKoodiInt();
 		((Ihminen)strangerMalliObj.GetComponent(typeof(Ihminen))).VaihdaVaatteetKoodilla(sArr);
 
-		float pituus = .82f;
 		Vector3 tempVector = ((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition;
-		tempVector.y = pituus;
+		tempVector.y = .82f;
 		((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition = tempVector;
 	}
 
