@@ -162,7 +162,7 @@ public class ResetGamePrestige : MonoBehaviour {
     }
 
     public string HaeVaateNimi(int ind) {
-        string[] vaatteet = { "paita", "housut", "kengat", "hattu", "lasit", "parta" };
-        return (ind < vaatteet.Length) ? vaatteet[ind] : vaatteet[5];
+        string[] vaateNimet = { "paita", "housut", "kengat", "hattu", "lasit", "parta" };
+        return (ind < vaateNimet.Length) ? vaateNimet[ind] : vaateNimet[5];
     }
 }

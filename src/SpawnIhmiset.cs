@@ -115,14 +115,14 @@ public class SpawnIhmiset : MonoBehaviour {
 	/// tutorial step 2 one spawns every tick up to four. Rush hour spawns every tick up to seven.
 	/// </summary>
 	public virtual void IhmistenHallinta() {
-		int indeksiJakaja = UnityEngine.Random.Range(0, 3);
+		int arvottuLuku = UnityEngine.Random.Range(0, 3);
 		if (!rushHour)
 		{	
 			if (pc.tutorial == 2 && liikkuvatIhmiset < 4)
 			{
 				SpawnIhminen();
 			}	
-			else if (indeksiJakaja == 2 && liikkuvatIhmiset < 5)
+			else if (arvottuLuku == 2 && liikkuvatIhmiset < 5)
 			{	
 				SpawnIhminen();
 			}

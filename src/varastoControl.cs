@@ -236,16 +236,16 @@ public class VarastoControl : MonoBehaviour
 	{
 		// Each row has 30 columns, so a category must not hold more than 30 choices or the loop
 		// below goes out of range.
-		int[,] iArr = (int[,])Array.CreateInstance(typeof(int), kategoriat.Length, 30);
+		int[,] avatut = (int[,])Array.CreateInstance(typeof(int), kategoriat.Length, 30);
 
 		for (int i=0;i<kategoriat.Length;i++)
 		{
 			for(int j=0;j<kategoriat[i].valinnat.Length;j++)
 				if (kategoriat[i].valinnat[j].avattu)
-					iArr[i,j] = 1;
+					avatut[i,j] = 1;
 		}
 
-		return iArr;
+		return avatut;
 	}
 
 	public virtual VarastoSisustus HaeTarkasteltavaSisustus()	{	return kategoriat[nKategoriaInd].valinnat[nTarkasteltavaInd];	}
@@ -334,12 +334,12 @@ public class VarastoControl : MonoBehaviour
 	{
 		begChatObjt.SetActive(true);
 		strangerMalliObj.SetActive(true);
-		int[] sArr = ((Ihminen)GameObject.Find("VRStranger").GetComponent(typeof(Ihminen))).HaeVaateKoodiInt();
-		((Ihminen)strangerMalliObj.GetComponent(typeof(Ihminen))).VaihdaVaatteetKoodilla(sArr);
+		int[] vaatekoodi = ((Ihminen)GameObject.Find("VRStranger").GetComponent(typeof(Ihminen))).HaeVaateKoodiInt();
+		((Ihminen)strangerMalliObj.GetComponent(typeof(Ihminen))).VaihdaVaatteetKoodilla(vaatekoodi);
 
-		Vector3 tempVector = ((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition;
-		tempVector.y = .82f;
-		((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition = tempVector;
+		Vector3 sijainti = ((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition;
+		sijainti.y = .82f;
+		((Transform)strangerMalliObj.GetComponent(typeof(Transform))).localPosition = sijainti;
 	}
 
 	public virtual void MuutaTakaisinNormaaliksi()
