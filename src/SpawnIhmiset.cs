@@ -114,14 +114,14 @@ public class SpawnIhmiset : MonoBehaviour {
 	/// tutorial step 2 one spawns every tick up to four. Rush hour spawns every tick up to seven.
 	/// </summary>
 	public virtual void IhmistenHallinta() {
-		int indeksiJakaja = UnityEngine.Random.Range(0, 3);
+		int arvottuLuku = UnityEngine.Random.Range(0, 3);
 		if (!rushHour)
 		{	
 			if (pc.tutorial == 2 && liikkuvatIhmiset < 4)
 			{
 				SpawnIhminen();
 			}	
-			else if (indeksiJakaja == 2 && liikkuvatIhmiset < 5)
+			else if (arvottuLuku == 2 && liikkuvatIhmiset < 5)
 			{	
 				SpawnIhminen();
 			}
@@ -162,13 +162,13 @@ public class SpawnIhmiset : MonoBehaviour {
 		// sprite faces its walking direction.
 		if (sivuluku == 0)
 		{
-			xpos = (float)-4.2;
+			xpos = -4.2f;
 			iScriptit[ind].muutos1.x = 9;
 			ihmiset[ind].transform.localScale = new Vector3( 0.5f * sizeMuutos, 0.5f * sizeMuutos, 0.5f * sizeMuutos);
 		}	
 		else 
 		{
-			xpos = (float)4.2;
+			xpos = 4.2f;
 			iScriptit[ind].muutos1.x = -9;
 			ihmiset[ind].transform.localScale = new Vector3( -0.5f * sizeMuutos, 0.5f * sizeMuutos, 0.5f * sizeMuutos);
 		}

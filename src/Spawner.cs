@@ -24,10 +24,8 @@ public class Spawner : MonoBehaviour {
 			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
-			float kY;
-			kY = 100;
 			KPos = kolikot[i].transform.position;
-			KPos.y = kY;
+			KPos.y = 100;
 			kolikot[i].transform.position = KPos;
 			kolikot[i].transform.parent = (Transform)GameObject.Find("Kierratettavat").GetComponent(typeof(Transform));
 			koliko.SetActive(false);
@@ -41,10 +39,8 @@ public class Spawner : MonoBehaviour {
 			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
-			float kY;
-			kY = 100;
 			KPos = koliko.transform.position;
-			KPos.y = kY;
+			KPos.y = 100;
 			koliko.transform.position = KPos;
 			koliko.transform.parent = (Transform)GameObject.Find("Kierratettavat").GetComponent(typeof(Transform));
 			koliko.SetActive(false);
