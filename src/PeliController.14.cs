@@ -83,7 +83,7 @@ public partial class PeliController : MonoBehaviour{
 		}
 
 		if(scrollMenuObj.activeInHierarchy == true){
-			cc2.paalla = true;
+			swipeControl.paalla = true;
 			SuljeMenuNakymat();
 			VaihdaIkkunaTila(IkkunaTilat.eiMikaan);
 			
@@ -104,7 +104,7 @@ public partial class PeliController : MonoBehaviour{
 				SeuraavaVaihde();
 			}
 
-			cc2.paalla = false;
+			swipeControl.paalla = false;
 			scrollMenuLiikkuu = true;	
 			scrollMenuObj.SetActive(true);
 			AvaaMenuNakyma(0);

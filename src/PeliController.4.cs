@@ -358,7 +358,7 @@ public virtual void AvaaKauppa(bool avaa) {
 		AvaaKauppaNakyma(0);
 		kauppaKategoriaObj0.MuutaPainetuksi();
 		kauppaKategoriaObj0.MuutaMuutTakaisinAlkuun();
-		cc2.paalla = false;
+		swipeControl.paalla = false;
 		
 		VaihdaIkkunaTila(IkkunaTilat.Kauppa);
 	}
@@ -366,7 +366,7 @@ public virtual void AvaaKauppa(bool avaa) {
 	{
 		kauppaObject.SetActive(false);
 		subGUI1.SetActive(true);
-		cc2.paalla = true;
+		swipeControl.paalla = true;
 	
 		if(tutorial == 4 && subTutorial == 2)
 			SeuraavaVaihde();

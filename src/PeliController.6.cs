@@ -136,11 +136,11 @@ public partial class PeliController : MonoBehaviour {
 			AvaaHuoneObjektit(false);
 			AvaaTyo(false);
 			cc.tila = 0;
-			cc2.paalla = false;
+			swipeControl.paalla = false;
 			subGUI1.SetActive(false);
 			VaihdaIkkunaTila(IkkunaTilat.TyontekijaOpiskelee);
 		} else {
-			cc2.paalla = true;
+			swipeControl.paalla = true;
 			subGUI1.SetActive(true);
 			VaihdaIkkunaTila(IkkunaTilat.eiMikaan);
 		}

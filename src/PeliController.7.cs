@@ -455,7 +455,7 @@ public partial class PeliController : MonoBehaviour
 
         if (scrollMenuObj.activeInHierarchy)
         {
-            cc2.paalla = true;
+            swipeControl.paalla = true;
 
             SuljeMenuNakymat();
             VaihdaIkkunaTila(IkkunaTilat.eiMikaan);
@@ -481,7 +481,7 @@ public partial class PeliController : MonoBehaviour
             if (tutorial == 12 && subTutorial == 0)
                 SeuraavaVaihde();
 
-            cc2.paalla = false;
+            swipeControl.paalla = false;
 
             scrollMenuLiikkuu = true;
 
@@ -795,7 +795,7 @@ public partial class PeliController : MonoBehaviour
             {
                 cc.AsetaKameranPaikka(-40f, kameranEdellinenY);
                 cc.tila = 1;
-                cc2.kuvakulma = 1; cc2.paalla = true;
+                swipeControl.kuvakulma = 1; swipeControl.paalla = true;
 
                 kauppaIkkunaNappi.SetActive(false);
                 tyoIkkunaNappi.SetActive(true);
@@ -812,7 +812,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(0, 0);
             cc.tila = 0;
-            cc2.kuvakulma = 2; cc2.paalla = true;
+            swipeControl.kuvakulma = 2; swipeControl.paalla = true;
             tyoIkkunaNappi.SetActive(false);
             kauppaIkkunaNappi.SetActive(true);
             imperiumIkkunaNappi.SetActive(false);
@@ -829,7 +829,7 @@ public partial class PeliController : MonoBehaviour
         else if (uusiPaikka == "Kirjasto")
         {
             cc.AsetaKameranPaikka(-80f, 0);
-            cc.tila = 0; cc2.kuvakulma = 0; cc2.paalla = true;
+            cc.tila = 0; swipeControl.kuvakulma = 0; swipeControl.paalla = true;
 
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
@@ -854,7 +854,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(-80f, -40f);
             cc.tila = 0;
-            cc2.kuvakulma = -1;
+            swipeControl.kuvakulma = -1;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(true);
@@ -877,7 +877,7 @@ public partial class PeliController : MonoBehaviour
 
                 cc.AsetaKameranPaikka(40f, 0);
                 cc.tila = 0;
-                cc2.paalla = true;
+                swipeControl.paalla = true;
 
                 StartCoroutine(AloitaVaatevaihto());
 
@@ -892,7 +892,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(120f, 0f);
             cc.tila = 0;
-            cc2.paalla = false;
+            swipeControl.paalla = false;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(false);
@@ -902,7 +902,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(-120f, 0);
             cc.tila = 0;
-            cc2.paalla = false;
+            swipeControl.paalla = false;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(false);
@@ -912,7 +912,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(-120f, 0);
             cc.tila = 0;
-            cc2.paalla = false;
+            swipeControl.paalla = false;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(false);
@@ -922,7 +922,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(-120f, 0);
             cc.tila = 0;
-            cc2.paalla = false;
+            swipeControl.paalla = false;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(false);
@@ -932,7 +932,7 @@ public partial class PeliController : MonoBehaviour
         {
             cc.AsetaKameranPaikka(40f, -40f);
             cc.tila = 0;
-            cc2.paalla = false;
+            swipeControl.paalla = false;
             kauppaIkkunaNappi.SetActive(false);
             tyoIkkunaNappi.SetActive(false);
             imperiumIkkunaNappi.SetActive(false);

@@ -29,10 +29,10 @@ public partial class PeliController : MonoBehaviour {
 			if ( paikkatila == PaikkaTilat.Tyopaikka )
 				tuplaKlikkauksenEsto = true;
 			edAikaOikealle = Time.time;
-			cc2.LisaaKuvakulma();
+			swipeControl.LisaaKuvakulma();
 		}
 		else {
-			cc2.VahennaKuvakulma();
+			swipeControl.VahennaKuvakulma();
 			if ( tutorial == 6 )
 				SeuraavaVaihde();
 		}

@@ -116,7 +116,7 @@ public partial class PeliController : MonoBehaviour {
     private SpawnIhmiset sIhmiset;
     private TyontekijaController tc;
     private CameraControl cc;
-    private SwipeControl cc2;
+    private SwipeControl swipeControl;
     private PowerupControl puc;
     private MusicManager musicManager;
 
@@ -409,7 +409,7 @@ public partial class PeliController : MonoBehaviour {
         sIhmiset = GameObject.Find("Spawner").GetComponent(typeof(SpawnIhmiset)) as SpawnIhmiset;
         tc = GameObject.Find("TyoController").GetComponent(typeof(TyontekijaController)) as TyontekijaController;
         cc = GameObject.Find("Main Camera").GetComponent(typeof(CameraControl)) as CameraControl;
-        cc2 = GameObject.Find("Main Camera").GetComponent(typeof(SwipeControl)) as SwipeControl;
+        swipeControl = GameObject.Find("Main Camera").GetComponent(typeof(SwipeControl)) as SwipeControl;
         puc = GameObject.Find("powerup").GetComponent(typeof(PowerupControl)) as PowerupControl;
         musicManager = GameObject.Find("MusicManager").GetComponent(typeof(MusicManager)) as MusicManager;
         kamera = GameObject.Find("Main Camera");
