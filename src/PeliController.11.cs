@@ -138,7 +138,7 @@ public partial class PeliController : MonoBehaviour {
 		// all depend on it.
 		ymparistolevel = ymparistolevel + 1;
 		PlayerPrefs.SetInt("Ymparistolevel", ymparistolevel);
-		swindeksi = ymparistolevel;
+		swYmparistoIndeksi = ymparistolevel;
 		PlayerPrefs.SetInt("SWIndeksi", ymparistolevel);
 		VaihdaYmparisto(ymparistolevel);
 		sIhmiset.YmparistoUpgrade(ymparistolevel);

@@ -23,14 +23,14 @@ public partial class PeliController : MonoBehaviour
             // Older saves without "SWIndeksi" fall back to the unlocked levels, so the shown scene
             // and animal match the highest owned upgrade.
             if (PlayerPrefs.HasKey("SWIndeksi")) {
-                swindeksi = PlayerPrefs.GetInt("SWIndeksi");
-                swindeksi2 = PlayerPrefs.GetInt("SWIndeksi2");
+                swYmparistoIndeksi = PlayerPrefs.GetInt("SWIndeksi");
+                swElainIndeksi = PlayerPrefs.GetInt("SWIndeksi2");
             } else {
-                swindeksi = ymparistolevel;
-                swindeksi2 = elainlevel;
+                swYmparistoIndeksi = ymparistolevel;
+                swElainIndeksi = elainlevel;
             }
-            VaihdaYmparisto(swindeksi);
-            VaihdaElain(swindeksi2);
+            VaihdaYmparisto(swYmparistoIndeksi);
+            VaihdaElain(swElainIndeksi);
             // Missing prestige keys read as 0, so adding entries to prestiget works with older
             // saves.
             for(int i=0;i<prestiget.Length;i++)prestiget[i] = PlayerPrefs.GetInt("Prestige" + i,0);

@@ -119,7 +119,7 @@ public partial class PeliController : MonoBehaviour {
 		} 
 		AsetaYoObjektit(onYo);
 		if (peliAlustettu && jatketaankoPelia) {
-			VaihdaYmparisto(swindeksi);
+			VaihdaYmparisto(swYmparistoIndeksi);
 		} 
 	}
 

@@ -810,7 +810,7 @@ public partial class PeliController : MonoBehaviour
 		
 		PlayerPrefs.SetInt("ElainLevel", elainlevel);
 		
-		swindeksi2=elainlevel;
+		swElainIndeksi=elainlevel;
 		
 		// Kept as a separate copy of the animal level for the tax reduction checks, since
 		// elainlevel itself can be changed.

@@ -589,14 +589,14 @@ public partial class PeliController : MonoBehaviour
 
             if (uusiNakyma == 7)
             {
-                Sprite uusimesta = paikka[swindeksi].pikkuKuva;
+                Sprite uusimesta = paikka[swYmparistoIndeksi].pikkuKuva;
                 ((SpriteRenderer)GameObject.Find("VaihtuvaYmparistoKuva").GetComponent(typeof(SpriteRenderer))).sprite = uusimesta;
 
                 Sprite uusielain = null;
                 // Pet index 0 means no pet, so the sprite is cleared; index n uses kokoKuvat[n -
                 // 1].
-                if (swindeksi2 > 0)
-                    uusielain = ((Lemmikki)GameObject.Find("elainpaa").GetComponent(typeof(Lemmikki))).kokoKuvat[swindeksi2 - 1];
+                if (swElainIndeksi > 0)
+                    uusielain = ((Lemmikki)GameObject.Find("elainpaa").GetComponent(typeof(Lemmikki))).kokoKuvat[swElainIndeksi - 1];
                 else uusielain = null;
                 ((SpriteRenderer)GameObject.Find("VaihtuvaElainKuva").GetComponent(typeof(SpriteRenderer))).sprite = uusielain;
 
@@ -663,16 +663,16 @@ public partial class PeliController : MonoBehaviour
         if (suunta > 0)
         {
             // The scenery index cannot go past the unlocked scenery level or below 0.
-            if (ymparistolevel <= swindeksi) return;
-            swindeksi++;
+            if (ymparistolevel <= swYmparistoIndeksi) return;
+            swYmparistoIndeksi++;
         }
         else
         {
-            if (swindeksi <= 0) return;
-            swindeksi--;
+            if (swYmparistoIndeksi <= 0) return;
+            swYmparistoIndeksi--;
         }
 
-        Sprite uusimesta = paikka[swindeksi].pikkuKuva;
+        Sprite uusimesta = paikka[swYmparistoIndeksi].pikkuKuva;
         ((SpriteRenderer)GameObject.Find("VaihtuvaYmparistoKuva").GetComponent(typeof(SpriteRenderer))).sprite = uusimesta;
     }
 
@@ -682,18 +682,18 @@ public partial class PeliController : MonoBehaviour
         if (suunta > 0)
         {
             // The pet index is limited to 0..elainlevel in the same way.
-            if (elainlevel <= swindeksi2) return;
-            swindeksi2++;
+            if (elainlevel <= swElainIndeksi) return;
+            swElainIndeksi++;
         }
         else
         {
-            if (swindeksi2 <= 0) return;
-            swindeksi2--;
+            if (swElainIndeksi <= 0) return;
+            swElainIndeksi--;
         }
 
         Sprite uusielain = null;
-        if (swindeksi2 > 0)
-            uusielain = ((Lemmikki)GameObject.Find("elainpaa").GetComponent(typeof(Lemmikki))).kokoKuvat[swindeksi2 - 1];
+        if (swElainIndeksi > 0)
+            uusielain = ((Lemmikki)GameObject.Find("elainpaa").GetComponent(typeof(Lemmikki))).kokoKuvat[swElainIndeksi - 1];
         else uusielain = null;
 
         ((SpriteRenderer)GameObject.Find("VaihtuvaElainKuva").GetComponent(typeof(SpriteRenderer))).sprite = uusielain;
@@ -702,13 +702,13 @@ public partial class PeliController : MonoBehaviour
     [HideInInspector]
     public void SwHyvaksyValinta()
     {
-        VaihdaYmparisto(swindeksi);
-        VaihdaElain(swindeksi2);
+        VaihdaYmparisto(swYmparistoIndeksi);
+        VaihdaElain(swElainIndeksi);
 
         // Only the indices are saved here; PlayerPrefs.Save is not called, so they reach disk at
         // the next save elsewhere.
-        PlayerPrefs.SetInt("SWIndeksi", swindeksi);
-        PlayerPrefs.SetInt("SWIndeksi2", swindeksi2);
+        PlayerPrefs.SetInt("SWIndeksi", swYmparistoIndeksi);
+        PlayerPrefs.SetInt("SWIndeksi2", swElainIndeksi);
     }
 
     #endregion Menut_ja_Kameran_vaihto

@@ -452,9 +452,9 @@ public partial class PeliController : MonoBehaviour {
 	#region Beggar Share
 
 	public virtual void AsetaShareBeggarKamera () {
-		float posX = paikka[ swindeksi ].scKameraPaikka.x;
-		float posY = paikka[ swindeksi ].scKameraPaikka.y;
-		float size = paikka[ swindeksi ].scKameraSize;
+		float posX = paikka[ swYmparistoIndeksi ].scKameraPaikka.x;
+		float posY = paikka[ swYmparistoIndeksi ].scKameraPaikka.y;
+		float size = paikka[ swYmparistoIndeksi ].scKameraSize;
 
 		Vector3 scrKameraPaikka = new Vector3( posX, posY, -1.7f );
 		scrKamera.transform.position = scrKameraPaikka;

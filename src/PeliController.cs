@@ -294,8 +294,8 @@ public partial class PeliController : MonoBehaviour {
     public GameObject[] alaMenut;
     private LoopClamp menuClamp;
     private bool scrollMenuLiikkuu = false;
-    private int swindeksi;
-    private int swindeksi2;
+    private int swYmparistoIndeksi;
+    private int swElainIndeksi;
     private bool tekstiPaalla;
     public GeneerinenIkkuna GeneerinenIkkuna;
 
