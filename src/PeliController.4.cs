@@ -98,14 +98,14 @@ public virtual void KolikkoPerilla() {
 
 
 public virtual IEnumerator AloitaJuuriHeitetty() {
-	juuriHeitettyAika1 = 2;
+	juuriHeitettyAika = 2;
 	juuriHeitetty = true;
 	
 	// Counts down by frame time. WaitForSeconds(0) only waits until the next frame.
 	// PidennaJuuriHeitetty raises the counter back to 2 while this loop runs.
-	while(juuriHeitettyAika1 > 0)
+	while(juuriHeitettyAika > 0)
 	{
-		juuriHeitettyAika1 -= Time.deltaTime;
+		juuriHeitettyAika -= Time.deltaTime;
 		yield return new WaitForSeconds(0);
 	}
 	
@@ -113,7 +113,7 @@ public virtual IEnumerator AloitaJuuriHeitetty() {
 }
 
 public virtual void PidennaJuuriHeitetty() {
-	juuriHeitettyAika1 = 2;
+	juuriHeitettyAika = 2;
 }
 
 

@@ -184,7 +184,7 @@ public partial class PeliController : MonoBehaviour {
     public bool ymparistoNotificationNaytetty;
 
     private bool juuriHeitetty;
-    private float juuriHeitettyAika1;
+    private float juuriHeitettyAika;
 
     private int edellinenTarkastusMaara = 0;
     private int tarkastusMaara = 0;
