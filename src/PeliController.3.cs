@@ -394,15 +394,15 @@ public partial class PeliController : MonoBehaviour {
 		} 
 		float pelaajaCPMLisays = saadutKolikot;
 		saadutKolikot = 0;
-		// CPMLista is a 10-slot ring indexed by vertailuKerroin. kCPM is kept as a running total
+		// CPMLista is a 10-slot ring indexed by cpmListaIndeksi. kCPM is kept as a running total
 		// by subtracting the slot after the current one, wrapping from 9 to 0, before the current
 		// slot is overwritten.
-		if (vertailuKerroin != 9) {
-			kCPM += pelaajaCPMLisays - CPMLista[vertailuKerroin + 1];
+		if (cpmListaIndeksi != 9) {
+			kCPM += pelaajaCPMLisays - CPMLista[cpmListaIndeksi + 1];
 		} else {
 			kCPM += pelaajaCPMLisays - CPMLista[0];
 		} 
-		CPMLista[vertailuKerroin] = pelaajaCPMLisays;
+		CPMLista[cpmListaIndeksi] = pelaajaCPMLisays;
 		// The running total is multiplied by 12 and the passive per-minute rate is added on top.
 		float cpm = kCPM * 12 + (slicesMin + (palkatMin * bonusPalkkaKerroin));
 		slicesMinText.text = String.Empty+String.Format("{0:#,###0}", cpm);
@@ -435,9 +435,9 @@ public partial class PeliController : MonoBehaviour {
 			alaKolikko.delayPaadyssa = 0.4f;
 		} 
 		// The ring index wraps back to 0 after 9.
-		vertailuKerroin++;
-		if (vertailuKerroin == 10) {
-			vertailuKerroin = 0;
+		cpmListaIndeksi++;
+		if (cpmListaIndeksi == 10) {
+			cpmListaIndeksi = 0;
 		} 
 		if (nTask == 5) {
 			// Task 5 scores the growth of coins spent plus balance since the previous update.

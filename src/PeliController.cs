@@ -160,7 +160,7 @@ public partial class PeliController : MonoBehaviour {
     public Taskit[] task;
 
     private float tarkkaMaara;
-    private int vertailuKerroin = 0;
+    private int cpmListaIndeksi = 0;
     public int kolikkoKerroinInd = -2;
     private int edellinenMaara;
 
