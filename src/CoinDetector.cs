@@ -62,7 +62,7 @@ public class CoinDetector : MonoBehaviour {
 	}
 	
 	private IEnumerator Lenna(Vector3 alku) {
-		GameObject k = (GameObject)Instantiate(kolikko, alku, Quaternion.identity);
+		GameObject k = Instantiate(kolikko, alku, Quaternion.identity);
 		float t = 0;
 		while (t < 1f) {
 			t = Mathf.Min(1f, t + Time.deltaTime / lentoaika);

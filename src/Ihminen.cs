@@ -89,7 +89,7 @@ public class Ihminen : MonoBehaviour {
 	
 	private void Heita() {
 		PeliController pc = (PeliController)GameObject.Find("PeliController").GetComponent(typeof(PeliController));
-		GameObject heitetty = (GameObject)Instantiate(pc.heittoKolikko, myTransform.position + new Vector3(0, 0.6f, 0), Quaternion.identity);
+		GameObject heitetty = Instantiate(pc.heittoKolikko, myTransform.position + new Vector3(0, 0.6f, 0), Quaternion.identity);
 		((Seteli)heitetty.GetComponent(typeof(Seteli))).Alusta(heittoMaara, heittoVC, heittoSakki, -50, 50);
 	}
 	

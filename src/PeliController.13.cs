@@ -915,7 +915,7 @@ public partial class PeliController : MonoBehaviour
                     case 2:
                     {
                         // The ride is created at x = -200.
-                        ride = (GameObject)UnityEngine.Object.Instantiate(controller.ajeluPrefab, new Vector3(-200f, 0f, 0f), controller.transform.rotation);
+                        ride = UnityEngine.Object.Instantiate(controller.ajeluPrefab, new Vector3(-200f, 0f, 0f), controller.transform.rotation);
                         sceneManager = (AutoSceneManager)ride.GetComponent(typeof(AutoSceneManager));
                         sceneManager.StartCoroutine("Kaynnista");
                         controller.TaskObjPaalle(false);

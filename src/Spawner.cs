@@ -21,7 +21,7 @@ public class Spawner : MonoBehaviour {
 		
 		// Builds kMaara objects up front so that drops need no instantiation.
 		for (int i = 0; i < kMaara; i++){
-			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
+			GameObject koliko = GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
 			KPos = kolikot[i].transform.position;
@@ -36,7 +36,7 @@ public class Spawner : MonoBehaviour {
 	public virtual void LisaaMaxKolikoidenmaaraa(int lisaysMaara) {
 		
 		for (int i = 0; i < lisaysMaara; i++){
-			GameObject koliko = (GameObject)GameObject.Instantiate(kolikkoObject);
+			GameObject koliko = GameObject.Instantiate(kolikkoObject);
 			kolikot.Add(koliko);
 			Vector3 KPos;
 			KPos = koliko.transform.position;
