@@ -94,7 +94,7 @@ public partial class PeliController : MonoBehaviour {
 	}
 
 	public bool OnkoTyoTaskSuoritettu(int suorittavaAmmatti, int suoritettuTehtava) {
-		return ((tyoTaskAmmatti == suorittavaAmmatti && tyoTaskTehtava == suoritettuTehtava) ? 1 : 0) != 0;
+		return tyoTaskAmmatti == suorittavaAmmatti && tyoTaskTehtava == suoritettuTehtava;
 	}
 
 	public void TaskObjPaalle(bool paalle) {

@@ -588,7 +588,7 @@ public partial class PeliController : MonoBehaviour {
 		bool onkoVC = nUpgrade.HaeNLvlTiedot().onkoVC;
 		// Upgrade 1 bought with cards is worded as buying an item; other card upgrades as
 		// upgrading.
-		bool onkoTilaUpgrade = (nro == 1) ? true : false;
+		bool onkoTilaUpgrade = nro == 1;
 		if (!onkoVC) AvaaIkkunaYN("Upgrade " + nUpgrade.nimi + "\nfor "+MuotoileRaha(hinta) + " coins?");
 		else if (!onkoTilaUpgrade) AvaaIkkunaYN("Upgrade " + nUpgrade.nimi + "\nfor "+MuotoileRaha(hinta) + " Virtual Card" + HaeMonikkopaate(hinta) + "?");
 		else AvaaIkkunaYN("Buy a " + nUpgrade.nimi + "\nfor "+MuotoileRaha(hinta) + " Virtual Card" + HaeMonikkopaate(hinta) + "?");

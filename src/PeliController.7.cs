@@ -190,7 +190,7 @@ public partial class PeliController : MonoBehaviour
         int hinta = tavara.hinta;
         // Prices up to 2000 are charged in Virtual Cards (setelit), higher prices in coins
         // (slices). For example 1500 costs 1500 cards and 5000 costs 5000 coins.
-        bool onkoVC = hinta > 2000 ? false : true;
+        bool onkoVC = hinta <= 2000;
 
         if (!onkoVC)
             AvaaIkkunaYN("Buy " + tavara.nimi + "\nfor " + MuotoileRaha(hinta) + " coins?");

@@ -261,7 +261,7 @@ public class VarastoControl : MonoBehaviour
 		((TextMesh)GameObject.Find("AutoHuippunopeus").GetComponent(typeof(TextMesh))).text = "top speed: " + HaeNAutonHuippunopeus() + " mph";
 
 		// The Go button is clickable only once the cooldown has reached zero.
-		autoGoBc.enabled = (VoidaankoAloittaaAutomatka()) ? true : false;
+		autoGoBc.enabled = VoidaankoAloittaaAutomatka();
 
 		if (!VoidaankoAloittaaAutomatka())
 			((SpriteRenderer)autoGoBc.gameObject.GetComponent(typeof(SpriteRenderer))).color = new Color(.63f,.63f,.63f,1);
@@ -320,7 +320,7 @@ public class VarastoControl : MonoBehaviour
 	}
 
 	public virtual int HaeAutoaikaJaljella() { return autoaikaJaljella; }
-	public virtual bool VoidaankoAloittaaAutomatka() { return (autoaikaJaljella <= 0) ? true : false; }
+	public virtual bool VoidaankoAloittaaAutomatka() { return autoaikaJaljella <= 0; }
 
 	
 	public virtual void RakennaArvoilla(int[] _sisustukset)
