@@ -21,7 +21,6 @@ public class BusinessMan {
 	
 	public BusinessMan() {
 		ammattiNro = 8;
-		ammattiNro = 8;
 	}
 	
 }
